@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds nothing.
+/// </summary>
+public class AdManager
+{
+	
+}

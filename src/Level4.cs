@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class Level4 : MonoBehaviour
+{
+    void Start()
+    {
+
+    }
+
+    void Update()
+    {
+
+    }
+}

@@ -1,0 +1,125 @@
+using UnityEngine;
+using System;
+using Assets.SimpleAndroidNotifications;
+
+public static class NotificationController
+{
+    public static void Init()
+    {
+        RegisterForNotifications();
+    }
+    /// <summary>
+    /// Returns 18:55 tomorrow, or 18:55 the day after tomorrow when today is Thursday, so the daily
+    /// reminder never lands on Friday.
+    /// </summary>
+    static DateTime GetNextNotificationTime()
+    {
+
+        DateTime today = DateTime.Today;
+
+        DateTime tomorrow;
+
+        DateTime now = DateTime.Now;
+        long daysToEvening = 1;
+
+        if (now.DayOfWeek == DayOfWeek.Thursday)
+        {
+            tomorrow = today.AddDays(daysToEvening + 1);
+            tomorrow = tomorrow.AddHours(18);
+            tomorrow = tomorrow.AddMinutes(55);
+        }
+        else
+        {
+            tomorrow = today.AddDays(daysToEvening);
+            tomorrow = tomorrow.AddHours(18);
+            tomorrow = tomorrow.AddMinutes(55);
+        }
+
+        return tomorrow;
+    }
+
+    public static void CancelAllNotifications()
+    {
+        NotificationManager.CancelAll();
+    }
+    static void RegisterForNotifications()
+    {
+    }
+
+    public static void SetNotification()
+    {
+        // Clears everything first so repeated calls do not pile up duplicate notifications.
+        CancelAllNotifications();
+        // Nothing is scheduled when notifications are off or after "game_completed" has been set.
+        if (SettingsPanel.IsNotificationsOn == false || PlayerPrefs.HasKey("game_completed")) return;
+        SetRepeatNotification();
+        SetNextDayNotification();
+    }
+
+    
+    static void SetRepeatNotification()
+    {
+        DateTime today = DateTime.Today;
+        DateTime saturday = GetClosestSaturday();
+
+        // A positive span until the coming Saturday at 18:55 local time.
+        TimeSpan delay = saturday - DateTime.Now;
+
+        string repeatNotfMessage = "";
+
+        NotificationParams n = new NotificationParams
+        {
+            Id = NotificationIdHandler.GetNotificationId(),
+            Delay = delay,
+            Title = "Brain Test",
+            Message = repeatNotfMessage,
+            Ticker = repeatNotfMessage,
+            Sound = true,
+            Vibrate = true,
+            Vibration = new int[3] { 500, 500, 500 },
+            Light = true,
+            LightOnMs = 1000,
+            LightOffMs = 1000,
+            LightColor = Color.magenta,
+            SmallIcon = NotificationIcon.Brain,
+            SmallIconColor = new Color32(232, 78, 46, 255),
+            LargeIcon = "app_icon",
+            ExecuteMode = NotificationExecuteMode.Exact,
+            Repeat = true,
+            RepeatInterval = TimeSpan.FromDays(7),
+        };
+        NotificationManager.SendCustom(n);
+    }
+    static void SetNextDayNotification()
+    {
+        Debug.Log("SetNextDayNotification");
+        string nextDayNotfMessage = "";
+
+        DateTime today = DateTime.Today;
+
+        // Measured from now, so the delay stays positive even late in the day, since the target is
+        // at least tomorrow.
+        TimeSpan delay = GetNextNotificationTime() - DateTime.Now;
+
+        nextDayNotfMessage = RemoteConfigController.GetNotificationText();
+
+        NotificationManager.SendWithAppIcon(delay, "Brain Test", nextDayNotfMessage, new Color32(232, 78, 46, 255), NotificationIcon.Brain);
+    }
+
+    static DateTime GetClosestSaturday()
+    {
+        DateTime tSaturday = DateTime.Today;
+        // After 18:59 the search starts from tomorrow, so on a Saturday evening the next Saturday
+        // is chosen. From 18:55 to 18:59 the result is already in the past.
+        if (DateTime.Now.Hour > 18)
+        {
+            tSaturday = tSaturday.AddDays(1);
+        }
+        while (tSaturday.DayOfWeek != DayOfWeek.Saturday)
+        {
+            tSaturday = tSaturday.AddDays(1);
+        }
+
+        return tSaturday.AddHours(18).AddMinutes(55);
+    }
+}

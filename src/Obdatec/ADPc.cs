@@ -1,0 +1,16 @@
+/*
+ * Simulated ad implementation whose OpenAd reports success at once through
+ * ADManager.VideoCallBack.
+ */
+using UnityEngine;
+
+namespace Obdatec
+{
+    class ADPc : ADBase
+    {
+        public override void OpenAd(string adName)
+        {
+            ADManager.Instance.VideoCallBack(adName + "#true");
+        }
+    }
+}
