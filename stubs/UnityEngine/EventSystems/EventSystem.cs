@@ -91,7 +91,8 @@ namespace UnityEngine.EventSystems
     /// Only active and enabled behaviours take events. A named object is under the finger only if it
     /// is active and, when it has Graphics or colliders, one of them takes raycasts (else nothing is).
     /// Pointer 0 also sends OnMouseEnter / OnMouseDown / OnMouseUp / OnMouseUpAsButton / OnMouseExit
-    /// to an object with a collider, as Unity does for the mouse (touches act as the mouse).
+    /// to an object with a collider, and OnMouseDrag to it each frame while held after OnMouseDown, as
+    /// Unity does for the mouse (touches act as the mouse).
     /// </summary>
     public static class Pointer
     {
@@ -110,6 +111,12 @@ namespace UnityEngine.EventSystems
         static Pointer()
         {
             Engine.OnReset += () => { pointers.Clear(); dragThreshold = 10f; };
+            Engine.BeforeUpdate += () =>
+            {
+                // Unity sends OnMouseDrag each frame while the mouse stays down after an OnMouseDown.
+                if (pointers.TryGetValue(0, out var s) && s.mouseDownOn != null)
+                    Engine.SendToObject(s.mouseDownOn, "OnMouseDrag");
+            };
         }
 
         /// <summary>The event data of a finger that is down, else null.</summary>
