@@ -184,6 +184,8 @@ namespace UnityEngine
         public static bool isMobilePlatform => platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer;
         public static string persistentDataPath => System.IO.Path.Combine(Environment.CurrentDirectory, "persistent");
         public static string dataPath => Environment.CurrentDirectory;
+        /// <summary>The data files shipped beside the game.</summary>
+        public static string streamingAssetsPath => System.IO.Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
         public static int targetFrameRate { get; set; } = -1;
         public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
         /// <summary>The URLs the game asked to open, newest last.</summary>

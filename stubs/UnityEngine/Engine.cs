@@ -40,6 +40,20 @@ namespace UnityEngine
             OnReset?.Invoke();
         }
 
+        static GameObject prefabHolder;
+
+        /// <summary>A new object kept out of the world, as a prefab asset is: inactive, never updated, ready to instantiate.</summary>
+        public static GameObject NewPrefab(string name)
+        {
+            if (prefabHolder == null)
+            {
+                prefabHolder = new GameObject("Prefabs") { _activeSelf = false, _dontDestroy = true };
+            }
+            var go = new GameObject(name);
+            go.transform.SetParentInternal(prefabHolder.transform);
+            return go;
+        }
+
         /// <summary>Runs the given number of frames.</summary>
         public static void Step(int frames = 1)
         {
