@@ -50,7 +50,7 @@ public class ButtonExtended : MonoBehaviour, IPointerDownHandler, IPointerUpHand
         onExit?.Invoke();
     }
 
-    void IPointerUpHandler.OnPointerUp(PointerEventData eventData)
+    public void OnPointerUp(PointerEventData eventData)
     {
         if (!interactable)
             return;
