@@ -9,6 +9,7 @@ public class EnumScr : MonoBehaviour {
         NULL,
         HINT,//提示
         SkIPLEVEL,
+        ExitPanel,
     }
     public static PanelType panelType;
 

@@ -1,6 +1,7 @@
 using UnityEngine;
 using Obdatec;
 using Obdatec.Extend;
+using PanelType = EnumScr.PanelType;
 
 public struct YuansData
 {

@@ -1,6 +1,7 @@
 /*
- * Singleton front for ads. init installs the Android implementation. OpenAd stores a result
- * callback per ad name and asks the implementation to show the ad. The result comes back through
+ * Singleton front for ads. init installs the Android implementation on Android and ADPc, which
+ * answers each ad at once, elsewhere. OpenAd stores a result callback per ad name and asks the
+ * implementation to show the ad. The result comes back through
  * VideoCallBack, which runs that callback and then drops it. OpenNativeAd turns a UI RectTransform
  * into a pixel rectangle with a top-left origin before handing it on. Every call except the
  * Windows-editor branch of OpenAd goes through mInterface, so init must run first unless an
@@ -24,7 +25,14 @@ namespace Obdatec
         {
             if (mInterface == null)
             {
-                mInterface = new ADAndroid();
+                if (Application.platform == RuntimePlatform.Android)
+                {
+                    mInterface = new ADAndroid();
+                }
+                else
+                {
+                    mInterface = new ADPc();
+                }
             }
         }
 

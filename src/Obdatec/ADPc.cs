@@ -1,6 +1,6 @@
 /*
- * Simulated ad implementation whose OpenAd reports success at once through
- * ADManager.VideoCallBack.
+ * Simulated ad implementation, installed by ADManager.init off Android, whose OpenAd reports
+ * success at once through ADManager.VideoCallBack.
  */
 using UnityEngine;
 

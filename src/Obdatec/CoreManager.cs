@@ -8,7 +8,6 @@
  * component instead.
  */
 using UnityEngine;
-using WbAESLibrary;
 using UnityEngine.Events;
 using System.Collections.Generic;
 using Obdatec.Extend;
@@ -154,7 +153,15 @@ namespace Obdatec
 
         public string GetAppkey()
         {           
-            return mInstance.GetAppkey();
+            return mInterface.GetAppkey();
+        }
+
+        /// <summary>
+        /// The app's signature as the platform reports it; Signature checks it.
+        /// </summary>
+        public string GetSignature()
+        {
+            return mInterface.GetSignature();
         }
 
         public void CheckSignature(UnityAction successCall, UnityAction failCall)

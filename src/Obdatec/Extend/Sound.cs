@@ -6,9 +6,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.Networking;
 using System;
-using DG.Tweening;
 
 namespace Obdatec.Extend
 {

@@ -4,7 +4,6 @@
  */
 using System;
 using UnityEngine;
-using UnityGame.UI.App.Prensenter;
 using Obdatec;
 using Obdatec.Extend;
 namespace UnityGame.App.Presenter
