@@ -49,6 +49,15 @@ namespace UnityEngine
                 return Engine.components.OfType<T>().Where(c => (c as Component).gameObject.activeInHierarchy).ToArray();
             return Engine.objects.OfType<T>().Where(o => !(o is GameObject g) || g.activeInHierarchy).ToArray();
         }
+        /// <summary>As Unity, the array's element type is the type asked for, so `as AudioSource[]` works.</summary>
+        public static Object[] FindObjectsOfType(Type type)
+        {
+            var found = (typeof(Component).IsAssignableFrom(type) ? FindObjectsOfType<Component>() : FindObjectsOfType<Object>())
+                .Where(type.IsInstanceOfType).ToArray();
+            var typed = (Object[])Array.CreateInstance(type, found.Length);
+            Array.Copy(found, typed, found.Length);
+            return typed;
+        }
 
         // ---- Instantiate ----
         public static T Instantiate<T>(T original) where T : Object => (T)Clone(original, null, false, null, null);
