@@ -78,4 +78,101 @@ public class PlatformTests : GameTest
         Assert.Equal(0, xyx.GetEnablePushIndex("adlist"));
         Assert.Equal(-1, xyx.GetEnablePushIndex("adlist"));
     }
+
+    static ADManager AndroidAds(bool ready)
+    {
+        Application.platform = RuntimePlatform.Android;
+        AndroidJavaObject.SetAnswer("isAdReady", ready);
+        ADManager.Instance.init();
+        return ADManager.Instance;
+    }
+
+    [Fact]
+    public void AdResultReachesEveryWaitingCallbackOnceAndRestoresTheMutedSound()
+    {
+        var music = new GameObject("music").AddComponent<AudioSource>();
+        var ads = AndroidAds(true);
+        var got = new List<string>();
+        ads.OpenAd("video", r => got.Add("first " + r));
+        Assert.True(music.mute);
+        ads.VideoCallBack("video#true");
+        Assert.False(music.mute);
+        ads.OpenAd("video", r => got.Add("a " + r));
+        ads.OpenAd("video", r => got.Add("b " + r));
+        ads.VideoCallBack("video#false");
+        ads.VideoCallBack("video#true");
+        Assert.Equal(new[] { "first True", "a False", "b False" }, got);
+    }
+
+    [Fact]
+    public void MalformedAdResultThrowsBeforeAnyCallback()
+    {
+        var ads = AndroidAds(true);
+        int calls = 0;
+        ads.OpenAd("video", r => calls++);
+        Assert.ThrowsAny<System.Exception>(() => ads.VideoCallBack("video"));
+        Assert.ThrowsAny<System.Exception>(() => ads.VideoCallBack("video#yes"));
+        Assert.Equal(0, calls);
+    }
+
+    [Fact]
+    public void AdThatIsNotReadyCallsNothing()
+    {
+        var music = new GameObject("music").AddComponent<AudioSource>();
+        var ads = AndroidAds(false);
+        ads.OpenAd("video", r => Assert.Fail("called"));
+        Assert.False(music.mute);
+        Assert.DoesNotContain("openAd", AndroidCalls());
+    }
+
+    [Fact]
+    public void OffAndroidTheAdAnswersAtOnce()
+    {
+        ADManager.Instance.init();
+        bool? result = null;
+        ADManager.Instance.OpenAd("video", r => result = r);
+        Assert.True(result);
+    }
+
+    [Fact]
+    public void NativeAdRectangleIsSentInScreenPixelsFromTheTopLeft()
+    {
+        Screen.SetResolution(720, 1280, true);
+        var ads = AndroidAds(true);
+        var canvas = new GameObject("Canvas", typeof(RectTransform)).AddComponent<Canvas>();
+        var canvasRect = canvas.GetComponent<RectTransform>();
+        canvasRect.sizeDelta = new Vector2(1080, 1920);
+        canvasRect.pivot = Vector2.zero;
+        var slot = new GameObject("slot", typeof(RectTransform)).GetComponent<RectTransform>();
+        slot.SetParent(canvasRect);
+        slot.sizeDelta = new Vector2(540, 300);
+        slot.localPosition = new Vector3(540, 1500, 0);
+        ads.OpenNativeAd(slot);
+        var call = AndroidJavaObject.Calls.Last(c => c.method == "openYsAd");
+        Assert.Equal(new object[] { "yuans", 360, 200, 180, 180 }, call.args);
+    }
+
+    [Fact]
+    public void PushItemDownloadsAMissingPromotionThenShowsItFromTheCache()
+    {
+        string source = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "promo-" + System.Guid.NewGuid() + ".png");
+        System.IO.File.WriteAllBytes(source, new byte[] { 1, 2, 3 });
+        Application.platform = RuntimePlatform.Android;
+        AndroidJavaObject.SetAnswer("getPushCount", 1);
+        AndroidJavaObject.SetAnswer("getPushIcon", new System.Uri(source).AbsoluteUri);
+        AndroidJavaObject.SetAnswer("getPushShowUrl", "show-url");
+        XyxManager.Instance.init();
+        var go = new GameObject("slot");
+        go.SetActive(false);
+        var item = go.AddComponent<PushItem>();
+        item.bindObj = new GameObject("icon");
+        item.mediaPlayer = go.AddComponent<RenderHeads.Media.AVProVideo.MediaPlayer>();
+        go.SetActive(true);
+        Engine.Step(2);
+        Assert.Equal(1, AndroidCalls().Count(m => m == "exposure"));
+        System.IO.File.Delete(source); // from now on only the cached copy can be shown
+        item.OnClick();
+        Engine.Step(2);
+        Assert.Equal(new[] { "exposure", "handleClick", "exposure" }, AndroidCalls().Where(m => m == "exposure" || m == "handleClick"));
+    }
 }
