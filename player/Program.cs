@@ -41,7 +41,7 @@ public static class Program
                     break;
                 case "list":
                     Console.WriteLine("scene " + UnityEngine.SceneManagement.SceneManager.GetActiveScene().name + ": "
-                        + string.Join(", ", Object.FindObjectsOfType<Transform>().Select(t => t.name)));
+                        + string.Join(", ", UnityEngine.Object.FindObjectsOfType<Transform>().Select(t => t.name)));
                     break;
                 case "quit":
                     return;

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
+using Obdatec;
 using UnityEngine;
 using UnityEngine.Audio;
 using UnityEngine.Events;
@@ -80,6 +81,12 @@ public class GameManager : MonoBehaviour
         DontDestroyOnLoad(gameObject);
         currentLanguageLevelList = LoadLevelList();
         orientation = Input.deviceOrientation;
+        ADManager.Instance.init();
+        CoreManager.Instance.init();
+        PayManager.Instance.init();
+        TjManager.Instance.init();
+        ToolManager.Instance.init();
+        XyxManager.Instance.init();
     }
 
     static List<LevelData> LoadLevelList()
