@@ -16,6 +16,7 @@ namespace DG.Tweening
         internal int loops = 1, lastLoop;
         internal LoopType loopType;
         internal Ease ease = Ease.OutQuad;
+        internal UnityEngine.AnimationCurve easeCurve;
         internal bool relative, speedBased, started, completed, killed, nested;
         internal TweenCallback onStart, onComplete;
 
@@ -126,7 +127,7 @@ namespace DG.Tweening
         internal override void Apply(float frac)
         {
             if (TargetGone()) { TweenManager.targetLost = true; return; }
-            T v = ops.lerp(from, to, Evaluate(ease, frac));
+            T v = ops.lerp(from, to, (easeCurve != null ? easeCurve.Evaluate(frac) : Evaluate(ease, frac)));
             setter(snap != null ? snap(v) : v);
         }
 
@@ -192,7 +193,7 @@ namespace DG.Tweening
 
         internal override void Apply(float frac)
         {
-            float time = Evaluate(ease, frac) * duration;
+            float time = (easeCurve != null ? easeCurve.Evaluate(frac) : Evaluate(ease, frac)) * duration;
             foreach (var item in items)
             {
                 if (item.at > time + Eps) continue;
@@ -225,7 +226,8 @@ namespace DG.Tweening
 
     public static class TweenSettingsExtensions
     {
-        public static T SetEase<T>(this T t, Ease ease) where T : Tween { t.ease = ease; return t; }
+        public static T SetEase<T>(this T t, Ease ease) where T : Tween { t.ease = ease; t.easeCurve = null; return t; }
+        public static T SetEase<T>(this T t, UnityEngine.AnimationCurve curve) where T : Tween { t.easeCurve = curve; return t; }
         public static T SetLoops<T>(this T t, int loops) where T : Tween { t.loops = loops == 0 ? 1 : loops; return t; }
         public static T SetLoops<T>(this T t, int loops, LoopType loopType) where T : Tween
         {
