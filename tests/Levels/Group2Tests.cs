@@ -257,6 +257,178 @@ public class Group2Tests : LevelTest
         Assert.False(Passed);
     }
 
+    Level80 Build80()
+    {
+        Boot("80");
+        var level = Add<Level80>("Level80");
+        level.ocakBtn = UI<Button>("ocakBtn", level.transform, 0, -300);
+        level.ocakBtn.gameObject.AddComponent<AudioSource>();
+        level.ocak = UI<Image>("ocak", level.transform, 0, -600);
+        level.ocakTrigger = Box("heat", 0, 0).GetComponent<BoxCollider2D>();
+        level.ocakTrigger.enabled = false;
+        level.canTrigger = Piece("can", 300, 0);
+        level.can = level.canTrigger.gameObject.AddComponent<Image>();
+        (level.can1, level.can2) = (Sprite("can1"), Sprite("can2"));
+        level.cat = UI<Image>("cat", level.transform, 600, 600);
+        level.cat.gameObject.AddComponent<AudioSource>();
+        level.cat.gameObject.AddComponent<DraggableItem>();
+        level.kediAudioSource = level.cat.GetComponent<AudioSource>();
+        level.catMouth = Obj("mouth", level.cat.transform).transform;
+        level.mouse = Obj("mouse", level.transform).transform;
+        level.mouse.gameObject.SetActive(false);
+        Engine.Step();
+        Pointer.Click(level.ocakBtn.gameObject);
+        return level;
+    }
+
+    [Fact]
+    public void Level80HeatingTheCanTwoSecondsWins()
+    {
+        var level = Build80();
+        DragTo(level.can, 0, 0, false);
+        Engine.Wait(2.2f);
+        Assert.True(level.mouse.gameObject.activeSelf);
+        Engine.Wait(5f);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level80LeavingTheHeatResetsTheCan()
+    {
+        var level = Build80();
+        DragTo(level.can, 0, 0, false);
+        Engine.Wait(1.5f);
+        Assert.Equal(level.can2, level.can.sprite);
+        Pointer.Drag(new Vector2(300, 0));
+        Engine.Step(3);
+        Assert.Equal(level.can1, level.can.sprite);
+        Engine.Wait(5f);
+        Assert.False(Passed);
+    }
+
+    [Fact]
+    public void Level81ThreePoursWin()
+    {
+        Boot("81");
+        var level = Add<Level81>("Level81");
+        level.gameObject.AddComponent<AudioSource>();
+        level.openBtn = UI<Button>("open", level.transform);
+        level.kap = UI<Image>("kap", level.transform);
+        level.throwPoint = Obj("throw", level.transform).transform;
+        level.sugarPrefab = Engine.NewPrefab("sugar").AddComponent<Rigidbody2D>();
+        Engine.Step();
+        Pointer.Click(level.openBtn.gameObject);
+        for (int i = 0; i < 3; i++)
+        {
+            Orient(DeviceOrientation.LandscapeLeft);
+            Orient(DeviceOrientation.Portrait);
+        }
+        Engine.Wait(4.5f);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level81OtherSwipeLightAndBurnWins()
+    {
+        Boot("81");
+        Obj("Main Camera").AddComponent<Camera>().tag = "MainCamera";
+        var level = Add<Level81_other>("Level81_other");
+        var anim = level.gameObject.AddComponent<Animator>();
+        level.fareSound = level.kibritCakmaSound = level.kutuAcmaSound = level.topPatlamaSound = Clip();
+        level.bg = UI<Image>("bg", level.transform);
+        level.kibirtKutusu = UI<ButtonExtended>("box", level.transform, 500, 500);
+        level.kibrit = Piece("match", 500, 0);
+        level.kibrit.gameObject.AddComponent<Image>();
+        level.kibrit.gameObject.SetActive(false);
+        Box("striker", 0, 0, "Player");
+        Box("ball", 0, 300, "Enemy");
+        Engine.Step();
+        Pointer.Press(level.kibirtKutusu.gameObject, new Vector2(500, 500));
+        Pointer.Drag(new Vector2(300, 500));
+        Engine.Step();
+        Pointer.Release(new Vector2(300, 500));
+        Assert.True(level.kibrit.gameObject.activeSelf);
+        DragTo(level.kibrit, 0, 0);
+        DragTo(level.kibrit, 0, 300);
+        Assert.Equal("anim", anim.currentState);
+        Engine.Wait(6.5f);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level81Other2BothTargetsWin()
+    {
+        Boot("81");
+        var level = Add<Level81_other2>("Level81_other2");
+        level.snapSound = Clip();
+        level.q = UI<TextMeshProUGUI>("q", level.transform);
+        level._8 = Piece("8", 0, 0, drag: false);
+        level._2 = Piece("2", 300, 0, drag: false);
+        var y = Piece("y", 0, 500);
+        y.tag = "Enemy";
+        var x = Piece("x", 300, 500);
+        x.tag = "Player";
+        Engine.Step();
+        DragTo(y, 300, 0);
+        Assert.Equal("X / 2 = 4", level.q.text);
+        DragTo(x, 0, 0);
+        Assert.Equal("8 / 2 = 4", level.q.text);
+        Engine.Wait(5f);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level84GivingTheGiftWins()
+    {
+        Boot("84");
+        var level = Add<Level84>("Level84");
+        level.gameObject.AddComponent<AudioSource>();
+        level.kid = Box("kid", 0, 0).AddComponent<Image>();
+        level.kidHappy = Sprite("happy");
+        level.gift = Piece("gift", 300, 0);
+        Engine.Step();
+        DragTo(level.gift, 0, 0);
+        Assert.Equal(level.kidHappy, level.kid.sprite);
+        Engine.Wait(4f);
+        Assert.True(Passed);
+    }
+
+    Level86 Build86()
+    {
+        Boot("86");
+        var level = Add<Level86>("Level86");
+        level.gameObject.AddComponent<AudioSource>();
+        level.zombieSpeed = 1;
+        level.guy = Piece("guy", 0, 0);
+        level.zombies = new[] { Obj("z", level.transform).transform };
+        level.zombies[0].position = new Vector3(0, 800, 0);
+        Box("home", 500, 0, "Player");
+        Box("grave", -500, 0, "Enemy");
+        Engine.Step();
+        return level;
+    }
+
+    [Fact]
+    public void Level86ReachingHomeWins()
+    {
+        var level = Build86();
+        DragTo(level.guy, 500, 0);
+        Engine.Wait(3.5f);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level86TouchingAZombieResets()
+    {
+        var level = Build86();
+        DragTo(level.guy, -500, 0);
+        Assert.True(Wrong);
+        Assert.Equal(Vector3.zero, level.guy.transform.position);
+        Assert.Equal(new Vector3(0, 800, 0), level.zombies[0].position);
+        Engine.Wait(3.5f);
+        Assert.False(Passed);
+    }
+
     [Fact]
     public void Level141TurningToLandscapeLeftWins()
     {
