@@ -429,6 +429,195 @@ public class Group2Tests : LevelTest
         Assert.False(Passed);
     }
 
+    Level112 Build112()
+    {
+        Boot("112");
+        var level = Add<Level112>("Level112");
+        level.snapSound = level.slideSound = Clip();
+        level.boat = UI<Button>("boat", level.transform, 500, 0);
+        level.boatPosLeft = UI<Transform>("left", level.transform, -500, 0);
+        level.boatPosRight = UI<Transform>("right", level.transform, 500, 0);
+        level.sheep = Many<Button>(3, "sheep", level.transform).Select(b => b.gameObject).ToArray();
+        level.marul = Many<Button>(3, "marul", level.transform).Select(b => b.gameObject).ToArray();
+        level.wolf = Many<Button>(3, "wolf", level.transform).Select(b => b.gameObject).ToArray();
+        foreach (var item in new[] { level.sheep, level.marul, level.wolf }) { item[0].SetActive(false); item[2].SetActive(false); }
+        Engine.Step();
+        return level;
+    }
+
+    void Tap112(Level112 level, params GameObject[] taps)
+    {
+        foreach (var go in taps)
+        {
+            Pointer.Click(go ?? level.boat.gameObject);
+            if (go == null) Engine.Wait(1.1f);
+        }
+    }
+
+    [Fact]
+    public void Level112RiverCrossingWins()
+    {
+        var l = Build112();
+        Tap112(l, l.sheep[1], null, l.sheep[2], null, l.wolf[1], null, l.sheep[0], null,
+            l.marul[1], null, l.marul[2], null, l.sheep[1], null, l.sheep[2]);
+        Engine.Wait(3.5f);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level112LeavingSheepWithMarulResets()
+    {
+        var l = Build112();
+        Tap112(l, l.wolf[1]);
+        Assert.True(Wrong);
+        Engine.Wait(3.5f);
+        Assert.True(l.wolf[1].activeSelf);
+        Assert.False(l.wolf[2].activeSelf);
+        Assert.False(Passed);
+    }
+
+    Level113 Build113()
+    {
+        Boot("113");
+        var level = Add<Level113>("Level113");
+        level.ses = Clip();
+        var t = Enumerable.Range(0, 6).Select(i => UI<Transform>("t" + i, level.transform, i * 100, 500)).ToArray();
+        (level.apple1, level.apple2, level.apple3, level.hand1, level.hand2, level.hand3) = (t[0], t[1], t[2], t[3], t[4], t[5]);
+        level.plate = Piece("plate", 0, 0);
+        level.plate.GetComponent<DraggableItem>().enabled = false;
+        level.plateFront = UI<Transform>("front", level.transform);
+        level.btn = UI<Button>("btn", level.transform);
+        Box("mouth", 0, -500);
+        Engine.Step();
+        Pointer.Click(level.btn.gameObject);
+        Pointer.Click(level.btn.gameObject);
+        return level;
+    }
+
+    [Fact]
+    public void Level113TwoApplesThenPlateWins()
+    {
+        var level = Build113();
+        DragTo(level.plate, 0, -500);
+        Engine.Wait(4f);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level113ThirdAppleShowsWrongAndResets()
+    {
+        var level = Build113();
+        Pointer.Click(level.btn.gameObject);
+        Engine.Wait(1.6f);
+        Assert.True(Wrong);
+        Engine.Wait(3f);
+        Assert.Equal(new Vector3(200, 500, 0), level.apple3.position);
+        Assert.False(Passed);
+    }
+
+    [Fact]
+    public void Level114PlacingTheLetterWins()
+    {
+        Boot("114");
+        var level = Add<Level114>("Level114");
+        level.buttons = Many<Button>(3, "b", level.transform);
+        level.g_en = Piece("g_en", 0, 0, drag: false);
+        level.g_tr = Piece("g_tr", 0, 300, drag: false);
+        level.g_de = Piece("g_de", 0, 600, drag: false);
+        level.gPlaced_en = Obj("placed_en", level.transform);
+        level.gPlaced_tr = Obj("placed_tr", level.transform);
+        level.gPlaced_de = Obj("placed_de", level.transform);
+        var letter = Piece("G", 500, 0);
+        letter.tag = "Player";
+        Engine.Step();
+        DragTo(letter, 0, 0);
+        Engine.Wait(4f);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level115BaldManCannotGoBelowHisStart()
+    {
+        Boot("115");
+        var man = Piece("man", 0, 100);
+        man.gameObject.AddComponent<Level115BaldMan>().ses = Clip();
+        Engine.Step();
+        DragTo(man, 50, -200, false);
+        Assert.Equal(new Vector3(50, 100, 0), man.transform.position);
+        DragTo(man, 50, 400);
+        Assert.Equal(new Vector3(50, 400, 0), man.transform.position);
+    }
+
+    [Fact]
+    public void Level116KetOnThroneThenAnvilWins()
+    {
+        Boot("116");
+        var level = Add<Level116>("Level116");
+        var anim = level.gameObject.AddComponent<Animator>();
+        DraggableItem Drag(string name, float x) => Piece(name, x, 0).GetComponent<DraggableItem>();
+        (level.brid, level.epıl, level.ket, level.anvil) = (Drag("brid", 600), Drag("epil", 800), Drag("ket", 200), Drag("anvil", 400));
+        level.ketImage = UI<Image>("ketImage", level.ket.transform);
+        level.ketOnTaht = Box("taht", 0, 500, "Player");
+        level.anvilFallPos = Box("head", 0, -500, "Enemy").transform;
+        Engine.Step();
+        DragTo(level.ket, 0, 500);
+        DragTo(level.anvil, 0, -500);
+        Assert.Equal("anim", anim.currentState);
+        Engine.Wait(6.5f);
+        Assert.True(Passed);
+    }
+
+    Level117 Build117()
+    {
+        Boot("117");
+        var level = Add<Level117>("Level117");
+        (level.cat, level.mouse, level.cekirge, level.leaf) = (Piece("cat", 0, 0), Piece("mouse", 300, 0), Piece("cekirge", 600, 0), Piece("leaf", 900, 0));
+        Engine.Step();
+        return level;
+    }
+
+    [Fact]
+    public void Level117FoodChainWins()
+    {
+        var level = Build117();
+        DragTo(level.leaf, 600, 0);
+        DragTo(level.cekirge, 300, 0);
+        DragTo(level.mouse, 0, 0);
+        Assert.True(level.catFed);
+        Engine.Wait(4.5f);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level117OutOfOrderResets()
+    {
+        var level = Build117();
+        DragTo(level.mouse, 0, 0);
+        Assert.True(Wrong);
+        Engine.Wait(3.5f);
+        Assert.True(level.mouse.gameObject.activeSelf);
+        Assert.Equal(new Vector3(300, 0, 0), level.mouse.transform.position);
+        Assert.False(Passed);
+    }
+
+    [Fact]
+    public void Level118NailThenSoupWins()
+    {
+        Boot("118");
+        var level = Add<Level118>("Level118");
+        var anim = level.gameObject.AddComponent<Animator>();
+        level.civiSokmeSound = level.bardakAudio = Clip();
+        level.btn = UI<ButtonExtended>("nail", level.transform, 0, 500);
+        level.soup = Piece("soup", 300, 0);
+        Box("glass", 0, 0);
+        Engine.Step();
+        Pointer.Click(level.btn.gameObject);
+        Assert.Equal("anim", anim.currentState);
+        DragTo(level.soup, 0, 0);
+        Engine.Wait(4f);
+        Assert.True(Passed);
+    }
+
     [Fact]
     public void Level141TurningToLandscapeLeftWins()
     {
