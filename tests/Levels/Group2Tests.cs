@@ -619,6 +619,211 @@ public class Group2Tests : LevelTest
     }
 
     [Fact]
+    public void Level120ClosingEveryLidOnTheMouseWins()
+    {
+        Boot("120");
+        var level = Add<Level120>("Level120");
+        var b = Many<ButtonExtended>(6, "b", level.transform);
+        (level.fare1, level.fare2, level.fare3, level.vana1, level.vana2, level.vana3) = (b[0], b[1], b[2], b[3], b[4], b[5]);
+        (level.kapak1, level.kapak2, level.kapak3) = (Obj("k1"), Obj("k2"), Obj("k3"));
+        foreach (var go in new[] { b[1].gameObject, b[2].gameObject, level.kapak1, level.kapak2, level.kapak3 }) go.SetActive(false);
+        Engine.Step();
+        foreach (var i in new[] { 4, 5, 0, 3 }) Pointer.Click(b[i].gameObject);
+        Engine.Wait(5f);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level121CuttingTheShapeWins()
+    {
+        Boot("121");
+        var level = Add<Level121>("Level121");
+        level.kesgiColl = UI<BoxCollider2D>("kesgi", level.transform).GetComponent<RectTransform>();
+        var shape = UI<BoxCollider2D>("shape", level.transform, 300, 0);
+        shape.isTrigger = true;
+        shape.gameObject.AddComponent<Image>();
+        shape.gameObject.AddComponent<DraggableItem>();
+        level.shape = shape.gameObject.AddComponent<TriggerEmitter>();
+        level.shapeLeft = UI<RectTransform>("left", shape.transform);
+        level.shapeRight = UI<RectTransform>("right", shape.transform);
+        level.shapeLeft.gameObject.SetActive(false);
+        level.shapeRight.gameObject.SetActive(false);
+        Engine.Step();
+        DragTo(level.shape, 20, 0);
+        Assert.True(level.shapeRight.gameObject.activeSelf);
+        Engine.Wait(5f);
+        Assert.True(Passed);
+    }
+
+    Level122 Build122()
+    {
+        Boot("122");
+        var level = Add<Level122>("Level122");
+        level.gameObject.AddComponent<AudioSource>();
+        (level.paper1, level.paper2, level.rock1, level.rock2, level.scissors) =
+            (Piece("paper", 0, 0), Piece("paper", 200, 0), Piece("rock", 0, 300), Piece("rock", 200, 300), Piece("scissors", 400, 0));
+        Engine.Step();
+        return level;
+    }
+
+    [Fact]
+    public void Level122PaperCoversRocksThenScissorsCutWins()
+    {
+        var level = Build122();
+        DragTo(level.paper1, 0, 300);
+        DragTo(level.paper2, 200, 300);
+        DragTo(level.scissors, 0, 300);
+        DragTo(level.scissors, 200, 300);
+        Engine.Wait(4.5f);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level122ScissorsOnRockResets()
+    {
+        var level = Build122();
+        DragTo(level.scissors, 0, 300);
+        Engine.Wait(0.6f);
+        Assert.True(Wrong);
+        Engine.Wait(3f);
+        Assert.Equal(new Vector3(400, 0, 0), level.scissors.transform.position);
+        Assert.False(Passed);
+    }
+
+    [Fact]
+    public void Level123FiringBallsOneAndTwoWins()
+    {
+        Boot("123");
+        var level = Add<Level123>("Level123");
+        var anim = level.gameObject.AddComponent<Animator>();
+        level.topSound = Clip();
+        level.t = UI<TextMeshProUGUI>("t", level.transform);
+        (level.kafaBtn, level.fitilBtn) = (UI<ButtonExtended>("kafa", level.transform), UI<ButtonExtended>("fitil", level.transform, 300));
+        (level.top1, level.top2, level.top3) = (Obj("top1"), Obj("top2"), Obj("top3"));
+        Engine.Step();
+        Pointer.Click(level.kafaBtn.gameObject);
+        Pointer.Click(level.fitilBtn.gameObject);
+        Assert.Equal("top1", anim.currentState);
+        level.Top1Hit();
+        Engine.Wait(1.6f);
+        Pointer.Click(level.kafaBtn.gameObject);
+        Pointer.Click(level.fitilBtn.gameObject);
+        Assert.Equal("top2", anim.currentState);
+        level.Top2Hit();
+        Engine.Wait(4.5f);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level134PinchingTheTargetIntoTheArrowWins()
+    {
+        Boot("134");
+        var level = Add<Level134>("Level134", Obj("Canvas").transform);
+        level.okSal = level.okVur = Clip();
+        level.girl = UI<ButtonExtended>("girl", level.transform, 0, 500);
+        level.btn = Piece("target", 0, 0, drag: false).gameObject.AddComponent<ButtonExtended>();
+        level.arrow = Box("arrow", 5, 0).AddComponent<Animator>();
+        level.arrow.defaultState = "idle";
+        level.arrow.AddState("idle", clipName: "Level134_ArrowIdle");
+        Engine.Step();
+        Pointer.Click(level.girl.gameObject);
+        Assert.Equal("anim", level.arrow.currentState);
+        level.arrow.transform.position = new Vector3(1.2f, 0, 0);
+        Pointer.Press(level.btn.gameObject, Vector2.zero);
+        Engine.Step();
+        Input.TouchDown(1, new Vector2(100, 0));
+        Engine.Step();
+        Input.TouchMove(1, new Vector2(300, 0));
+        Engine.Wait(4f);
+        Assert.True(Passed);
+    }
+
+    Level135 Build135()
+    {
+        Boot("135");
+        var level = Add<Level135>("Level135");
+        level.gameObject.AddComponent<AudioSource>();
+        level.speed = 1;
+        level.canvas = UI<RectTransform>("Canvas", level.transform);
+        level.goBtn = UI<Button>("go", level.transform, 0, 500);
+        level.mouse = Piece("mouse", 0, 0, drag: false);
+        float[,] p = { { 0, 0 }, { 0, 0 }, { 20, 0 }, { 40, 0 }, { 60, 0 }, { 80, 0 }, { 100, 0 }, { 120, 0 }, { 0, -40 } };
+        level.points = Enumerable.Range(0, 15).Select(i => Obj("p" + i).transform).ToArray();
+        for (int i = 0; i < 9; i++) level.points[i].position = new Vector3(p[i, 0], p[i, 1]);
+        float[,] b = { { 10, 0 }, { 30, 0 }, { 0, -20 }, { 90, 0 } };
+        level.blocks = Enumerable.Range(0, 4).Select(i => Box("block" + i, b[i, 0], b[i, 1]).AddComponent<ButtonExtended>()).ToArray();
+        foreach (var block in level.blocks) block.GetComponent<BoxCollider2D>().size = new Vector2(10, 10);
+        Box("cheese", 120, 0, "Player");
+        Engine.Step();
+        return level;
+    }
+
+    [Fact]
+    public void Level135OpeningThePathToTheCheeseWins()
+    {
+        var level = Build135();
+        foreach (var i in new[] { 0, 1, 3 }) Pointer.Click(level.blocks[i].gameObject);
+        Pointer.Click(level.goBtn.gameObject);
+        Engine.Wait(5f);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level135HittingAClosedBlockFails()
+    {
+        var level = Build135();
+        Pointer.Click(level.goBtn.gameObject);
+        Engine.Wait(0.5f);
+        Assert.True(Wrong);
+        Engine.Wait(3f);
+        Assert.Equal(Vector3.zero, level.mouse.transform.position);
+        Assert.True(level.goBtn.interactable);
+        Assert.False(Passed);
+    }
+
+    [Fact]
+    public void Level138PushingTheItemOffTheEdgeWins()
+    {
+        Boot("138");
+        var canvas = UI<RectTransform>("Canvas");
+        canvas.sizeDelta = new Vector2(1080, 1920);
+        var item = UI<Level138_76>("item", canvas);
+        item.gameObject.AddComponent<DraggableItem>();
+        (item.canvas, item.ses) = (canvas, Clip());
+        Engine.Step();
+        DragTo(item, 400, 0);
+        Engine.Wait(4.5f);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level139PullingTheHairUpWins()
+    {
+        Boot("139");
+        var level = Add<Level139>("Level139");
+        level.hair = UI<DraggableItem>("hair", level.transform);
+        Engine.Step();
+        DragTo(level.hair, 0, 400);
+        Engine.Wait(4.5f);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level140RollingEverySnowballInWins()
+    {
+        Boot("140");
+        var level = Add<Level140>("Level140");
+        level.karSes = Clip();
+        level.snowBall = Box("snowman", 0, 0, "Player").transform;
+        level.balls = new[] { Piece("ball", 300, 0), Piece("ball", 600, 0) };
+        Engine.Step();
+        DragTo(level.balls[0], 0, 0);
+        DragTo(level.balls[1], 0, 0);
+        Engine.Wait(4.5f);
+        Assert.True(Passed);
+    }
+
+    [Fact]
     public void Level141TurningToLandscapeLeftWins()
     {
         Boot("141");
