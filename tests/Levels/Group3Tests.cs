@@ -257,4 +257,218 @@ public class Group3Tests : LevelTest
         Engine.Wait(5);
         Assert.True(Passed);
     }
+
+    Level172 Scene172()
+    {
+        var l = Lv<Level172>("172");
+        l.canvas = UI<RectTransform>("canvas");
+        l.canvas.sizeDelta = new Vector2(1080, 1920);
+        l.cat1 = (RectTransform)Piece("cat1", 0, -500).transform;
+        l.cat2 = (RectTransform)Piece("cat2", -1080, -500).transform;
+        l.but = Spot("but", -300, 0).transform;
+        l.cheese = Spot("cheese", 0, 300).transform;
+        l.fish = Spot("fish", 300, 0).transform;
+        Engine.Step();
+        return l;
+    }
+
+    [Fact]
+    public void Level172EatingButAndCheeseBeforeFishWins()
+    {
+        var l = Scene172();
+        DragTo(l.cat1, -300, 0);
+        DragTo(l.cat1, 0, 300);
+        DragTo(l.cat1, 300, 0);
+        Engine.Wait(4);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level172FishFirstIsWrong()
+    {
+        var l = Scene172();
+        DragTo(l.cat1, 300, 0);
+        Engine.Wait(1);
+        Assert.True(Wrong);
+        Assert.False(l.cat1.GetComponent<DraggableItem>().enabled);
+        Engine.Wait(3);
+        Assert.False(Passed);
+    }
+
+    Level173 Scene173()
+    {
+        var l = Lv<Level173>("173");
+        l.lose = l.win = new GameObject[0];
+        l.top1 = Piece("top1", -300, 0);
+        l.top3 = Piece("top3", 300, 0);
+        Spot("food", 0, 400, "Player");
+        Engine.Step();
+        return l;
+    }
+
+    static void Feed(Component ball, int times)
+    {
+        for (int i = 0; i < times; i++)
+        {
+            DragTo(ball, 0, 400);
+            Engine.Wait(0.6f);
+        }
+    }
+
+    [Fact]
+    public void Level173FeedingTwoAndFourTimesWins()
+    {
+        var l = Scene173();
+        Feed(l.top1, 2);
+        Feed(l.top3, 4);
+        Engine.Wait(4);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level173OverfeedingIsWrongAndResets()
+    {
+        var l = Scene173();
+        Feed(l.top1, 3);
+        Assert.True(Wrong);
+        Assert.Equal(1.5f, l.top1.transform.localScale.x);
+        Engine.Wait(4);
+        Assert.False(Passed);
+    }
+
+    [Fact]
+    public void Level174HoldingOneButtonUnderTheFallingOneWins()
+    {
+        var l = Fill(Lv<Level174>("174"));
+        l.canvas.sizeDelta = new Vector2(1080, 1920);
+        l.speeds = new[] { 200f, 200f };
+        l.btns = new[] { UI<RectTransform>("b0", l.transform, 0, 400), UI<RectTransform>("b1", l.transform, 0, 0) };
+        foreach (var b in l.btns) b.gameObject.AddComponent<ButtonExtended>();
+        l.btns[0].gameObject.AddComponent<TriggerEmitter>();
+        l.btns[0].gameObject.AddComponent<BoxCollider2D>().isTrigger = true;
+        l.btns[1].gameObject.AddComponent<BoxCollider2D>();
+        Engine.Step();
+        Pointer.Press(l.btns[1].gameObject, Vector2.zero);
+        Engine.Wait(2);
+        Assert.True(l.green.gameObject.activeSelf);
+        Engine.Wait(4);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level175ThrowingTheStoneAtTheWindowWins()
+    {
+        Boot("175");
+        Add<Level175>("level");
+        var stone = Fill(UI<Level175_Stone>("stone", null, 0, -500));
+        stone.gameObject.AddComponent<DraggableItem>();
+        stone.gameObject.AddComponent<BoxCollider2D>();
+        Spot("window", 0, 400);
+        Engine.Step();
+        DragTo(stone, 0, 400);
+        Assert.True(stone.windowBroke.activeSelf);
+        Engine.Wait(5);
+        Assert.True(Passed);
+    }
+
+    Level176 Scene176()
+    {
+        var l = Fill(Lv<Level176>("176"));
+        l.correctAnswerAll = new List<string> { "155" };
+        l.phoneButtonClickSound = new[] { Clip() };
+        l.btns = new ButtonExtended[12];
+        for (int i = 0; i < 12; i++) l.btns[i] = UI<ButtonExtended>("key" + i, l.transform);
+        Engine.Step();
+        Pointer.Click(l.phone.gameObject);
+        return l;
+    }
+
+    [Fact]
+    public void Level176DiallingTheNumberWins()
+    {
+        var l = Scene176();
+        foreach (var k in new[] { 1, 5, 5 }) Pointer.Click(l.btns[k].gameObject);
+        Assert.Equal(l.girlHappy, l.girl.sprite);
+        Engine.Wait(5);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level176AWrongNumberIsWrong()
+    {
+        var l = Scene176();
+        foreach (var k in new[] { 1, 2, 3 }) Pointer.Click(l.btns[k].gameObject);
+        Engine.Wait(0.5f);
+        Assert.True(Wrong);
+        Engine.Wait(4);
+        Assert.False(Passed);
+    }
+
+    [Fact]
+    public void Level177PlacingBothItemsWins()
+    {
+        var l = Lv<Level177>("177");
+        l.ones = new[] { Piece("one1", -300, 0), Piece("one2", 300, 0) };
+        foreach (var one in l.ones) one.gameObject.AddComponent<TextMeshProUGUI>();
+        Spot("slot1", -300, 400, "Player");
+        Spot("slot2", 300, 400, "Player");
+        Engine.Step();
+        DragTo(l.ones[0], 300, 400);
+        DragTo(l.ones[1], -300, 400);
+        Engine.Wait(5);
+        Assert.True(Passed);
+    }
+
+    Level178 Scene178()
+    {
+        var l = Fill(Lv<Level178>("178"));
+        l.yol.gameObject.AddComponent<DraggableItem>();
+        l.yolBot.position = new Vector3(0, -400);
+        l.speeds = new[] { 1000f, 1000f, 1000f };
+        l.car1 = Piece("car1", -500, 200);
+        l.car2 = Piece("car2", -500, 0);
+        l.car3 = Piece("car3", -500, -200);
+        UI<BoxCollider2D>("hole", l.yol, 300, 200).isTrigger = true;
+        Engine.Step();
+        return l;
+    }
+
+    [Fact]
+    public void Level178MovingTheRoadSoCar3HitsWins()
+    {
+        var l = Scene178();
+        DragTo(l.yol, 0, -600);
+        Pointer.Click(l.goBtn.gameObject);
+        Engine.Wait(5);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level178Car1HittingIsWrong()
+    {
+        var l = Scene178();
+        Pointer.Click(l.goBtn.gameObject);
+        Engine.Wait(1);
+        Assert.True(Wrong);
+        Engine.Wait(4);
+        Assert.False(Passed);
+    }
+
+    [Fact]
+    public void Level188PullingTheHairToTheEdgeWins()
+    {
+        Boot("188");
+        var canvas = UI<RectTransform>("canvas");
+        canvas.sizeDelta = new Vector2(1080, 1920);
+        var hair = UI<Level188_Hair>("hair", canvas);
+        hair.canvas = canvas;
+        hair.gameObject.AddComponent<Image>();
+        hair.gameObject.AddComponent<DraggableItem>();
+        Fill(hair);
+        Engine.Step();
+        DragTo(hair, 400, 0);
+        Assert.True(hair.bebeHappy.activeSelf);
+        Engine.Wait(4.5f);
+        Assert.True(Passed);
+    }
 }
