@@ -471,4 +471,402 @@ public class Group3Tests : LevelTest
         Engine.Wait(4.5f);
         Assert.True(Passed);
     }
+
+    Level189 Scene189(bool basket)
+    {
+        var l = Lv<Level189>("189");
+        l.gameObject.AddComponent<ShakeDetector>();
+        l.apples = new TriggerEmitter[3];
+        l.applesInBasket = new GameObject[3];
+        for (int i = 0; i < 3; i++)
+        {
+            l.apples[i] = Piece("apple" + i, i * 300 - 300, 300);
+            l.apples[i].gameObject.AddComponent<AudioSource>();
+            l.applesInBasket[i] = Obj("in" + i);
+            l.applesInBasket[i].SetActive(false);
+        }
+        if (basket) Spot("basket", 0, 0).size = new Vector2(1000, 100);
+        Engine.Step();
+        for (int i = 0; i < 3; i++)
+        {
+            Input.acceleration = new Vector3(2, -1, 0);
+            Engine.Step();
+            Input.acceleration = new Vector3(0, -1, 0);
+            Engine.Wait(1.6f);
+        }
+        return l;
+    }
+
+    [Fact]
+    public void Level189ShakingAllApplesIntoTheBasketWins()
+    {
+        var l = Scene189(true);
+        Assert.True(l.applesInBasket[2].activeSelf);
+        Engine.Wait(5);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level189MissedApplesAreWrong()
+    {
+        Scene189(false);
+        Engine.Wait(1.5f);
+        Assert.True(Wrong);
+        Engine.Wait(4);
+        Assert.False(Passed);
+    }
+
+    [Fact]
+    public void Level190NineShownUpsideDownWins()
+    {
+        var l = Fill(Lv<Level190>("190"));
+        Engine.Step();
+        for (int i = 0; i < 8; i++) Pointer.Click(l.up.gameObject);
+        Assert.Equal("9", l.numField.text);
+        Input.deviceOrientation = DeviceOrientation.PortraitUpsideDown;
+        Engine.Wait(4.5f);
+        Assert.True(Passed);
+    }
+
+    Level191 Scene191()
+    {
+        var l = Lv<Level191>("191");
+        l.cat = Piece("cat", -400, 0);
+        l.cat.gameObject.AddComponent<AudioSource>();
+        Obj("mouth", l.cat.transform);
+        Fill(l);
+        l.dog.gameObject.AddComponent<AudioSource>();
+        Spot("zone2", -400, 0);
+        Spot("zone1", 0, 0);
+        Spot("fish", 400, 0);
+        Engine.Step(2);
+        return l;
+    }
+
+    [Fact]
+    public void Level191SneakingPastTheDogToTheFishWins()
+    {
+        var l = Scene191();
+        Pointer.Click(l.lookButton.gameObject);
+        DragTo(l.cat, -200, 0);
+        Pointer.Click(l.lookButton.gameObject);
+        DragTo(l.cat, 0, 0);
+        DragTo(l.cat, 400, 0);
+        Engine.Wait(4);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level191MovingTheCatWhileWatchedIsWrong()
+    {
+        var l = Scene191();
+        DragTo(l.cat, -200, 0);
+        Engine.Wait(1);
+        Assert.True(Wrong);
+        Engine.Wait(4);
+        Assert.False(Passed);
+    }
+
+    Level192 Scene192()
+    {
+        var l = Lv<Level192>("192");
+        l.kol = Piece("kol", 0, -400);
+        Fill(l);
+        Spot("socket", 0, 400);
+        Engine.Step();
+        return l;
+    }
+
+    [Fact]
+    public void Level192PuttingTheLeverInAndGoingWins()
+    {
+        var l = Scene192();
+        DragTo(l.kol, 0, 400);
+        Pointer.Click(l.btnGo.gameObject);
+        Engine.Wait(6);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level192GoingWithoutTheLeverIsWrong()
+    {
+        var l = Scene192();
+        Pointer.Click(l.btnGo.gameObject);
+        Engine.Wait(3);
+        Assert.True(Wrong);
+        Engine.Wait(4);
+        Assert.False(Passed);
+    }
+
+    [Fact]
+    public void Level193DroppingTheWalnutFromHighWins()
+    {
+        var l = Lv<Level193>("193");
+        var nut = Piece("walnut", 0, -300);
+        var anim = nut.gameObject.AddComponent<Animator>();
+        l.walnut = nut.GetComponent<DraggableItem>();
+        l.walnutIn = Piece("kernel", 0, 0);
+        l.walnutIn.transform.SetParent(nut.transform, false);
+        l.walnutEndPos = At(0, -300);
+        Spot("heighttrig", 0, 400);
+        var bird = Spot("birdtrig", 500, -300);
+        Engine.Step();
+        DragTo(nut, 0, 400);
+        Engine.Wait(1);
+        Assert.Equal("anim", anim.currentState);
+        l.walnutIn.transform.position = bird.transform.position;
+        Engine.Wait(4);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level194BuildingTheSnowmanWins()
+    {
+        var l = Lv<Level194>("194");
+        var names = new[] { "ballmedpos", "headpos", "arm1pos", "arm2pos", "eyepos", "eyepos", "nosepos" };
+        var parts = new TriggerEmitter[7];
+        var spots = new GameObject[7];
+        for (int i = 0; i < 7; i++)
+        {
+            parts[i] = Piece("part" + i, -600, i * 200);
+            spots[i] = Spot(names[i], 600, i * 200).gameObject;
+            spots[i].SetActive(i == 0);
+        }
+        l.body = parts[0]; l.head = parts[1]; l.arm1 = parts[2]; l.arm2 = parts[3];
+        l.eye1 = parts[4]; l.eye2 = parts[5]; l.nose = parts[6];
+        l.headpos = spots[1]; l.arm1pos = spots[2]; l.arm2pos = spots[3];
+        l.eyepos1 = spots[4]; l.eyepos2 = spots[5]; l.nosepos = spots[6];
+        Engine.Step();
+        for (int i = 0; i < 7; i++) DragTo(parts[i], 600, i * 200);
+        Engine.Wait(4.5f);
+        Assert.True(Passed);
+    }
+
+    Level202 Scene202()
+    {
+        var l = Fill(Lv<Level202>("202"));
+        Obj("flame", l.rocket).SetActive(false);
+        l.btns = new ButtonExtended[5];
+        for (int i = 0; i < 5; i++)
+        {
+            l.btns[i] = UI<ButtonExtended>("b" + i, l.transform, i * 150, 0);
+            Obj("arrow", l.btns[i].transform);
+        }
+        Engine.Step();
+        return l;
+    }
+
+    [Fact]
+    public void Level202PressingInOrderHeldLandscapeLeftWins()
+    {
+        var l = Scene202();
+        Input.deviceOrientation = DeviceOrientation.LandscapeLeft;
+        Engine.Step(2);
+        foreach (var b in l.btns) Pointer.Click(b.gameObject);
+        Engine.Wait(5.5f);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level202PressingOutOfOrderIsWrong()
+    {
+        var l = Scene202();
+        Input.deviceOrientation = DeviceOrientation.LandscapeLeft;
+        Engine.Step(2);
+        Pointer.Click(l.btns[0].gameObject);
+        Pointer.Click(l.btns[2].gameObject);
+        Engine.Step();
+        Assert.True(Wrong);
+        Assert.True(l.btns[0].gameObject.activeSelf);
+        Engine.Wait(5.5f);
+        Assert.False(Passed);
+    }
+
+    [Fact]
+    public void Level203PinchingTheItemBigAndDraggingItInWins()
+    {
+        var l = Lv<Level203>("203");
+        l.gameObject.AddComponent<AudioSource>();
+        l.item = Piece("item", 0, -400);
+        l.item.gameObject.AddComponent<PinchableItem>();
+        l.target = Spot("target", 0, 400);
+        Fill(l);
+        l.kid.gameObject.AddComponent<AudioSource>();
+        Engine.Step();
+        DragTo(l.item, 0, 400);
+        Assert.True(l.item.GetComponent<DraggableItem>().enabled);
+        DragTo(l.item, 0, -400);
+        Input.TouchDown(0, new Vector2(-50, -400));
+        Input.TouchDown(1, new Vector2(50, -400));
+        Engine.Step();
+        Input.TouchMove(0, new Vector2(-100, -400));
+        Input.TouchMove(1, new Vector2(100, -400));
+        Engine.Step();
+        Input.TouchUp(0, new Vector2(-100, -400));
+        Input.TouchUp(1, new Vector2(100, -400));
+        Engine.Step();
+        DragTo(l.item, 0, 400);
+        Engine.Wait(5.5f);
+        Assert.Equal(l.kidHappy, l.kid.sprite);
+        Assert.True(Passed);
+    }
+
+    Level204 Scene204(out Animator anim)
+    {
+        var l = Lv<Level204>("204");
+        anim = l.gameObject.AddComponent<Animator>();
+        l.hand = Piece("hand", 0, -400);
+        Fill(l);
+        Spot("potion", 0, 400);
+        Engine.Step();
+        return l;
+    }
+
+    [Fact]
+    public void Level204GrowingTheHandThenGoingPlaysTheWinningAnim()
+    {
+        var l = Scene204(out var anim);
+        DragTo(l.hand, 0, 400);
+        Pointer.Click(l.btnGo.gameObject);
+        Assert.Equal("anim2", anim.currentState);
+        Engine.Send(l, "Win");
+        Engine.Wait(3.5f);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level204GoingWithASmallHandPlaysTheLosingAnim()
+    {
+        var l = Scene204(out var anim);
+        Pointer.Click(l.btnGo.gameObject);
+        Assert.Equal("anim1", anim.currentState);
+        Engine.Send(l, "Lose");
+        Engine.Step();
+        Assert.True(Wrong);
+        Engine.Wait(3.5f);
+        Assert.False(Passed);
+    }
+
+    Level205_cat Scene205()
+    {
+        Boot("205");
+        Add<Level205>("level");
+        var cat = Piece("cat", 0, -400).gameObject.AddComponent<Level205_cat>();
+        cat.gameObject.AddComponent<Animator>();
+        Fill(cat);
+        Spot("food", 0, 400);
+        Engine.Step();
+        return cat;
+    }
+
+    [Fact]
+    public void Level205FeedingTheCatThenJumpingWins()
+    {
+        var cat = Scene205();
+        DragTo(cat, 0, 400);
+        Pointer.Click(cat.btn.gameObject);
+        Assert.Equal("anim2", cat.GetComponent<Animator>().currentState);
+        cat.Win();
+        Engine.Wait(3.5f);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level205JumpingHungryFalls()
+    {
+        var cat = Scene205();
+        Pointer.Click(cat.btn.gameObject);
+        Assert.Equal("anim1", cat.GetComponent<Animator>().currentState);
+        cat.Fail();
+        Engine.Step();
+        Assert.True(Wrong);
+        Engine.Wait(3.5f);
+        Assert.False(Passed);
+    }
+
+    Level207 Scene207()
+    {
+        var l = Fill(Lv<Level207>("207"));
+        l.topPrefab = Engine.NewPrefab("ball").transform;
+        l.fx.SetActive(false);
+        l.paras = new[] { At(200, 300), At(-200, 300) };
+        l.mids = new[] { At(100, 0), At(-100, 0) };
+        l.bots = new[] { At(200, -300), At(-200, -300) };
+        l.tops = new[] { UI<ButtonExtended>("left", null, -500, 0), UI<ButtonExtended>("right", null, 500, 0) };
+        foreach (var t in l.tops) Obj("barrel", t.transform);
+        Engine.Step();
+        return l;
+    }
+
+    [Fact]
+    public void Level207AimingBothTurretsAtTheMiddleWins()
+    {
+        var l = Scene207();
+        Pointer.Click(l.tops[0].gameObject);
+        Pointer.Click(l.tops[1].gameObject);
+        Pointer.Click(l.tops[1].gameObject);
+        Pointer.Click(l.btn.gameObject);
+        Engine.Wait(1);
+        Assert.True(l.fx.activeSelf);
+        Engine.Wait(4);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level207FiringOffAimIsWrong()
+    {
+        var l = Scene207();
+        Pointer.Click(l.btn.gameObject);
+        Engine.Wait(1.5f);
+        Assert.True(Wrong);
+        Engine.Wait(4);
+        Assert.False(Passed);
+    }
+
+    [Fact]
+    public void Level208TurningRightThenUpsideDownWins()
+    {
+        var l = Lv<Level208>("208");
+        l.boxes = new[] { Obj("b0"), Obj("b1"), Obj("b2") };
+        Engine.Step();
+        Input.deviceOrientation = DeviceOrientation.PortraitUpsideDown;
+        Engine.Step(2);
+        Assert.True(l.boxes[0].activeSelf);
+        Input.deviceOrientation = DeviceOrientation.LandscapeRight;
+        Engine.Step(2);
+        Input.deviceOrientation = DeviceOrientation.PortraitUpsideDown;
+        Engine.Wait(5);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level209OpeningTheBoxAndFeedingTheDonutWins()
+    {
+        var l = Lv<Level209>("209");
+        l.donut = Piece("donut", 0, -400);
+        Fill(l);
+        Spot("mouth", 0, 400);
+        Engine.Step();
+        Pointer.Click(l.kapak.gameObject);
+        DragTo(l.donut, 0, 400);
+        Assert.True(l.happy.activeSelf);
+        Engine.Wait(5);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level210PuttingTheManeOnWins()
+    {
+        var l = Lv<Level210>("210");
+        l.gameObject.AddComponent<AudioSource>();
+        l.yele = Piece("yele", 0, -400);
+        l.kids = new[] { At(-100, 0), At(100, 0) };
+        l.kidsTargetPos = new[] { At(-300, 0), At(300, 0) };
+        Fill(l);
+        Spot("head", 0, 400);
+        Engine.Step();
+        DragTo(l.yele, 0, 400);
+        Engine.Wait(7);
+        Assert.True(Passed);
+    }
 }
