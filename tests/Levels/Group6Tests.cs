@@ -1,0 +1,247 @@
+using System;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using Xunit;
+
+public class Group6Tests : LevelTest
+{
+    Transform root;
+
+    T Make<T>(string code) where T : MonoBehaviour
+    {
+        Boot(code);
+        var l = UI<T>("Level" + code);
+        root = l.transform;
+        l.gameObject.AddComponent<AudioSource>();
+        foreach (var f in typeof(T).GetFields())
+            if (f.FieldType == typeof(AudioClip)) f.SetValue(l, Clip(f.Name));
+            else if (f.FieldType == typeof(Sprite)) f.SetValue(l, Sprite(f.Name));
+        return l;
+    }
+
+    GameObject Go(string name, float x = 0, float y = 0, bool active = true, params Type[] types)
+    {
+        var go = UI<RectTransform>(name, root, x, y).gameObject;
+        foreach (var t in types) go.AddComponent(t);
+        go.SetActive(active);
+        return go;
+    }
+
+    T Go<T>(string name, float x = 0, float y = 0, bool active = true, params Type[] types) where T : Component
+    {
+        var go = Go(name, x, y, active, types);
+        return go.GetComponent<T>() ?? go.AddComponent<T>();
+    }
+
+    static GameObject Box(GameObject go, string tag = "Untagged")
+    {
+        go.AddComponent<BoxCollider2D>().isTrigger = true;
+        go.tag = tag;
+        return go;
+    }
+
+    T Dragged<T>(string name, float x, float y, bool active = true) where T : Component
+        => Box(Go(name, x, y, active, typeof(TriggerEmitter), typeof(DraggableItem))).GetComponent<T>();
+
+    static void DragTo(Component c, Vector2 to, bool release = true, int finger = 0)
+    {
+        Vector2 from = c.transform.position;
+        Pointer.Press(c.gameObject, from, finger);
+        Pointer.Drag((from + to) / 2, finger);
+        Engine.Step();
+        Pointer.Drag(to, finger);
+        Engine.Step(3);
+        if (release) Pointer.Release(to, finger);
+    }
+
+    static void Swipe(Component c)
+    {
+        Vector2 p = c.transform.position;
+        Pointer.Press(c.gameObject, p);
+        Pointer.Drag(p + new Vector2(0, 100));
+        Pointer.Release(p + new Vector2(0, 100));
+        Engine.Step();
+    }
+
+    [Fact]
+    public void Level288CoffeeAndWaterInTheCupThenDrinkWins()
+    {
+        var l = Make<Level288>("288");
+        l.mouth = Go("mouth", 300, 300).transform;
+        l.closetClosed = Go<ButtonExtended>("closetClosed", -300, 300);
+        l.closetOpen = Go("closetOpen", -300, 300, false);
+        l.coffee = Dragged<TriggerEmitter>("coffee", -300, 0, false);
+        l.cattleOff = Go<ButtonExtended>("cattleOff", -300, -300);
+        l.cattleOn = Dragged<TriggerEmitter>("cattleOn", -300, -300, false);
+        l.cup = Box(Go("cup", 0, 0), "Player");
+        l.cupFull = Dragged<TriggerEmitter>("cupFull", 0, 0, false);
+        l.faceSad = Box(Go("faceSad", 300, 300), "Enemy");
+        l.faceHappy = Go("faceHappy", 300, 300, false);
+        Engine.Step();
+        Pointer.Click(l.closetClosed.gameObject);
+        Pointer.Click(l.cattleOff.gameObject);
+        Engine.Wait(2.1f);
+        DragTo(l.coffee, Vector2.zero);
+        DragTo(l.cattleOn, Vector2.zero);
+        Engine.Wait(1.1f);
+        DragTo(l.cupFull, new Vector2(300, 300));
+        Engine.Wait(5.5f);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level289PinchedLogBridgesTheGapWins()
+    {
+        var l = Make<Level289>("289");
+        l.heart = Go("heart", 0, 300, false).transform;
+        l.boy = Go<Image>("boy", -300, 0);
+        l.girl = Go<Image>("girl", 300, 0);
+        l.boyEndPos = Go("boyEnd", -50, 0).transform;
+        l.girlEndPos = Go("girlEnd", 50, 0).transform;
+        l.log = Dragged<TriggerEmitter>("log", 0, -300);
+        l.log.gameObject.AddComponent<PinchableItem>();
+        Go("gap", 0, 0, true, typeof(BoxCollider2D));
+        Engine.Step();
+        Input.TouchDown(0, new Vector2(0, 0));
+        Input.TouchDown(1, new Vector2(100, 0));
+        Engine.Step();
+        Input.TouchMove(1, new Vector2(200, 0));
+        Engine.Step();
+        Input.TouchUp(0, Vector2.zero);
+        Input.TouchUp(1, new Vector2(200, 0));
+        Engine.Step();
+        DragTo(l.log, Vector2.zero);
+        Engine.Wait(5.5f);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level289UnpinchedLogDoesNotFit()
+    {
+        var l = Make<Level289>("289");
+        l.heart = Go("heart", 0, 300, false).transform;
+        l.boy = Go<Image>("boy", -300, 0);
+        l.girl = Go<Image>("girl", 300, 0);
+        l.log = Dragged<TriggerEmitter>("log", 0, -300);
+        l.log.gameObject.AddComponent<PinchableItem>();
+        Go("gap", 0, 0, true, typeof(BoxCollider2D));
+        Engine.Step();
+        DragTo(l.log, Vector2.zero);
+        Engine.Wait(5.5f);
+        Assert.True(l.log.enabled);
+        Assert.False(Passed);
+    }
+
+    Level290 Tv()
+    {
+        var l = Make<Level290>("290");
+        l.babyCry = Go("babyCry");
+        l.babyHappy = Go("babyHappy", 0, 0, false);
+        l.tv = Go<Image>("tv", 0, 300);
+        l.tv.sprite = l.childChannelSPrite;
+        l.remote = Go<ButtonExtended>("remote", 0, -300);
+        Engine.Step();
+        Pointer.Click(l.remote.gameObject);
+        return l;
+    }
+
+    [Fact]
+    public void Level290PressingOnTheSportChannelWins()
+    {
+        var l = Tv();
+        Pointer.Click(l.remote.gameObject);
+        Engine.Wait(5);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level290PressingOnAnotherChannelShowsSport()
+    {
+        var l = Tv();
+        Engine.Wait(5);
+        Assert.Equal(l.sportChannelSPrite, l.tv.sprite);
+        Assert.False(Passed);
+    }
+
+    Level291 Dragon()
+    {
+        var l = Make<Level291>("291");
+        l.dragon = Box(Go("dragon", 300, 300), "Enemy").GetComponent<RectTransform>();
+        l.dragonImg = l.dragon.gameObject.AddComponent<Image>();
+        l.dragonSprites = new[] { Sprite("closed"), Sprite("open") };
+        l.hero = Dragged<TriggerEmitter>("hero", -300, -300);
+        l.hero.gameObject.AddComponent<AudioSource>();
+        l.lake = Dragged<TriggerEmitter>("lake", -300, 300);
+        l.fire = Go("fire", 300, 300).transform;
+        l.fire.localScale = Vector3.zero;
+        l.smokes = new[] { Go("smoke", 300, 300, false) };
+        l.dragonMouth = Go("mouth", 300, 250).transform;
+        Box(Go("zone", 0, -300), "Player");
+        Engine.Step();
+        return l;
+    }
+
+    [Fact]
+    public void Level291LakeOnTheDragonPutsOutTheFireWins()
+    {
+        var l = Dragon();
+        DragTo(l.lake, new Vector2(300, 300));
+        DragTo(l.hero, new Vector2(0, -300));
+        Engine.Wait(7.5f);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level291HeroInTheFireIsSentBack()
+    {
+        var l = Dragon();
+        DragTo(l.hero, new Vector2(0, -300), false);
+        Engine.Wait(6.2f);
+        Pointer.Release(new Vector2(0, -300));
+        Assert.Equal(new Vector2(-300, -300), ((RectTransform)l.hero.transform).anchoredPosition);
+        Assert.False(Passed);
+    }
+
+    [Fact]
+    public void Level292QuestionMarkOnTheRocketWins()
+    {
+        var l = Make<Level292>("292");
+        l.questionMark = Dragged<TriggerEmitter>("questionMark", -300, 0);
+        l.result = Go("result", 0, 0, false);
+        l.rocket = Box(Go("rocket", 300, 0)).transform;
+        l.rocketTargetPos = Go("target", 300, 600).transform;
+        Engine.Step();
+        DragTo(l.questionMark, l.rocket.position);
+        Engine.Wait(4.5f);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level293SwipingTheHornWakesTheGuyWins()
+    {
+        var l = Make<Level293>("293");
+        l.horn = Go<SwipeableItem>("horn", 0, -300);
+        l.horn.swipeOptions.Add(new SwipeableItem.SwipeOption { direction = Vector2.up });
+        l.horn.swipeOptions.Add(new SwipeableItem.SwipeOption { direction = Vector2.down });
+        l.guySleeping = Go("guySleeping");
+        l.guyAwake = Go("guyAwake", 0, 0, false);
+        Engine.Step();
+        Swipe(l.horn);
+        Engine.Wait(5);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level294TurningThePhoneFaceDownWins()
+    {
+        var l = Make<Level294>("294");
+        l.guyAngry = Go<TriggerEmitter>("guyAngry");
+        l.guyHappy = Go("guyHappy", 0, 0, false);
+        l.items = new DraggableItem[0];
+        Engine.Step();
+        Input.deviceOrientation = DeviceOrientation.FaceDown;
+        Engine.Wait(4.5f);
+        Assert.True(Passed);
+    }
+}
