@@ -244,4 +244,141 @@ public class Group6Tests : LevelTest
         Engine.Wait(4.5f);
         Assert.True(Passed);
     }
+
+    [Fact]
+    public void Level295TheTPatternOpensTheVaultWins()
+    {
+        var l = Make<Level295>("295");
+        l.btns = new ButtonExtended[9];
+        for (int i = 0; i < 9; i++) l.btns[i] = Go<ButtonExtended>("btn" + i, i * 150 - 600, 0, true, typeof(Image));
+        l.btnSprites = new[] { Sprite("off"), Sprite("on") };
+        l.vaultClosed = Go("vaultClosed");
+        l.vaultOpen = Go("vaultOpen", 0, 0, false);
+        Engine.Step();
+        foreach (int i in new[] { 0, 1, 2, 4, 7 }) Pointer.Click(l.btns[i].gameObject);
+        Engine.Wait(4.5f);
+        Assert.True(Passed);
+    }
+
+    Level296 Troll()
+    {
+        var l = Make<Level296>("296");
+        l.bridge = Go("bridge");
+        l.trollImg = Go<Image>("troll", 300, 0);
+        l.trollSprites = new[] { Sprite("idle"), Sprite("wind"), Sprite("hit") };
+        l.hero = Dragged<TriggerEmitter>("hero", -300, 0);
+        l.hero.gameObject.AddComponent<AudioSource>();
+        l.crack = Go("crack", 0, 0, false);
+        l.fallingTroll = Go("fallingTroll", 300, 0, false);
+        Box(Go("zone", 0, 0), "Player");
+        Engine.Step();
+        return l;
+    }
+
+    [Fact]
+    public void Level296DodgingTwiceDropsTheTrollWins()
+    {
+        var l = Troll();
+        for (int i = 0; i < 2; i++)
+        {
+            DragTo(l.hero, Vector2.zero, false);
+            DragTo(l.hero, new Vector2(-300, 0));
+            Engine.Wait(2.5f);
+        }
+        Engine.Wait(6);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level296StayingUnderTheClubSendsTheHeroBack()
+    {
+        var l = Troll();
+        DragTo(l.hero, Vector2.zero, false);
+        Engine.Wait(5.5f);
+        Assert.Equal(new Vector2(-300, 0), ((RectTransform)l.hero.transform).anchoredPosition);
+        Assert.False(Passed);
+    }
+
+    [Fact]
+    public void Level297WakingTheDriverWins()
+    {
+        var l = Make<Level297>("297");
+        l.sleepFX = Go("sleepFX");
+        l.carYellow = Go<Image>("carYellow");
+        l.carRed = Go<Image>("carRed");
+        l.btn = Go<ButtonExtended>("btn", 0, -300);
+        l.sceneDrag = Go<DraggableItem>("scene", 300, 300);
+        Engine.Step();
+        Pointer.Click(l.btn.gameObject);
+        Engine.Wait(6.5f);
+        Assert.True(Passed);
+    }
+
+    Level298 Eyes()
+    {
+        var l = Make<Level298>("298");
+        l.sllePFX = Go("sleepFX");
+        l.eyeLidLeft = Go<RectTransform>("lidL", -200, 200);
+        l.eyeLidR = Go<RectTransform>("lidR", 200, 200);
+        l.eyeBtnLeft = Go<RectTransform>("btnL", -200, -200, true, typeof(DraggableItem));
+        l.eyeBtnR = Go<RectTransform>("btnR", 200, -200, true, typeof(DraggableItem));
+        Engine.Step();
+        return l;
+    }
+
+    [Fact]
+    public void Level298HoldingBothEyesOpenWins()
+    {
+        var l = Eyes();
+        DragTo(l.eyeBtnLeft, new Vector2(-200, 0), false);
+        DragTo(l.eyeBtnR, new Vector2(200, 0), false, 1);
+        Engine.Wait(3.5f);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level298ReleasingOneEyeClosesIt()
+    {
+        var l = Eyes();
+        DragTo(l.eyeBtnLeft, new Vector2(-200, 0));
+        Engine.Wait(3.5f);
+        Assert.Equal(new Vector2(-200, -200), l.eyeBtnLeft.anchoredPosition);
+        Assert.False(Passed);
+    }
+
+    Level300 Tray()
+    {
+        var l = Make<Level300>("300");
+        l.items = new RectTransform[7];
+        for (int i = 0; i < 7; i++)
+        {
+            l.items[i] = Dragged<RectTransform>("item" + i, -300, i * 150 - 450);
+            Box(Go("item" + i + " (1)", 300, i * 150 - 450, true, typeof(Image))).GetComponent<Image>().enabled = false;
+        }
+        l.tray = Dragged<RectTransform>("tray", -300, 700);
+        l.face = Box(Go("face", 0, 700, true, typeof(Image))).GetComponent<Image>();
+        l.mouthPlace = Go("mouth", 0, 650).transform;
+        Engine.Step();
+        return l;
+    }
+
+    [Fact]
+    public void Level300SevenDishesThenTheTrayToTheFaceWins()
+    {
+        var l = Tray();
+        foreach (var item in l.items) DragTo(item, new Vector2(300, item.position.y));
+        DragTo(l.tray, new Vector2(0, 700));
+        Engine.Wait(5.5f);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level300DishOnTheFaceGoesBack()
+    {
+        var l = Tray();
+        DragTo(l.items[0], new Vector2(0, 700));
+        Engine.Wait(1.5f);
+        Assert.Equal(new Vector2(-300, -450), l.items[0].anchoredPosition);
+        Assert.Equal(0, l.count);
+    }
 }
