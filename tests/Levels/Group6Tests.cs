@@ -381,4 +381,182 @@ public class Group6Tests : LevelTest
         Assert.Equal(new Vector2(-300, -450), l.items[0].anchoredPosition);
         Assert.Equal(0, l.count);
     }
+
+    [Fact]
+    public void Level303SwipingTheMeterColdsTheRoomWins()
+    {
+        var l = Make<Level303>("303");
+        l.window = Go<RectTransform>("window", 0, 100);
+        l.room = Go<Image>("room");
+        l.tableRect = Go<RectTransform>("table", -300, 0);
+        l.floorRect = Go<RectTransform>("floor", -300, -500);
+        l.flies = new[] { Go<RectTransform>("fly") };
+        l.meter = Go<SwipeableItemV2>("meter", 300, 0, true, typeof(Image));
+        Engine.Step();
+        Swipe(l.meter);
+        Engine.Wait(5);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level304SettingTheThreeButtonsWins()
+    {
+        var l = Make<Level304>("304");
+        l.sprites = new[] { Sprite("0"), Sprite("1"), Sprite("2") };
+        l.btns = new Image[3];
+        for (int i = 0; i < 3; i++)
+        {
+            l.btns[i] = Go<Image>("btn" + i, i * 150, 0, true, typeof(ButtonExtended));
+            l.btns[i].sprite = l.sprites[0];
+        }
+        Engine.Step();
+        foreach (int i in new[] { 0, 1, 2, 2 }) Pointer.Click(l.btns[i].gameObject);
+        Engine.Wait(3.5f);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level310PressingTheButtonWins()
+    {
+        var l = Make<Level310>("310");
+        l.btn = Go<ButtonExtended>("btn", 0, -300);
+        l.rocket = Go<RectTransform>("rocket", 0, 300);
+        l.rocketTargetPos = Go<RectTransform>("target", 300, 300);
+        Engine.Step();
+        Pointer.Click(l.btn.gameObject);
+        Engine.Wait(3.5f);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level313HookingTheSpecialFishWins()
+    {
+        var l = Make<Level313>("313");
+        var fish = Go<RectTransform>("fish", -300, 0, true, typeof(DraggableItemV2), typeof(Image));
+        l.specialFish = Box(Go("special", -300, -300, true, typeof(TriggerEmitter), typeof(DraggableItemV2), typeof(Image))).GetComponent<TriggerEmitter>();
+        l.fishes = new[] { fish, (RectTransform)l.specialFish.transform };
+        Go("hook", 300, 300, true, typeof(BoxCollider2D));
+        Engine.Step();
+        DragTo(fish, new Vector2(0, 300));
+        DragTo(l.specialFish, new Vector2(300, 300));
+        Engine.Wait(3.5f);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level316AmpouleOnTheLampWins()
+    {
+        var l = Make<Level316>("316");
+        l.ampul = Box(Go("ampul", -300, 0, true, typeof(TriggerEmitter), typeof(DraggableItemV2))).GetComponent<TriggerEmitter>();
+        l.far = Go("far", 300, 0, false);
+        Go("socket", 300, 0, true, typeof(BoxCollider2D));
+        Engine.Step();
+        DragTo(l.ampul, new Vector2(300, 0));
+        Engine.Wait(3.5f);
+        Assert.True(Passed);
+    }
+
+    Level320 Sliders()
+    {
+        var l = Make<Level320>("320");
+        l.poses = new[] { 100f, -100f, 0f };
+        l.items = new RectTransform[3];
+        for (int i = 0; i < 3; i++) l.items[i] = Go<RectTransform>("item" + i, -300, i * 200, true, typeof(DraggableItemV2));
+        Engine.Step();
+        for (int i = 0; i < 3; i++) DragTo(l.items[i], new Vector2(l.poses[i], i * 200));
+        return l;
+    }
+
+    [Fact]
+    public void Level320HoldingTheThreeSlidersInPlaceWins()
+    {
+        Sliders();
+        Engine.Wait(5.5f);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level320MovingASliderAwayRestartsTheHold()
+    {
+        var l = Sliders();
+        Engine.Wait(1.5f);
+        DragTo(l.items[0], new Vector2(300, 0));
+        DragTo(l.items[0], new Vector2(100, 0));
+        Engine.Wait(1.5f);
+        Assert.InRange(l.timer, 1f, 2f);
+    }
+
+    Level321 Grid(params int[] taps)
+    {
+        var l = Make<Level321>("321");
+        l.btns = new Image[9];
+        for (int i = 0; i < 9; i++) l.btns[i] = Go<Image>("cell" + i, i * 150 - 600, 0, true, typeof(ButtonExtended));
+        Engine.Step();
+        foreach (int i in taps) Pointer.Click(l.btns[i].gameObject);
+        Engine.Wait(5.5f);
+        return l;
+    }
+
+    [Fact]
+    public void Level321LightingTheTwoMiddleCellsWins()
+    {
+        Grid(3, 4);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level321AnExtraCellDoesNotWin()
+    {
+        var l = Grid(3, 4, 5);
+        Assert.Equal(Color.white, l.btns[5].color);
+        Assert.False(Passed);
+    }
+
+    [Fact]
+    public void Level334RippingOffTheSixArmsWins()
+    {
+        var l = Make<Level334>("334");
+        l.body = Go<Image>("body");
+        l.arms = new SwipeableItemV2[6];
+        for (int i = 0; i < 6; i++)
+        {
+            l.arms[i] = Go<SwipeableItemV2>("arm" + i, i * 150 - 400, -300);
+            UI<Image>("hand", l.arms[i].transform);
+        }
+        Engine.Step();
+        foreach (var arm in l.arms) Swipe(arm);
+        Engine.Wait(7.5f);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Lv26FillingTheFridgeWins()
+    {
+        Boot("26");
+        root = UI<RectTransform>("Level26");
+        var fil = Box(Go("elephant", 300, 0, true, typeof(Image), typeof(AudioSource))).AddComponent<Lv26_fil>();
+        fil.corr = game.correctPrefab;
+        fil.fridge = Go<Image>("fridge", 300, 300);
+        var trunk = Box(Go("trunk", -300, 0, true, typeof(DraggableItem)), "Player");
+        Engine.Step();
+        DragTo(trunk.transform, new Vector2(300, 0));
+        Engine.Wait(4.5f);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level40PinOnTheBalloonPopsItWins()
+    {
+        var l = Make<Level40>("40");
+        l.boy = Go<Image>("boy", -300, 300, true, typeof(AudioSource));
+        UI<RectTransform>("tear", l.boy.transform);
+        l.heart = Go("heart", 0, 300, false);
+        l.balon = Go<Image>("balon", 300, 0);
+        Box(l.balon.gameObject).AddComponent<level40_balon>().Level40 = l;
+        l.items = new[] { Box(Go("pin", -300, 0, true, typeof(DraggableItem))).GetComponent<DraggableItem>() };
+        Engine.Step();
+        DragTo(l.items[0], new Vector2(300, 0));
+        Engine.Wait(6.5f);
+        Assert.True(Passed);
+    }
 }
