@@ -348,6 +348,8 @@ public class Group1Tests : LevelTest
         level.lamba3.gameObject.AddComponent<Level27_lamba3>().Level27 = level;
         Engine.Step();
         Pointer.Click(level.btn4.gameObject);
+        Engine.Step();
+        Assert.False(Shown(level, "CorrectEffect"));
         DragTo(level.lamba3, 400, 0);
         Engine.Wait(3.1f);
         Assert.True(Passed);
