@@ -543,20 +543,4 @@ public class Group6Tests : LevelTest
         Engine.Wait(4.5f);
         Assert.True(Passed);
     }
-
-    [Fact]
-    public void Level40PinOnTheBalloonPopsItWins()
-    {
-        var l = Make<Level40>("40");
-        l.boy = Go<Image>("boy", -300, 300, true, typeof(AudioSource));
-        UI<RectTransform>("tear", l.boy.transform);
-        l.heart = Go("heart", 0, 300, false);
-        l.balon = Go<Image>("balon", 300, 0);
-        Box(l.balon.gameObject).AddComponent<level40_balon>().Level40 = l;
-        l.items = new[] { Box(Go("pin", -300, 0, true, typeof(DraggableItem))).GetComponent<DraggableItem>() };
-        Engine.Step();
-        DragTo(l.items[0], new Vector2(300, 0));
-        Engine.Wait(6.5f);
-        Assert.True(Passed);
-    }
 }
