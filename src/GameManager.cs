@@ -107,6 +107,7 @@ public class GameManager : MonoBehaviour
 
     void Start()
     {
+        NotificationController.SetNotification();
         OpenLevel(Mathf.Clamp(PlayerPrefs.GetInt("current_level", 1), 1, LevelCount));
     }
 

@@ -59,9 +59,9 @@ public class LevelsPanel : MonoBehaviour
             pages.Add(page.gameObject);
         }
         
-        // Opens the page holding lastUnlockedLevel, clamped to a valid index. Level 5 gives page
-        // 1, even though levels 1 to 5 sit on page 0.
-        int tCurPage = Mathf.Clamp((int)(GameManager.instance.lastUnlockedLevel / 5f), 0, pages.Count - 1);
+        // Opens the page holding lastUnlockedLevel, clamped to a valid index: page i holds levels
+        // 5i+1 to 5i+5, so level 5 gives page 0 and level 6 page 1.
+        int tCurPage = Mathf.Clamp((GameManager.instance.lastUnlockedLevel - 1) / 5, 0, pages.Count - 1);
         for (int i = 0; i < pages.Count; i++)
         {
             pages[i].SetActive(i == tCurPage);

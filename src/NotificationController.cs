@@ -4,6 +4,11 @@ using Assets.SimpleAndroidNotifications;
 
 public static class NotificationController
 {
+    /// <summary>
+    /// The game's clock, read in place of DateTime.Now (a host may set another).
+    /// </summary>
+    public static Func<DateTime> clock = () => DateTime.Now;
+
     public static void Init()
     {
         RegisterForNotifications();
@@ -15,11 +20,11 @@ public static class NotificationController
     static DateTime GetNextNotificationTime()
     {
 
-        DateTime today = DateTime.Today;
+        DateTime today = clock().Date;
 
         DateTime tomorrow;
 
-        DateTime now = DateTime.Now;
+        DateTime now = clock();
         long daysToEvening = 1;
 
         if (now.DayOfWeek == DayOfWeek.Thursday)
@@ -63,7 +68,7 @@ public static class NotificationController
         DateTime saturday = GetClosestSaturday();
 
         // A positive span until the coming Saturday at 18:55 local time.
-        TimeSpan delay = saturday - DateTime.Now;
+        TimeSpan delay = saturday - clock();
 
         string repeatNotfMessage = "";
 
@@ -99,7 +104,7 @@ public static class NotificationController
 
         // Measured from now, so the delay stays positive even late in the day, since the target is
         // at least tomorrow.
-        TimeSpan delay = GetNextNotificationTime() - DateTime.Now;
+        TimeSpan delay = GetNextNotificationTime() - clock();
 
         nextDayNotfMessage = RemoteConfigController.GetNotificationText();
 
@@ -108,10 +113,10 @@ public static class NotificationController
 
     static DateTime GetClosestSaturday()
     {
-        DateTime tSaturday = DateTime.Today;
+        DateTime tSaturday = clock().Date;
         // After 18:59 the search starts from tomorrow, so on a Saturday evening the next Saturday
         // is chosen. From 18:55 to 18:59 the result is already in the past.
-        if (DateTime.Now.Hour > 18)
+        if (clock().Hour > 18)
         {
             tSaturday = tSaturday.AddDays(1);
         }
