@@ -1,0 +1,247 @@
+using System.Linq;
+using TMPro;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using Xunit;
+
+public class Group4Tests : LevelTest
+{
+    static bool Wrong => Object.FindObjectsOfType<AutoDestroySelf>().Any(a => a.name.StartsWith("Wrong"));
+
+    static BoxCollider2D Box(string name, float x, float y, string tag = "Untagged", bool trigger = false)
+    {
+        var c = UI<BoxCollider2D>(name, null, x, y);
+        c.isTrigger = trigger;
+        c.tag = tag;
+        return c;
+    }
+
+    static TriggerEmitter Emitter(string name, float x, float y, string tag = "Untagged")
+        => Box(name, x, y, tag, true).gameObject.AddComponent<TriggerEmitter>();
+
+    static DraggableItem Draggable(string name, float x, float y, string tag = null)
+    {
+        var go = tag == null ? UI<RectTransform>(name, null, x, y).gameObject : Box(name, x, y, tag).gameObject;
+        return go.AddComponent<DraggableItem>();
+    }
+
+    static void DragTo(Component item, float x, float y, bool release = true)
+    {
+        Pointer.Press(item.gameObject, item.transform.position);
+        Pointer.Drag(new Vector2(x, y));
+        Engine.Step(2);
+        if (release) Pointer.Release(new Vector2(x, y));
+        Engine.Step(2);
+    }
+
+    static Transform Pos(float x, float y)
+    {
+        var t = Obj("pos").transform;
+        t.position = new Vector3(x, y);
+        return t;
+    }
+
+    static void Tap(Component c) => Pointer.Click(c.gameObject);
+
+    static ButtonExtended[] Buttons(int n) => Enumerable.Range(0, n)
+        .Select(i => UI<Image>("b" + i, null, i * 120, 0).gameObject.AddComponent<ButtonExtended>()).ToArray();
+
+    [Fact]
+    public void Level211HoldingTheFireAmongTheGuysWins()
+    {
+        Boot("211");
+        var fire = UI<Level211_fire>("fire");
+        fire.gameObject.AddComponent<DraggableItem>();
+        fire.guys = Enumerable.Range(0, 4).Select(i => UI<Animator>("guy" + i, null, 200 + i, 100).GetComponent<RectTransform>()).ToArray();
+        Engine.Step();
+        Assert.Equal("shake", fire.guys[3].GetComponent<Animator>().currentState);
+        DragTo(fire, 201, 101, false);
+        Assert.Equal("idle", fire.guys[3].GetComponent<Animator>().currentState);
+        Engine.Wait(5.5f);
+        Assert.True(Passed);
+    }
+
+    Level213 Scene213()
+    {
+        var l = Add<Level213>("Level213");
+        l.btnGo = UI<Button>("go");
+        l.ball = Obj("ball");
+        var b = Buttons(4);
+        Transform[] T() => new[] { Pos(100, 50), Pos(200, 50) };
+        (l.player1Button, l.player2Button, l.player3Button, l.player4Button) = (b[0], b[1], b[2], b[3]);
+        l.player1zAngles = l.player2zAngles = l.player3zAngles = l.player4zAngles = new[] { 0f, 90f };
+        (l.player1Targets, l.player2Targets, l.player3Targets, l.player4Targets) = (T(), T(), T(), T());
+        l.player1RightIndex = l.player2RightIndex = l.player3RightIndex = l.player4RightIndex = 1;
+        Engine.Step();
+        return l;
+    }
+
+    [Fact]
+    public void Level213TurningEveryFigureRightWins()
+    {
+        Boot("213");
+        var l = Scene213();
+        foreach (var b in new[] { l.player1Button, l.player2Button, l.player3Button, l.player4Button }) Tap(b);
+        Tap(l.btnGo);
+        Engine.Wait(8f);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level213WrongFigureShowsWrongAndResets()
+    {
+        Boot("213");
+        var l = Scene213();
+        Tap(l.btnGo);
+        Engine.Wait(1.5f);
+        Assert.True(Wrong);
+        Engine.Wait(3f);
+        Assert.Equal(Vector3.zero, l.ball.transform.position);
+        Assert.True(l.btnGo.interactable);
+        Assert.False(Passed);
+    }
+
+    [Fact]
+    public void Level214TappingTheCatWinsAndTheBackgroundStays()
+    {
+        Boot("214");
+        var bg = UI<Level214_bg>("bg", null, 10, 10);
+        var cat = UI<ButtonExtended>("cat", bg.transform, 50, 0).gameObject.AddComponent<Level214_cat>();
+        Engine.Step();
+        bg.transform.position = new Vector3(300, 300);
+        Engine.Step();
+        Assert.Equal(new Vector3(10, 10), bg.transform.position);
+        Tap(cat);
+        Engine.Wait(3.5f);
+        Assert.True(Passed);
+    }
+
+    Level215 Scene215()
+    {
+        var l = Add<Level215>("Level215");
+        l.timerText = UI<TextMeshProUGUI>("timer");
+        l.timerSound = Clip();
+        l.btns = Buttons(10);
+        Engine.Step();
+        return l;
+    }
+
+    [Fact]
+    public void Level215TappingInOrderInTimeWins()
+    {
+        Boot("215");
+        var l = Scene215();
+        foreach (var b in l.btns) Tap(b);
+        Engine.Wait(4.5f);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level215OutOfOrderTapShowsWrongAndShowsAllAgain()
+    {
+        Boot("215");
+        var l = Scene215();
+        Tap(l.btns[0]);
+        Tap(l.btns[2]);
+        Assert.True(Wrong);
+        Assert.True(l.btns[0].gameObject.activeSelf);
+        Assert.False(Passed);
+    }
+
+    [Fact]
+    public void Level215TimeRunningOutShowsWrong()
+    {
+        Boot("215");
+        Scene215();
+        Engine.Wait(5.1f);
+        Assert.True(Wrong);
+    }
+
+    [Fact]
+    public void Level216LightingThePatternWins()
+    {
+        Boot("216");
+        var l = Add<Level216>("Level216");
+        l.btns = Buttons(9);
+        (l.on, l.off, l.turnOnSound, l.turnOffSound) = (Sprite("on"), Sprite("off"), Clip(), Clip());
+        Engine.Step();
+        foreach (var i in new[] { 3, 6, 7, 8 }) Tap(l.btns[i]);
+        Assert.Equal(l.on, l.btns[8].GetComponent<Image>().sprite);
+        Engine.Wait(4.5f);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level217CatchingTheMouseWithTheBoxWins()
+    {
+        Boot("217");
+        var l = Add<Level217>("Level217");
+        l.cat = Box("cat", 0, 0, "Player").gameObject;
+        l.box = Emitter("box", 300, 0);
+        l.box.gameObject.AddComponent<DraggableItem>();
+        l.mouse = Obj("mouse");
+        l.mouse.SetActive(false);
+        l.cheese = Draggable("cheese", 600, 300);
+        l.refPoint = Obj("ref").transform;
+        Engine.Step();
+        DragTo(l.box, 0, 0);
+        DragTo(l.cheese, 600, -100);
+        Assert.True(l.mouse.activeSelf);
+        DragTo(l.box, 300, 0);
+        Engine.Wait(4.5f);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level218DiggingWhereTheRockWasWins()
+    {
+        Boot("218");
+        var l = Add<Level218>("Level218");
+        l.metalDetector = Draggable("detector", 600, 0);
+        l.metalSign = Obj("sign");
+        l.holeCollider = Emitter("holeArea", 0, 0);
+        l.hole = Obj("hole");
+        l.hole.SetActive(false);
+        var rock = Draggable("rock", 0, 0, "Enemy");
+        var shovel = Draggable("shovel", 0, 300, "Player");
+        Engine.Step();
+        DragTo(rock, 0, -300);
+        DragTo(shovel, 0, 0);
+        Assert.True(l.hole.activeSelf);
+        Engine.Wait(4.5f);
+        Assert.True(Passed);
+    }
+
+    Level219 Scene219()
+    {
+        var l = Add<Level219>("Level219");
+        l.car = Emitter("car", 0, 0);
+        l.carTarget = Pos(0, -500);
+        l.expAnim = Add<Animator>("explosion");
+        Engine.Step();
+        return l;
+    }
+
+    [Fact]
+    public void Level219StoppingTheCarWins()
+    {
+        Boot("219");
+        Scene219();
+        DragTo(Draggable("stopper", 400, 0, "Player"), 0, 0);
+        Engine.Wait(4.5f);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level219CarLeftAloneExplodes()
+    {
+        Boot("219");
+        var l = Scene219();
+        Engine.Wait(3f);
+        Assert.Equal("explosion", l.expAnim.currentState);
+        Engine.Wait(1f);
+        Assert.True(Wrong);
+        Assert.False(Passed);
+    }
+}
