@@ -244,4 +244,135 @@ public class Group4Tests : LevelTest
         Assert.True(Wrong);
         Assert.False(Passed);
     }
+
+    [Fact]
+    public void Level220ThrowingAllThreeApplesWins()
+    {
+        Boot("220");
+        var l = Add<Level220>("Level220");
+        var b = Buttons(3);
+        (l.apple1, l.apple2, l.apple3) = (b[0], b[1], b[2]);
+        l.appleTarget = Pos(0, -300);
+        l.lionImage = UI<Image>("lion");
+        l.lionHit = Obj("hit");
+        l.lionSprites = new[] { Sprite("l1"), Sprite("l2"), Sprite("l3") };
+        l.motherLion = Obj("mother");
+        l.motherLionTarget = Pos(100, 0);
+        Engine.Step();
+        foreach (var a in b) Tap(a);
+        Engine.Wait(2f);
+        Assert.Equal(l.lionSprites[2], l.lionImage.sprite);
+        Engine.Wait(5f);
+        Assert.True(Passed);
+    }
+
+    Level221 Scene221()
+    {
+        var l = Add<Level221>("Level221");
+        l.shell = Box("shell", 500, 0, "Player").gameObject.AddComponent<SwipeableItem>();
+        l.shell.gameObject.AddComponent<Image>();
+        l.rabbitImage = UI<Image>("rabbit", null, 0, 150);
+        l.rabbit = l.rabbitImage.transform;
+        l.rabbitTE = l.rabbit.gameObject.AddComponent<TriggerEmitter>();
+        l.rabbit.gameObject.AddComponent<BoxCollider2D>().isTrigger = true;
+        l.rabbitSuprised = Sprite("surprised");
+        l.rabbitTarget = Pos(1000, 150);
+        l.kap = Pos(500, 0);
+        l.kapTarget = Pos(1500, 0);
+        l.slideSound = Clip();
+        Engine.Step();
+        return l;
+    }
+
+    [Fact]
+    public void Level221SwipingTheShellIntoTheRabbitsWayWins()
+    {
+        Boot("221");
+        var l = Scene221();
+        Engine.Wait(0.4f);
+        Vector2 p = l.shell.transform.position;
+        Pointer.Press(l.shell.gameObject, p);
+        Pointer.Drag(p + new Vector2(0, 80));
+        Pointer.Release(p + new Vector2(0, 80));
+        Engine.Wait(2f);
+        Assert.Equal(l.rabbitSuprised, l.rabbitImage.sprite);
+        Engine.Wait(1.8f);
+        Assert.False(Wrong);
+        Engine.Wait(3.5f);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level221RabbitReachingItsTargetShowsWrong()
+    {
+        Boot("221");
+        Scene221();
+        Engine.Wait(2.1f);
+        Assert.True(Wrong);
+        Assert.False(Passed);
+    }
+
+    Level222 Scene222()
+    {
+        var l = Add<Level222>("Level222");
+        l.btn = Buttons(1)[0];
+        (l.stoneStartPos, l.stoneStartPosLow, l.stoneTargetPos) = (Pos(0, 0), Pos(0, -50), Pos(800, 0));
+        l.stonePrefab = Engine.NewPrefab("stone").transform;
+        Obj("burning", l.stonePrefab).SetActive(false);
+        l.expPrefab = Engine.NewPrefab("exp").transform;
+        l.expSmokePrefab = Engine.NewPrefab("smoke").transform;
+        l.catapult = UI<Image>("catapult");
+        l.catapultSprites = new[] { Sprite("c0"), Sprite("c1") };
+        l.torch = Emitter("torch", 0, 300);
+        (l.castle, l.castleDestroyed, l.fire) = (Obj("castle"), Obj("ruin"), Obj("fire"));
+        l.castleDestroyed.SetActive(false);
+        l.fire.SetActive(false);
+        (l.throwSound, l.hitSound, l.collapseSound) = (Clip(), Clip(), Clip());
+        Engine.Step();
+        return l;
+    }
+
+    [Fact]
+    public void Level222ShootingAFlamedStoneBringsTheCastleDown()
+    {
+        Boot("222");
+        var l = Scene222();
+        DragTo(Draggable("flame", 300, 300, "Player"), 0, 300);
+        Assert.True(l.fire.activeSelf);
+        Tap(l.btn);
+        Engine.Wait(1.5f);
+        Assert.True(l.castleDestroyed.activeSelf);
+        Engine.Wait(4f);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level222UnflamedShotOnlySmokesAndReloads()
+    {
+        Boot("222");
+        var l = Scene222();
+        Tap(l.btn);
+        Engine.Wait(1f);
+        Assert.NotNull(GameObject.Find("smoke(Clone)"));
+        Assert.Equal(l.catapultSprites[0], l.catapult.sprite);
+        Assert.True(l.castle.activeSelf);
+        Engine.Wait(4f);
+        Assert.False(Passed);
+    }
+
+    [Fact]
+    public void Level223WakingTheManWins()
+    {
+        Boot("223");
+        var l = Add<Level223>("Level223");
+        l.man = Emitter("man", 0, 0);
+        l.manImage = l.man.gameObject.AddComponent<Image>();
+        l.manAwakeSprite = Sprite("awake");
+        (l.dream, l.sleep) = (Obj("dream"), Obj("sleep"));
+        Engine.Step();
+        DragTo(Draggable("clock", 400, 0, "Player"), 0, 0);
+        Assert.Equal(l.manAwakeSprite, l.manImage.sprite);
+        Engine.Wait(4.5f);
+        Assert.True(Passed);
+    }
 }
