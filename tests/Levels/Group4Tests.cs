@@ -375,4 +375,177 @@ public class Group4Tests : LevelTest
         Engine.Wait(4.5f);
         Assert.True(Passed);
     }
+
+    Level224 Scene224()
+    {
+        var l = Add<Level224>("Level224");
+        var b = Buttons(3);
+        (l.getRichButton, l.growHornButton, l.growTailButton) = (b[0], b[1], b[2]);
+        l.geine = Obj("genie").transform;
+        l.t = UI<TextMeshProUGUI>("wish", null, 0, 300);
+        l.t.color = Color.black;
+        l.t.gameObject.AddComponent<AudioSource>();
+        var rub = l.t.gameObject.AddComponent<Level224_1>();
+        rub.richText = Obj("rich");
+        rub.richText.SetActive(false);
+        Engine.Step();
+        return l;
+    }
+
+    [Fact]
+    public void Level224RubbingTheWishAwayThenGettingRichWins()
+    {
+        Boot("224");
+        var l = Scene224();
+        Pointer.Press(l.t.gameObject, new Vector2(0, 300));
+        for (int i = 0; i < 160; i++)
+        {
+            Pointer.Drag(new Vector2(i % 2 * 40, 300));
+            Engine.Step();
+        }
+        Pointer.Release(new Vector2(0, 300));
+        Assert.False(l.t.gameObject.activeSelf);
+        Tap(l.getRichButton);
+        Engine.Wait(3.5f);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level224GettingRichWithTheWishStillThereShowsWrong()
+    {
+        Boot("224");
+        var l = Scene224();
+        Tap(l.getRichButton);
+        Assert.True(Wrong);
+        Engine.Wait(3.5f);
+        Assert.False(Passed);
+    }
+
+    Level225 Scene225()
+    {
+        var l = Add<Level225>("Level225");
+        l.cloudImage = UI<Image>("cloud");
+        l.cloud = l.cloudImage.gameObject.AddComponent<ButtonExtended>();
+        l.cloud.gameObject.AddComponent<DraggableItem>();
+        l.rain = Obj("rain", l.cloud.transform);
+        l.rain.SetActive(false);
+        l.rainRef = Pos(300, 0);
+        l.lamaImage = UI<Image>("lama", null, -300, 0);
+        l.lama = l.lamaImage.gameObject.AddComponent<ButtonExtended>();
+        l.boyImage = UI<Image>("boy", null, 400, 0);
+        l.cloudSprites = Enumerable.Range(0, 5).Select(i => Sprite("c" + i)).ToArray();
+        l.boySprites = new[] { Sprite("umbrella"), Sprite("wet") };
+        l.spit = Obj("spit");
+        (l.spitTarget1, l.spitTarget2) = (Pos(0, -300), Pos(400, 0));
+        Engine.Step();
+        return l;
+    }
+
+    [Fact]
+    public void Level225RainThenSpitAtTheOpenUmbrellaWins()
+    {
+        Boot("225");
+        var l = Scene225();
+        for (int i = 0; i < 5; i++) Tap(l.cloud);
+        Assert.True(l.rain.activeSelf);
+        DragTo(l.cloud, 400, 0);
+        Assert.Equal(l.boySprites[0], l.boyImage.sprite);
+        Tap(l.lama);
+        Engine.Wait(1f);
+        Assert.Equal(l.boySprites[1], l.boyImage.sprite);
+        Engine.Wait(4f);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level225SpittingBeforeTheUmbrellaMisses()
+    {
+        Boot("225");
+        var l = Scene225();
+        Tap(l.lama);
+        Engine.Wait(1f);
+        Assert.False(l.spit.activeSelf);
+        Assert.Equal(Vector3.zero, l.spit.transform.position);
+        Assert.Null(l.boyImage.sprite);
+    }
+
+    Level227 Scene227()
+    {
+        var l = Add<Level227>("Level227");
+        var b = Buttons(3);
+        (l.plus, l.minus, l.submit) = (b[0], b[1], b[2]);
+        l.inputField = UI<TextMeshProUGUI>("count");
+        l.teeth = new ButtonExtended[0];
+        Engine.Step();
+        return l;
+    }
+
+    [Fact]
+    public void Level227CountingTwelveWins()
+    {
+        Boot("227");
+        var l = Scene227();
+        for (int i = 0; i < 13; i++) Tap(l.plus);
+        Tap(l.minus);
+        Assert.Equal("12", l.inputField.text);
+        Tap(l.submit);
+        Engine.Wait(3.5f);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level227WrongCountShowsWrong()
+    {
+        Boot("227");
+        var l = Scene227();
+        Tap(l.plus);
+        Tap(l.submit);
+        Assert.True(Wrong);
+        Engine.Wait(3.5f);
+        Assert.False(Passed);
+    }
+
+    Level228 Scene228()
+    {
+        var l = Add<Level228>("Level228");
+        l.gameObject.AddComponent<AudioSource>();
+        l.gameObject.AddComponent<Animator>();
+        l.startButton = UI<Button>("start");
+        l.two = Emitter("two", 0, 300);
+        l.two.gameObject.AddComponent<DraggableItem>();
+        l.lapText = UI<TextMeshProUGUI>("lap");
+        Engine.Step();
+        return l;
+    }
+
+    [Fact]
+    public void Level228DraggingTheTwoBeforeTheFirstLapWins()
+    {
+        Boot("228");
+        var l = Scene228();
+        Box("track", 300, 0);
+        DragTo(l.two, 300, 0);
+        Assert.StartsWith("2/2 ", l.lapText.text);
+        Tap(l.startButton);
+        Assert.Equal("anim", l.GetComponent<Animator>().currentState);
+        l.Lap1Completed();
+        Engine.Wait(4.5f);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level228RunningBothLapsShowsWrongAndResets()
+    {
+        Boot("228");
+        var l = Scene228();
+        Tap(l.startButton);
+        l.Lap1Completed();
+        Assert.StartsWith("2/2 ", l.lapText.text);
+        l.Lap2Completed();
+        Assert.True(Wrong);
+        Engine.Wait(3.5f);
+        Assert.StartsWith("1/2 ", l.lapText.text);
+        Assert.Equal("idle", l.GetComponent<Animator>().currentState);
+        Assert.False(Passed);
+    }
 }
