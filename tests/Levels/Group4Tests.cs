@@ -548,4 +548,125 @@ public class Group4Tests : LevelTest
         Assert.Equal("idle", l.GetComponent<Animator>().currentState);
         Assert.False(Passed);
     }
+
+    Level229 Scene229()
+    {
+        var l = Add<Level229>("Level229");
+        l.ses = Clip();
+        l.allBallsT = Obj("balls").transform;
+        var balls = Enumerable.Range(0, 10).Select(i => Obj("ball" + i, l.allBallsT)).ToArray();
+        foreach (var b in balls) b.SetActive(false);
+        GameObject[] B(params int[] i) => i.Select(n => balls[n]).ToArray();
+        (l.b4Balls, l.b21Balls, l.b22Balls, l.b11Balls, l.b12Balls) = (B(0, 1, 2, 3, 4, 5), B(4, 5, 6), B(6, 7), B(8), B(8, 9));
+        var btns = Buttons(5);
+        (l.button4, l.button2_1, l.button2_2, l.button1_1, l.button1_2) = (btns[0], btns[1], btns[2], btns[3], btns[4]);
+        Engine.Step();
+        return l;
+    }
+
+    static void TapAll229(Level229 l, params ButtonExtended[] order)
+    {
+        foreach (var b in order)
+        {
+            Tap(b);
+            Engine.Wait(1.7f);
+        }
+    }
+
+    [Fact]
+    public void Level229LightingEveryBallWins()
+    {
+        Boot("229");
+        var l = Scene229();
+        TapAll229(l, l.button4, l.button2_1, l.button2_2, l.button1_1, l.button1_2);
+        Engine.Wait(3.5f);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level229WrongOrderLeavesABallDarkAndResets()
+    {
+        Boot("229");
+        var l = Scene229();
+        TapAll229(l, l.button1_2, l.button1_1, l.button4, l.button2_1, l.button2_2);
+        Assert.False(l.allBallsT.GetChild(9).gameObject.activeSelf);
+        Assert.True(Wrong);
+        Engine.Wait(3f);
+        Assert.True(l.button4.interactable);
+        Assert.False(l.allBallsT.GetChild(0).gameObject.activeSelf);
+        Assert.False(Passed);
+    }
+
+    Level230 Scene230()
+    {
+        var l = Add<Level230>("Level230");
+        var b = Buttons(5);
+        (l.blue, l.green, l.red, l.yellow, l.watchBtn) = (b[0], b[1], b[2], b[3], b[4]);
+        l.blueSprites = l.greenSprites = l.redSprites = l.yellowSprites = new[] { Sprite("off"), Sprite("lit") };
+        l.sesler = new[] { Clip(), Clip(), Clip(), Clip() };
+        Engine.Step();
+        Tap(l.watchBtn);
+        Engine.Wait(4.5f);
+        return l;
+    }
+
+    [Fact]
+    public void Level230RepeatingTheShownColoursWins()
+    {
+        Boot("230");
+        var l = Scene230();
+        foreach (var b in new[] { l.yellow, l.blue, l.red, l.red, l.green }) Tap(b);
+        Engine.Wait(4.5f);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level230WrongColoursShowWrong()
+    {
+        Boot("230");
+        var l = Scene230();
+        foreach (var b in new[] { l.blue, l.yellow, l.red, l.red, l.green }) Tap(b);
+        Engine.Wait(0.5f);
+        Assert.True(Wrong);
+        Engine.Wait(4f);
+        Assert.False(Passed);
+    }
+
+    Level231 Scene231()
+    {
+        var l = Add<Level231>("Level231");
+        l.star = Draggable("star", 0, 0);
+        l.star.gameObject.AddComponent<Image>();
+        l.startMinPos = Pos(0, 300);
+        l.starSwiped = Obj("swiped");
+        l.starSwiped.SetActive(false);
+        (l.horseSadEye, l.horseHappyEye, l.backWing, l.frontWing) = (UI<Image>("sad"), UI<Image>("happy"), UI<Image>("back"), UI<Image>("front"));
+        l.dal = Draggable("branch", 500, 0);
+        Engine.Step();
+        return l;
+    }
+
+    [Fact]
+    public void Level231SwipingTheStarUpWins()
+    {
+        Boot("231");
+        var l = Scene231();
+        DragTo(l.star, 0, 400);
+        Assert.True(l.starSwiped.activeSelf);
+        Engine.Wait(4.5f);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level231TheBranchGoesBackAndALowStarDoesNothing()
+    {
+        Boot("231");
+        var l = Scene231();
+        DragTo(l.dal, 500, 400);
+        DragTo(l.star, 0, 200);
+        Engine.Wait(4.5f);
+        Assert.Equal(new Vector3(500, 0), l.dal.transform.position);
+        Assert.False(l.starSwiped.activeSelf);
+        Assert.False(Passed);
+    }
 }
