@@ -669,4 +669,100 @@ public class Group4Tests : LevelTest
         Assert.False(l.starSwiped.activeSelf);
         Assert.False(Passed);
     }
+
+    [Fact]
+    public void Level233SortingTheColoursWins()
+    {
+        Boot("233");
+        var l = Add<Level233>("Level233");
+        l.ses = Clip();
+        Sprite[] S(string c) => Enumerable.Range(0, 3).Select(i => Sprite(c + i)).ToArray();
+        (l.blueSprites, l.redSprites, l.yellowSprites) = (S("blue"), S("red"), S("yellow"));
+        var layers = new[] { "blue0 blue1 red2", "red0 red1 blue2", "- - -" };
+        l.tubes = layers.Select((names, t) =>
+        {
+            var tube = Draggable("tube" + t, t * 300, 0, "Untagged");
+            tube.GetComponent<BoxCollider2D>().isTrigger = true;
+            foreach (var n in names.Split(' '))
+            {
+                var im = UI<Image>(n, tube.transform);
+                im.sprite = Sprite(n);
+                im.color = new Color(1, 1, 1, n == "-" ? 0 : 1);
+            }
+            return tube;
+        }).ToArray();
+        l.tEmitters = l.tubes.Select(t => t.gameObject.AddComponent<TriggerEmitter>()).ToArray();
+        Engine.Step();
+        foreach (var (from, to) in new[] { (0, 2), (1, 0), (2, 1) })
+        {
+            var tube = l.tubes[from];
+            Vector2 home = tube.transform.position;
+            Pointer.Press(tube.gameObject, home);
+            Pointer.Drag(new Vector2(to * 300, 0));
+            Engine.Step(3);
+            Pointer.Drag(home);
+            Engine.Step(2);
+            Pointer.Release(home);
+            Engine.Step(2);
+        }
+        Assert.Equal(l.blueSprites[2], l.tubes[0].transform.GetChild(2).GetComponent<Image>().sprite);
+        Engine.Wait(4f);
+        Assert.True(Passed);
+    }
+
+    Level234 Scene234()
+    {
+        var l = Add<Level234>("Level234");
+        l.girl = Box("girl", 0, 0, "Player").gameObject.AddComponent<Image>();
+        l.girlSprites = new[] { Sprite("jump"), Sprite("fallen"), Sprite("safe") };
+        l.tramTE = Emitter("trampoline", 1000, 0);
+        l.mattTE = Emitter("mattress", 400, -150);
+        l.mattDI = l.mattTE.gameObject.AddComponent<DraggableItem>();
+        l.floorTE = Emitter("floor", 0, -200);
+        (l.failSound, l.ses) = (Clip(), Clip());
+        Engine.Step();
+        return l;
+    }
+
+    [Fact]
+    public void Level234CatchingTheGirlOnTheMattressWins()
+    {
+        Boot("234");
+        var l = Scene234();
+        DragTo(l.mattDI, 0, -150);
+        Engine.Wait(2.5f);
+        Assert.Equal(l.girlSprites[2], l.girl.sprite);
+        Engine.Wait(3.5f);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level234GirlHittingTheFloorShowsWrongAndResets()
+    {
+        Boot("234");
+        var l = Scene234();
+        Engine.Wait(2.5f);
+        Assert.Equal(l.girlSprites[1], l.girl.sprite);
+        Assert.True(Wrong);
+        Engine.Wait(3f);
+        Assert.Equal(l.girlSprites[0], l.girl.sprite);
+        Assert.Equal(Vector3.zero, l.girl.transform.position);
+        Assert.False(Passed);
+    }
+
+    [Fact]
+    public void Level235TiltingTheBallIntoTheCandyWins()
+    {
+        Boot("235");
+        var l = Add<Level235>("Level235");
+        l.candy = Emitter("candy", 300, 0);
+        l.candySound = Clip();
+        Box("ball", 0, 0, "Player").gameObject.AddComponent<Rigidbody2D>();
+        Engine.Step();
+        Input.acceleration = new Vector3(1, 0, 0);
+        Engine.Wait(6f);
+        Assert.True(l.candy == null);
+        Engine.Wait(4f);
+        Assert.True(Passed);
+    }
 }
