@@ -765,4 +765,168 @@ public class Group4Tests : LevelTest
         Engine.Wait(4f);
         Assert.True(Passed);
     }
+
+    [Fact]
+    public void Level212SpringStretchesToItsDraggedTarget()
+    {
+        Boot("212");
+        var spring = UI<Level212_yay>("spring", null, 0, -100);
+        spring.target = Draggable("weight", 0, 50).GetComponent<RectTransform>();
+        Engine.Step();
+        DragTo(spring.target, 0, 250);
+        Assert.Equal(350, spring.GetComponent<RectTransform>().sizeDelta.y);
+    }
+
+    Level236 Scene236()
+    {
+        var l = Add<Level236>("Level236");
+        l.mountain = Draggable("mountain", 0, 0);
+        l.cat = UI<RectTransform>("cat", l.mountain.transform, 0, 60);
+        l.btn = UI<Button>("jump", null, 0, -400);
+        l.successPos = Pos(300, 0);
+        l.fallJumpPos = new[] { Pos(0, -200), Pos(0, -600) };
+        l.successJumpPos = new[] { Pos(500, 200), Pos(700, 100) };
+        (l.fallSound, l.jumpSound) = (Clip(), Clip());
+        Engine.Step();
+        return l;
+    }
+
+    [Fact]
+    public void Level236JumpingFromCloseEnoughWins()
+    {
+        Boot("236");
+        var l = Scene236();
+        DragTo(l.mountain, 400, 0);
+        Tap(l.btn);
+        Engine.Wait(5f);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level236JumpingTooFarFallsAndResets()
+    {
+        Boot("236");
+        var l = Scene236();
+        Tap(l.btn);
+        Engine.Wait(1.6f);
+        Assert.True(Wrong);
+        Engine.Wait(3f);
+        Assert.Equal(new Vector3(0, 60), l.cat.position);
+        Assert.True(l.btn.interactable && l.mountain.enabled);
+        Assert.False(Passed);
+    }
+
+    Level237 Scene237()
+    {
+        var l = Add<Level237>("Level237");
+        l.fish = Box("fish", 600, 0).transform;
+        l.catMouth = Pos(300, 0);
+        l.cat = Emitter("cat", 300, -300).gameObject.AddComponent<DraggableItem>();
+        l.cat.GetComponent<BoxCollider2D>().enabled = false;
+        l.cat.gameObject.AddComponent<AudioSource>();
+        l.cat.gameObject.AddComponent<Image>();
+        l.dog = UI<RectTransform>("dog", null, -300, 0);
+        l.bone = Draggable("bone", -300, 300).GetComponent<RectTransform>();
+        l.eyes = new[] { UI<RectTransform>("eye0", null, -320, 20), UI<RectTransform>("eye1", null, -280, 20) };
+        l.dogDizzy = Obj("dizzy");
+        l.dogDizzy.SetActive(false);
+        (l.catchSound, l.eatSound, l.dizzySound) = (Clip(), Clip(), Clip());
+        Engine.Step();
+        return l;
+    }
+
+    [Fact]
+    public void Level237ShakingTheBoneThenTakingTheFishWins()
+    {
+        Boot("237");
+        var l = Scene237();
+        Pointer.Press(l.bone.gameObject, new Vector2(-300, 300));
+        for (int i = 0; i < 220; i++)
+        {
+            Pointer.Drag(new Vector2(-300 + i % 2 * 60, 300));
+            Engine.Step();
+        }
+        Pointer.Release(new Vector2(-300, 300));
+        Assert.True(l.dogDizzy.activeSelf);
+        DragTo(l.cat, 600, 0);
+        Engine.Wait(4.5f);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level237TakingTheCatPastTheDogShowsWrongAndResets()
+    {
+        Boot("237");
+        var l = Scene237();
+        DragTo(l.cat, 600, 0, false);
+        Engine.Wait(1.5f);
+        Assert.True(Wrong);
+        Pointer.Release(new Vector2(600, 0));
+        Engine.Wait(3f);
+        Assert.Equal(new Vector3(300, -300), l.cat.transform.position);
+        Assert.Equal(new Vector3(-300, 0), l.dog.position);
+        Assert.False(Passed);
+    }
+
+    [Fact]
+    public void Level238LayingThePathWins()
+    {
+        Boot("238");
+        var l = Add<Level238>("Level238");
+        l.gameObject.AddComponent<AudioSource>();
+        l.ses = Clip();
+        (l.car1, l.car2) = (Pos(1250, 0), Pos(-500, 100));
+        l.path = Draggable("path", 0, -400);
+        l.pathPos = Pos(300, 0);
+        (l.man, l.manNextPos, l.car1Pos, l.car2Pos) = (Pos(300, -200), Pos(300, 200), Pos(900, 0), Pos(-300, 100));
+        Engine.Step();
+        DragTo(l.path, 310, 10);
+        Assert.Equal(new Vector3(300, 0), l.path.transform.position);
+        Engine.Wait(7f);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level239PoppingTheBalloonThenFryingTheEggWins()
+    {
+        Boot("239");
+        var l = Add<Level239>("Level239");
+        l.knife = Emitter("knife", 0, 0);
+        l.tava = Emitter("pan", 0, -400);
+        l.chicken = UI<Image>("chicken", null, 400, 0);
+        l.chickenScaredSprite = Sprite("scared");
+        l.egg = Draggable("egg", 400, -100, "Enemy").gameObject;
+        l.egg.SetActive(false);
+        (l.eggShell, l.omelette) = (Obj("shell"), Obj("omelette"));
+        (l.baloonExplodeSound, l.eggExposedSpund, l.eggBreakSound) = (Clip(), Clip(), Clip());
+        var balloon = Draggable("balloon", 0, 300, "Player");
+        Obj("pop", balloon.transform).SetActive(false);
+        Engine.Step();
+        DragTo(balloon, 0, 0);
+        Engine.Wait(1.2f);
+        Assert.True(l.egg.activeSelf);
+        DragTo(l.egg.transform, 0, -400);
+        Assert.True(l.omelette.activeSelf);
+        Engine.Wait(4.5f);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level240GivingTheBabyTheBalloonWins()
+    {
+        Boot("240");
+        var l = Add<Level240>("Level240");
+        l.gameObject.AddComponent<AudioSource>();
+        l.smileSound = Clip();
+        l.cryFX = Obj("cry");
+        l.balloon = Draggable("balloon", 500, 0);
+        l.balloonPos = Pos(50, 50);
+        l.baby = UI<Image>("baby");
+        l.babyHappySprite = Sprite("happy");
+        Engine.Step();
+        DragTo(l.balloon, 60, 0);
+        Assert.Equal(l.babyHappySprite, l.baby.sprite);
+        Engine.Wait(4.5f);
+        Assert.True(Passed);
+    }
 }
