@@ -72,6 +72,8 @@ namespace UnityEngine
             frameCount++;
             Time.Advance(FrameTime);
             fixedAccumulator += Time.deltaTime;
+            // As in Unity, a new script's Start runs before its first FixedUpdate and physics step.
+            RunStarts();
             while (fixedAccumulator >= Time.fixedDeltaTime - 1e-6)
             {
                 fixedAccumulator -= Time.fixedDeltaTime;

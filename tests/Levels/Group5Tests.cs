@@ -227,4 +227,269 @@ public class Group5Tests : LevelTest
         Engine.Wait(3.5f);
         Assert.True(Passed);
     }
+
+    static bool Shown(string prefab) => Object.FindObjectsOfType<AutoDestroySelf>().Any(e => e.name.StartsWith(prefab));
+
+    static void Camera() => Obj("Main Camera", null, typeof(Camera)).tag = "MainCamera";
+
+    Level260 Scene260()
+    {
+        var l = Level<Level260>("260");
+        l.gameObject.AddComponent<Animator>();
+        l.blinkSound = l.hitSound1 = l.hitSound2 = Clip();
+        l.btnGo = UI<Button>("go", l.transform, 0, -300);
+        l.guyLeft = UI<Transform>("guyLeft", l.transform, -200, 0);
+        l.guyRight = UI<ButtonExtended>("guyRight", l.transform, 200, 0);
+        l.guyRight.gameObject.AddComponent<Image>();
+        Engine.Step();
+        return l;
+    }
+
+    [Fact]
+    public void Level260GoWhileGuyLooksRightWins()
+    {
+        var l = Scene260();
+        Pointer.Click(l.guyRight.gameObject);
+        Engine.Wait(1f);
+        Pointer.Click(l.btnGo.gameObject);
+        Assert.Equal("anim2", l.GetComponent<Animator>().currentState);
+        Engine.Send(l, "Win");
+        Engine.Wait(3.5f);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level260GoWhileGuyLooksLeftLoses()
+    {
+        var l = Scene260();
+        Pointer.Click(l.guyRight.gameObject);
+        Engine.Wait(2.5f);
+        Pointer.Click(l.btnGo.gameObject);
+        Assert.Equal("anim1", l.GetComponent<Animator>().currentState);
+        Engine.Send(l, "Lose");
+        Engine.Step();
+        Assert.True(Wrong);
+        Engine.Wait(3.5f);
+        Assert.False(Passed);
+    }
+
+    [Fact]
+    public void Level261PaintOnMonsterWins()
+    {
+        var l = Level<Level261>("261");
+        l.angerSound = l.happySound = Clip();
+        l.monsterBad = Item<RectTransform>("monster", l.transform, 0, 0, trigger: false).gameObject;
+        l.monsterGood = Obj("monsterGood", l.transform);
+        l.monsterGood.SetActive(false);
+        l.barRed = UI<Image>("bar", l.transform, 0, 400);
+        l.paint = Item<TriggerEmitter>("paint", l.transform, 0, -400, drag: true);
+        Engine.Step();
+        DragTo(l.paint, Vector2.zero);
+        Engine.Wait(6f);
+        Assert.True(l.monsterGood.activeSelf);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level262HammerThenStarUpWins()
+    {
+        var l = Level<Level262>("262");
+        l.ses = l.ses1 = Clip();
+        l.princess = UI<Image>("princess", l.transform);
+        l.hammer = Item<TriggerEmitter>("hammer", l.transform, 0, -400, drag: true);
+        l.wiz = Item<Image>("wiz", l.transform, 300, 0, trigger: false);
+        l.dizzyFx = UI<Image>("dizzy", l.transform, 300, 100);
+        l.star = Item<DraggableItem>("star", l.transform, 300, 100, trigger: false);
+        l.star.gameObject.AddComponent<Image>();
+        l.startMinPos = UI<Transform>("min", l.transform, 0, 300);
+        l.starSwiped = Obj("swiped", l.transform);
+        l.horseSadEye = UI<Image>("sad", l.transform);
+        l.horseHappyEye = UI<Image>("happy", l.transform);
+        l.dal = UI<DraggableItem>("dal", l.transform, -300, -300);
+        foreach (var go in new[] { l.dizzyFx.gameObject, l.star.gameObject, l.starSwiped }) go.SetActive(false);
+        Engine.Step();
+        DragTo(l.hammer, new Vector2(300, 0));
+        Pointer.Release(new Vector2(300, 0));
+        Assert.True(l.star.gameObject.activeSelf);
+        DragTo(l.star, new Vector2(300, 400));
+        Pointer.Release(new Vector2(300, 400));
+        Engine.Wait(5f);
+        Assert.True(Passed);
+    }
+
+    Level263 Scene263()
+    {
+        var l = Level<Level263>("263");
+        l.ses = Clip();
+        l.stages = Many<Transform>("stage", l.transform, 3).Select(t => t.gameObject).ToArray();
+        l.apples = Enumerable.Range(0, 18).Select(i => UI<ButtonExtended>("apple", l.stages[i < 3 ? 0 : i < 8 ? 1 : 2].transform)).ToArray();
+        l.otherFruits = new[] { UI<ButtonExtended>("pear", l.stages[0].transform) };
+        l.stages[1].SetActive(false);
+        l.stages[2].SetActive(false);
+        Engine.Step();
+        return l;
+    }
+
+    [Fact]
+    public void Level263TappingOnlyApplesWins()
+    {
+        var l = Scene263();
+        foreach (var a in l.apples) Pointer.Click(a.gameObject);
+        Engine.Wait(3.5f);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level263TappingOtherFruitResets()
+    {
+        var l = Scene263();
+        Pointer.Click(l.apples[0].gameObject);
+        Pointer.Click(l.otherFruits[0].gameObject);
+        Engine.Step();
+        Assert.True(Wrong);
+        Assert.True(l.apples[0].gameObject.activeSelf);
+        for (int i = 1; i < 18; i++) Pointer.Click(l.apples[i].gameObject);
+        Engine.Wait(3.5f);
+        Assert.False(Passed);
+    }
+
+    [Fact]
+    public void Level264CloudsOffSunAndHatSwipedWins()
+    {
+        var l = Level<Level264>("264");
+        var anim = l.gameObject.AddComponent<Animator>();
+        l.laughSound = l.hatSound = l.lightSound = Clip();
+        l.fire = Obj("fire", l.transform);
+        l.smoke = Obj("smoke", l.transform);
+        l.mouth = UI<Transform>("mouth", l.transform);
+        l.sun = Item<TriggerEmitter>("sun", l.transform, 0, 300);
+        l.clouds = new[] { Item<DraggableItem>("cloud0", l.transform, -30, 300, trigger: false), Item<DraggableItem>("cloud1", l.transform, 30, 300, trigger: false) };
+        l.hatTrig = UI<SwipeableItem>("hatTrig", l.transform, 0, -300);
+        l.hat = new[] { l.hatTrig.transform };
+        l.hatFinalPos = UI<Transform>("hatEnd", l.transform, 0, -100);
+        Engine.Step(2);
+        Swipe(l.hatTrig, Vector2.up);
+        DragTo(l.clouds[0], new Vector2(-400, 300));
+        Pointer.Release(new Vector2(-400, 300));
+        Assert.NotEqual("anim", anim.currentState);
+        DragTo(l.clouds[1], new Vector2(400, 300));
+        Assert.Equal("anim", anim.currentState);
+        l.PlaySound();
+        l.CreateFire();
+        l.Win();
+        Engine.Wait(4.5f);
+        Assert.True(Passed);
+    }
+
+    Level265 Scene265()
+    {
+        var l = Level<Level265>("265");
+        Camera();
+        l.canvas = l.transform;
+        l.dots = Many<ButtonExtended>("dot", l.transform, 5, i => new Vector2(-300, i * 150));
+        l.lines = l.dots.Select(d => UI<RectTransform>("line", d.transform)).ToArray();
+        l.items = Many<ButtonExtended>("item", l.transform, 4, i => new Vector2(300, i * 150));
+        foreach (var b in l.dots.Concat(l.items)) b.gameObject.AddComponent<Image>();
+        Engine.Step();
+        return l;
+    }
+
+    static void Connect(Component from, Component to)
+    {
+        Pointer.Press(from.gameObject, from.transform.position);
+        Engine.Step();
+        Pointer.Drag(to.gameObject, to.transform.position);
+        Engine.Step();
+        Pointer.Release(to.transform.position);
+        Engine.Step();
+    }
+
+    [Fact]
+    public void Level265LinkingFourDotsToFourItemsWins()
+    {
+        var l = Scene265();
+        for (int i = 0; i < 4; i++) Connect(l.dots[i], l.items[3 - i]);
+        Engine.Wait(4.5f);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level265LinkingTheSpareDotIsWrong()
+    {
+        var l = Scene265();
+        foreach (var i in new[] { 0, 1, 2, 4 }) Connect(l.dots[i], l.items[i == 4 ? 3 : i]);
+        Engine.Wait(1.5f);
+        Assert.True(Wrong);
+        Engine.Wait(3.5f);
+        Assert.False(Passed);
+        Assert.True(l.items[0].GetComponent<Image>().raycastTarget);
+    }
+
+    [Fact]
+    public void Level265_2ClosingTheTriangleAndPullingTheMiddleWins()
+    {
+        var l = Level<Level265_2>("265");
+        Camera();
+        l.canvas = (RectTransform)UI<Transform>("canvas");
+        l.linePrefab = Engine.NewPrefab("Line").AddComponent<Line>();
+        l.linePrefab.gameObject.AddComponent<RectTransform>();
+        l.dots = Many<ButtonExtended>("dot", l.transform, 3, i => new Vector2(i * 200, i == 1 ? 300 : 0));
+        l.midDot = Item<RectTransform>("mid", l.transform, 200, 100, drag: true);
+        Engine.Step();
+        for (int i = 0; i < 3; i++) Connect(l.dots[i], l.dots[(i + 1) % 3]);
+        DragTo(l.midDot, new Vector2(200, -200));
+        Engine.Wait(4.5f);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level266PressingEveryButtonWins()
+    {
+        var l = Level<Level266>("266");
+        l.animals = Many<RectTransform>("animal", l.transform, 2);
+        l.buttons = Many<ButtonExtended>("btn", l.transform, 3, i => new Vector2(i * 200, 0));
+        foreach (var b in l.buttons) Obj("mark", b.transform).SetActive(false);
+        Engine.Step();
+        foreach (var b in l.buttons) Pointer.Click(b.gameObject);
+        Engine.Wait(3.5f);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level267HelpReachingTheKidWins()
+    {
+        Boot("267");
+        var l = Item<Level267>("Level", null, 0, 0);
+        l.gameObject.AddComponent<TriggerEmitter>();
+        l.gameObject.AddComponent<TextMeshProUGUI>();
+        l.doorSound = l.crySound = l.happySound = l.victorySound = Clip();
+        l.bully = UI<Image>("bully", l.transform, 0, 500);
+        l.kid = UI<Image>("kid", l.transform, 0, 700);
+        l.door = UI<Image>("door", l.transform, 0, 900);
+        l.hero = UI<Transform>("hero", l.transform, 0, 900);
+        l.hero.gameObject.SetActive(false);
+        l.heroTargetPos = UI<Transform>("target", l.transform, 0, 600);
+        l.helpText = UI<TextMeshProUGUI>("help", l.transform, 0, -900);
+        var phone = Item<RectTransform>("phone", null, 0, -400, drag: true, trigger: false);
+        Engine.Step();
+        DragTo(phone, Vector2.zero);
+        Engine.Wait(6.5f);
+        Assert.Equal(Strings.cur["custom2_267"], l.helpText.text);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level269HoldingUpsideDownWins()
+    {
+        Level<Level269>("269");
+        Input.deviceOrientation = DeviceOrientation.PortraitUpsideDown;
+        Engine.Wait(1f);
+        Input.deviceOrientation = DeviceOrientation.Portrait;
+        Engine.Step();
+        Input.deviceOrientation = DeviceOrientation.PortraitUpsideDown;
+        Engine.Wait(1f);
+        Assert.False(Shown("CorrectEffect"));
+        Engine.Wait(4f);
+        Assert.True(Passed);
+    }
 }
