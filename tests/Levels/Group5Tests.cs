@@ -492,4 +492,224 @@ public class Group5Tests : LevelTest
         Engine.Wait(4f);
         Assert.True(Passed);
     }
+
+    [Fact]
+    public void Level270DraggingTheItemUpThenPressingWins()
+    {
+        var l = Level<Level270>("270");
+        l.di = UI<DraggableItem>("item", l.transform);
+        l.btn = UI<ButtonExtended>("btn", l.transform, 300, -300);
+        Engine.Step();
+        Pointer.Press(l.btn.gameObject, new Vector2(300, -300));
+        Pointer.Drag(new Vector2(300, 300));
+        Engine.Step();
+        Pointer.Release(new Vector2(300, 300));
+        Engine.Step();
+        Pointer.Click(l.btn.gameObject);
+        Engine.Wait(3.5f);
+        Assert.True(Passed);
+    }
+
+    Level271 Scene271()
+    {
+        var l = Level<Level271>("271");
+        l.happySound = Clip();
+        l.kid = UI<Image>("kid", l.transform, 0, 600);
+        Item<RectTransform>("basket", l.transform, 0, 300, trigger: false).tag = "Player";
+        l.items = Enumerable.Range(0, 4).Select(i => Item<TriggerEmitter>("item", l.transform, i * 200, -300, drag: true)).ToArray();
+        l.endPoses = Many<Transform>("end", l.transform, 4, i => new Vector2(i * 200 - 300, 800));
+        Engine.Step();
+        return l;
+    }
+
+    [Fact]
+    public void Level271ItemsInOrderWin()
+    {
+        var l = Scene271();
+        foreach (var item in l.items) DragTo(item, new Vector2(0, 300));
+        Engine.Wait(5f);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level271WrongOrderShowsWrongAndResets()
+    {
+        var l = Scene271();
+        DragTo(l.items[1], new Vector2(0, 300));
+        Pointer.Release(new Vector2(0, 300));
+        Engine.Step();
+        Assert.True(Wrong);
+        Engine.Wait(3.5f);
+        Assert.False(Passed);
+        Assert.Equal(new Vector2(200, -300), ((RectTransform)l.items[1].transform).anchoredPosition);
+    }
+
+    [Fact]
+    public void Level272ClearingBothFansWins()
+    {
+        var l = Level<Level272>("272");
+        l.gameObject.AddComponent<AudioSource>();
+        l.ses = Clip();
+        l.faceSad = Obj("sad", l.transform);
+        l.faceHappy = Obj("happy", l.transform);
+        l.faceHappy.SetActive(false);
+        l.fan1 = Item<TriggerEmitter>("fan1", l.transform, -300, 0);
+        l.fan2 = Item<TriggerEmitter>("fan2", l.transform, 300, 0);
+        l.fan1Turning = l.fan1.transform;
+        l.fan2Turning = l.fan2.transform;
+        var blocks = new[] { Item<Transform>("block1", l.transform, -300, 0, drag: true, trigger: false), Item<Transform>("block2", l.transform, 300, 0, drag: true, trigger: false) };
+        Engine.Step(2);
+        DragTo(blocks[0], new Vector2(-300, 500));
+        Engine.Wait(3f);
+        Assert.False(l.faceHappy.activeSelf);
+        DragTo(blocks[1], new Vector2(300, 500));
+        Engine.Wait(5f);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level273TearingBothPagesWins()
+    {
+        Boot("273");
+        var go = Obj("Level");
+        go.SetActive(false);
+        var l = go.AddComponent<Level273>();
+        Camera();
+        l.ses2 = Clip();
+        l.ses = go.AddComponent<AudioSource>();
+        l.yelkovan = UI<ButtonExtended>("hand", l.transform, 0, 300).transform;
+        l.pages = Many<SwipeableItem>("page", l.transform, 2, i => new Vector2(i * 300, 0));
+        l.pageRipped = UI<Image>("ripped", l.transform);
+        l.guySad = Obj("sad", l.transform);
+        l.guyHappy = Obj("happy", l.transform);
+        l.guyHappy.SetActive(false);
+        go.SetActive(true);
+        Engine.Step();
+        foreach (var p in l.pages) Swipe(p, Vector2.left);
+        Engine.Wait(4.5f);
+        Assert.True(l.guyHappy.activeSelf);
+        Assert.True(Passed);
+    }
+
+    Level276 Scene276()
+    {
+        var l = Level<Level276>("276");
+        l.gameObject.AddComponent<AudioSource>();
+        l.fallSound = Clip();
+        l.kidPoses = Many<Transform>("pose", l.transform, 4, i => new Vector2(i * 500, 0));
+        l.triggers = new[] { Item<TriggerEmitter>("gap0", l.transform, 500, 0), Item<TriggerEmitter>("gap1", l.transform, 1000, 0) };
+        l.kid = Item<Transform>("kid", l.transform, 0, 0, trigger: false);
+        l.red2 = Item<RectTransform>("red2", l.transform, 0, -500, drag: true, trigger: false);
+        l.red1 = UI<RectTransform>("red1", l.transform);
+        return l;
+    }
+
+    [Fact]
+    public void Level276MovingThePlatformInTimeWins()
+    {
+        var l = Scene276();
+        Engine.Step();
+        DragTo(l.red2, new Vector2(0, 100));
+        Engine.Wait(1.45f);
+        Pointer.Drag(new Vector2(0, 0));
+        Engine.Wait(5f);
+        Assert.False(Wrong);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level276PlatformTooLowDropsTheKid()
+    {
+        var l = Scene276();
+        Engine.Wait(2f);
+        Assert.True(Wrong);
+        Assert.True(l.kid.position.y < -100);
+        Engine.Wait(3f);
+        Assert.False(Passed);
+    }
+
+    [Fact]
+    public void Level277HoldingTheBoneOnTheDogWins()
+    {
+        var l = Level<Level277>("277");
+        l.bg = UI<Transform>("bg", l.transform);
+        l.dog = Item<TriggerEmitter>("dog", l.transform, 0, 300);
+        l.di = Item<DraggableItem>("bone", l.transform, 0, -300, trigger: false);
+        Engine.Step();
+        DragTo(l.di, new Vector2(0, 300));
+        Engine.Wait(1f);
+        DragTo(l.di, new Vector2(0, -300));
+        DragTo(l.di, new Vector2(0, 300));
+        Engine.Wait(1f);
+        Assert.False(Shown("CorrectEffect"));
+        Engine.Wait(4f);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level278TurningToLandscapeWins()
+    {
+        var l = Level<Level278>("278");
+        l.gameObject.AddComponent<AudioSource>();
+        l.ses = Clip();
+        l.cars = Many<RectTransform>("car", l.transform, 2);
+        Engine.Step();
+        Input.deviceOrientation = DeviceOrientation.LandscapeLeft;
+        Engine.Wait(6.5f);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level279ThreeSwipesInOrderWin()
+    {
+        var l = Level<Level279>("279");
+        l.ses = Clip();
+        l.ninja = UI<Image>("ninja", l.transform);
+        l.ninjaSprites = new[] { Sprite("a"), Sprite("b") };
+        l.item = UI<SwipeableItem>("item", l.transform);
+        var dirs = new[] { Vector2.right, Vector2.down, Vector2.right, Vector2.right, Vector2.down, Vector2.up, Vector2.up };
+        l.item.swipeOptions = dirs.Select(d => new SwipeableItem.SwipeOption { direction = d }).ToList();
+        Engine.Step();
+        foreach (var d in new[] { Vector2.up, Vector2.down, Vector2.right, Vector2.up }) Swipe(l.item, d);
+        Engine.Wait(4f);
+        Assert.True(Passed);
+    }
+
+    Level280 Scene280()
+    {
+        var l = Level<Level280>("280");
+        l.buttons = Many<Button>("btn", l.transform, 4, i => new Vector2(i * 200, -600));
+        l.ghost = UI<RectTransform>("ghost", l.transform);
+        l.ghost.gameObject.AddComponent<Image>();
+        Engine.Step();
+        return l;
+    }
+
+    void Moves(Level280 l, string path)
+    {
+        foreach (var c in path) Pointer.Click(l.buttons["LUDR".IndexOf(c)].gameObject);
+        Engine.Step();
+    }
+
+    [Fact]
+    public void Level280SafePathToTheExitWins()
+    {
+        var l = Scene280();
+        Moves(l, "DRRRDDLLDDRRRR");
+        Engine.Wait(3.5f);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level280TrapShowsWrongAndResetsGhost()
+    {
+        var l = Scene280();
+        Moves(l, "RR");
+        Assert.True(Wrong);
+        Engine.Wait(3.5f);
+        Assert.False(Passed);
+        Assert.Equal(Vector2.zero, l.ghost.anchoredPosition);
+        Assert.True(l.buttons[0].interactable);
+    }
 }
+
