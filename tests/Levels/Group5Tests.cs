@@ -13,7 +13,14 @@ public class Group5Tests : LevelTest
         return Add<T>("Level");
     }
 
-    static bool Wrong => Object.FindObjectsOfType<AutoDestroySelf>().Any(e => e.name.StartsWith("WrongEffect"));
+    static bool Wrong => Shown("WrongEffect");
+    static bool Shown(string prefab) => Object.FindObjectsOfType<AutoDestroySelf>().Any(e => e.name.StartsWith(prefab));
+
+    void Won(float seconds = 3.5f)
+    {
+        Engine.Wait(seconds);
+        Assert.True(Passed);
+    }
 
     static T Item<T>(string name, Transform parent, float x, float y, bool drag = false, bool trigger = true) where T : Component
     {
@@ -63,8 +70,7 @@ public class Group5Tests : LevelTest
         var l = Scene241();
         for (int i = 0; i < 9; i++) Pointer.Click(l.plusButton.gameObject);
         Pointer.Click(l.submitButton.gameObject);
-        Engine.Wait(3.5f);
-        Assert.True(Passed);
+        Won();
     }
 
     [Fact]
@@ -102,8 +108,7 @@ public class Group5Tests : LevelTest
         DragTo(l.cloud, new Vector2(300, 150));
         Pointer.Release(new Vector2(300, 150));
         Pointer.Click(l.btnJump.gameObject);
-        Engine.Wait(5.5f);
-        Assert.True(Passed);
+        Won(5.5f);
     }
 
     [Fact]
@@ -137,8 +142,7 @@ public class Group5Tests : LevelTest
     {
         var l = Scene244();
         DragTo(l.napkinTE, l.microbes.Select(m => (Vector2)m.position).Append(new Vector2(0, 500)).ToArray());
-        Engine.Wait(4f);
-        Assert.True(Passed);
+        Won(4f);
     }
 
     [Fact]
@@ -167,8 +171,7 @@ public class Group5Tests : LevelTest
         Engine.Wait(4f);
         Assert.False(Passed);
         l.house.transform.localScale = Vector3.one;
-        Engine.Wait(4.5f);
-        Assert.True(Passed);
+        Won(4.5f);
     }
 
     [Fact]
@@ -188,8 +191,7 @@ public class Group5Tests : LevelTest
         Assert.Equal("anim", anim.currentState);
         l.PlayEatSound();
         l.Win();
-        Engine.Wait(3.5f);
-        Assert.True(Passed);
+        Won();
     }
 
     [Fact]
@@ -204,8 +206,7 @@ public class Group5Tests : LevelTest
             DragTo(fruit, l.bowls[i / 3].transform.position);
             Pointer.Release(l.bowls[i / 3].transform.position);
         }
-        Engine.Wait(4.5f);
-        Assert.True(Passed);
+        Won(4.5f);
     }
 
     [Fact]
@@ -224,11 +225,8 @@ public class Group5Tests : LevelTest
         DragTo(stick, new Vector2(0, 400));
         Pointer.Release(new Vector2(0, 400));
         Pointer.Click(l.btns[2].gameObject);
-        Engine.Wait(3.5f);
-        Assert.True(Passed);
+        Won();
     }
-
-    static bool Shown(string prefab) => Object.FindObjectsOfType<AutoDestroySelf>().Any(e => e.name.StartsWith(prefab));
 
     static void Camera() => Obj("Main Camera", null, typeof(Camera)).tag = "MainCamera";
 
@@ -254,8 +252,7 @@ public class Group5Tests : LevelTest
         Pointer.Click(l.btnGo.gameObject);
         Assert.Equal("anim2", l.GetComponent<Animator>().currentState);
         Engine.Send(l, "Win");
-        Engine.Wait(3.5f);
-        Assert.True(Passed);
+        Won();
     }
 
     [Fact]
@@ -313,8 +310,7 @@ public class Group5Tests : LevelTest
         Assert.True(l.star.gameObject.activeSelf);
         DragTo(l.star, new Vector2(300, 400));
         Pointer.Release(new Vector2(300, 400));
-        Engine.Wait(5f);
-        Assert.True(Passed);
+        Won(5f);
     }
 
     Level263 Scene263()
@@ -335,8 +331,7 @@ public class Group5Tests : LevelTest
     {
         var l = Scene263();
         foreach (var a in l.apples) Pointer.Click(a.gameObject);
-        Engine.Wait(3.5f);
-        Assert.True(Passed);
+        Won();
     }
 
     [Fact]
@@ -377,8 +372,7 @@ public class Group5Tests : LevelTest
         l.PlaySound();
         l.CreateFire();
         l.Win();
-        Engine.Wait(4.5f);
-        Assert.True(Passed);
+        Won(4.5f);
     }
 
     Level265 Scene265()
@@ -409,8 +403,7 @@ public class Group5Tests : LevelTest
     {
         var l = Scene265();
         for (int i = 0; i < 4; i++) Connect(l.dots[i], l.items[3 - i]);
-        Engine.Wait(4.5f);
-        Assert.True(Passed);
+        Won(4.5f);
     }
 
     [Fact]
@@ -438,8 +431,7 @@ public class Group5Tests : LevelTest
         Engine.Step();
         for (int i = 0; i < 3; i++) Connect(l.dots[i], l.dots[(i + 1) % 3]);
         DragTo(l.midDot, new Vector2(200, -200));
-        Engine.Wait(4.5f);
-        Assert.True(Passed);
+        Won(4.5f);
     }
 
     [Fact]
@@ -451,8 +443,7 @@ public class Group5Tests : LevelTest
         foreach (var b in l.buttons) Obj("mark", b.transform).SetActive(false);
         Engine.Step();
         foreach (var b in l.buttons) Pointer.Click(b.gameObject);
-        Engine.Wait(3.5f);
-        Assert.True(Passed);
+        Won();
     }
 
     [Fact]
@@ -489,8 +480,7 @@ public class Group5Tests : LevelTest
         Input.deviceOrientation = DeviceOrientation.PortraitUpsideDown;
         Engine.Wait(1f);
         Assert.False(Shown("CorrectEffect"));
-        Engine.Wait(4f);
-        Assert.True(Passed);
+        Won(4f);
     }
 
     [Fact]
@@ -506,8 +496,7 @@ public class Group5Tests : LevelTest
         Pointer.Release(new Vector2(300, 300));
         Engine.Step();
         Pointer.Click(l.btn.gameObject);
-        Engine.Wait(3.5f);
-        Assert.True(Passed);
+        Won();
     }
 
     Level271 Scene271()
@@ -527,8 +516,7 @@ public class Group5Tests : LevelTest
     {
         var l = Scene271();
         foreach (var item in l.items) DragTo(item, new Vector2(0, 300));
-        Engine.Wait(5f);
-        Assert.True(Passed);
+        Won(5f);
     }
 
     [Fact]
@@ -563,8 +551,7 @@ public class Group5Tests : LevelTest
         Engine.Wait(3f);
         Assert.False(l.faceHappy.activeSelf);
         DragTo(blocks[1], new Vector2(300, 500));
-        Engine.Wait(5f);
-        Assert.True(Passed);
+        Won(5f);
     }
 
     [Fact]
@@ -642,8 +629,7 @@ public class Group5Tests : LevelTest
         DragTo(l.di, new Vector2(0, 300));
         Engine.Wait(1f);
         Assert.False(Shown("CorrectEffect"));
-        Engine.Wait(4f);
-        Assert.True(Passed);
+        Won(4f);
     }
 
     [Fact]
@@ -655,8 +641,7 @@ public class Group5Tests : LevelTest
         l.cars = Many<RectTransform>("car", l.transform, 2);
         Engine.Step();
         Input.deviceOrientation = DeviceOrientation.LandscapeLeft;
-        Engine.Wait(6.5f);
-        Assert.True(Passed);
+        Won(6.5f);
     }
 
     [Fact]
@@ -671,8 +656,7 @@ public class Group5Tests : LevelTest
         l.item.swipeOptions = dirs.Select(d => new SwipeableItem.SwipeOption { direction = d }).ToList();
         Engine.Step();
         foreach (var d in new[] { Vector2.up, Vector2.down, Vector2.right, Vector2.up }) Swipe(l.item, d);
-        Engine.Wait(4f);
-        Assert.True(Passed);
+        Won(4f);
     }
 
     Level280 Scene280()
@@ -696,8 +680,7 @@ public class Group5Tests : LevelTest
     {
         var l = Scene280();
         Moves(l, "DRRRDDLLDDRRRR");
-        Engine.Wait(3.5f);
-        Assert.True(Passed);
+        Won();
     }
 
     [Fact]
@@ -711,5 +694,159 @@ public class Group5Tests : LevelTest
         Assert.Equal(Vector2.zero, l.ghost.anchoredPosition);
         Assert.True(l.buttons[0].interactable);
     }
-}
 
+    [Fact]
+    public void Level281FeedingTheCowAndWateringTheFlowerWins()
+    {
+        var l = Level<Level281>("281");
+        l.suSes = l.kovaSes = l.inekSes = l.gubreSes = l.winSes = Clip();
+        var cow = Item<Transform>("cow", l.transform, 0, 300, trigger: false);
+        var lake = Item<Transform>("lake", l.transform, 600, 300, trigger: false);
+        l.flowerSad = Item<Transform>("flower", l.transform, 300, 700, trigger: false).gameObject;
+        l.hay = Item<TriggerEmitter>("hay", l.transform, 0, -300, drag: true);
+        l.bucket = Item<TriggerEmitter>("bucket", l.transform, 600, -300, drag: true);
+        l.bucket.gameObject.AddComponent<Image>();
+        l.poop = Item<TriggerEmitter>("poop", l.transform, 300, -300, drag: true);
+        l.bucketFullSprite = Sprite("full");
+        l.cowEating = Obj("cowEating", l.transform);
+        l.flowerHappy = Obj("flowerHappy", l.transform);
+        l.womanSad = Obj("womanSad", l.transform);
+        l.womanHappy = Obj("womanHappy", l.transform);
+        foreach (var go in new[] { l.poop.gameObject, l.cowEating, l.flowerHappy, l.womanHappy }) go.SetActive(false);
+        Engine.Step();
+        DragTo(l.hay, cow.position);
+        Engine.Wait(1.5f);
+        DragTo(l.poop, l.flowerSad.transform.position);
+        DragTo(l.bucket, lake.position);
+        Engine.Wait(0.5f);
+        DragTo(l.bucket, l.flowerSad.transform.position);
+        Assert.True(l.womanHappy.activeSelf);
+        Won(4.5f);
+    }
+
+    [Fact]
+    public void Level282FixingTheCarWins()
+    {
+        Boot("282");
+        var l = Add<Level282_fix>("Level");
+        l.gameObject.AddComponent<AudioSource>();
+        l.gameObject.AddComponent<TextMeshProUGUI>();
+        l.car = Item<TriggerEmitter>("car", l.transform, 0, 300);
+        l.smoke = Obj("smoke", l.transform);
+        l.carSad = l.car.gameObject;
+        l.carHappy = Obj("carHappy", l.transform);
+        var wrench = Item<Transform>("wrench", l.transform, 0, -300, drag: true, trigger: false);
+        Engine.Step();
+        DragTo(wrench, new Vector2(0, 300));
+        Won(4.5f);
+    }
+
+    Level284 Scene284()
+    {
+        var l = Level<Level284>("284");
+        l.ses = Clip();
+        l.dir = UI<Transform>("dir", l.transform);
+        l.explosionFxPrefab = Engine.NewPrefab("fx").AddComponent<ExplosionFX>();
+        l.mountainsLow = UI<SwipeableItem>("low", l.transform);
+        l.mountainsHigh = Item<Transform>("mountains", l.transform, 0, 0, trigger: false).gameObject;
+        ((RectTransform)l.mountainsHigh.transform).sizeDelta = new Vector2(100, 500);
+        Item<RectTransform>("village", l.transform, 400, 0, trigger: false).sizeDelta = new Vector2(100, 500);
+        l.meteors = Enumerable.Range(0, 4).Select(i => Item<TriggerEmitter>("meteor", l.transform, -400, i * 100 - 150)).ToArray();
+        Engine.Step();
+        return l;
+    }
+
+    [Fact]
+    public void Level284RaisingTheMountainsStopsTheMeteorsAndWins()
+    {
+        var l = Scene284();
+        Swipe(l.mountainsLow, Vector2.up);
+        Engine.Wait(3f);
+        Assert.All(l.meteors, m => Assert.False(m.gameObject.activeSelf));
+        Won(4.5f);
+    }
+
+    [Fact]
+    public void Level284MeteorOnTheVillageIsWrong()
+    {
+        Scene284();
+        Engine.Wait(5f);
+        Object.FindObjectOfType<ExplosionFX>()._InternalExploded();
+        Engine.Step();
+        Assert.True(Wrong);
+        Engine.Wait(3.5f);
+        Assert.False(Passed);
+    }
+
+    [Fact]
+    public void Level285TouchingThenSwipingTheTurtleWins()
+    {
+        var l = Level<Level285>("285");
+        var anim = l.gameObject.AddComponent<Animator>();
+        l.snakeSound = l.headTouchSound = l.flySound = Clip();
+        l.turtleBig = UI<ButtonExtended>("turtle", l.transform);
+        l.turtleBigSwipeable = UI<SwipeableItem>("turtleSwipe", l.transform);
+        l.turtleBigSwipeable.gameObject.SetActive(false);
+        l.babies = Many<RectTransform>("baby", l.transform, 2);
+        Engine.Step();
+        Pointer.Click(l.turtleBig.gameObject);
+        Swipe(l.turtleBigSwipeable, Vector2.up);
+        Assert.Equal("anim", anim.currentState);
+        l.Win();
+        Won();
+    }
+
+    [Fact]
+    public void Level286LineReachingTheFaceWins()
+    {
+        var l = Level<Level286>("286");
+        l.line = Item<RectTransform>("line", l.transform, 0, 0, drag: true);
+        l.line.gameObject.AddComponent<TriggerEmitter>();
+        l.faceR = Item<RectTransform>("faceR", l.transform, -400, 0, trigger: false);
+        l.faceL = UI<RectTransform>("faceL", l.transform, 400, 0);
+        Engine.Step();
+        DragTo(l.line, new Vector2(350, 0));
+        Won(4.5f);
+    }
+
+    Level287 Scene287()
+    {
+        var l = Level<Level287>("287");
+        l.lines = Many<Transform>("line", l.transform, 3).Select(t => t.gameObject).ToArray();
+        l.specialBtn = Item<ButtonExtended>("special", l.transform, 0, 0);
+        l.oTrig = l.specialBtn.gameObject.AddComponent<TriggerEmitter>();
+        l.oCorner = Item<RectTransform>("O", l.transform, 0, 0, drag: true, trigger: false);
+        l.btns = Many<ButtonExtended>("cell", l.transform, 3, i => new Vector2(i * 300 - 300, 300));
+        l.hiddenO = Obj("hiddenO", l.transform);
+        l.hiddenX = Obj("hiddenX", l.transform);
+        foreach (var go in l.lines.Append(l.hiddenO).Append(l.hiddenX)) go.SetActive(false);
+        Engine.Step(2);
+        return l;
+    }
+
+    [Fact]
+    public void Level287MovingTheOAndTakingItsCellWins()
+    {
+        var l = Scene287();
+        Pointer.Click(l.specialBtn.gameObject);
+        Assert.False(l.hiddenX.activeSelf);
+        DragTo(l.oCorner, new Vector2(0, -400));
+        Pointer.Release(new Vector2(0, -400));
+        Pointer.Click(l.specialBtn.gameObject);
+        Assert.True(l.lines[2].activeSelf);
+        Won(4.5f);
+    }
+
+    [Fact]
+    public void Level287PlayingANormalCellLoses()
+    {
+        var l = Scene287();
+        Pointer.Click(l.btns[0].gameObject);
+        Assert.True(l.lines[1].activeSelf);
+        Engine.Wait(1.5f);
+        Assert.True(Wrong);
+        Engine.Wait(3.5f);
+        Assert.False(Passed);
+        Assert.False(l.lines[1].activeSelf);
+    }
+}
