@@ -194,19 +194,32 @@ public class Group5Tests : LevelTest
         Won();
     }
 
-    [Fact]
-    public void Level247ThreeLikeFruitsInEachBowlWins()
+    void Fruits247(string fruits)
     {
         var l = Level<Level247>("247");
         l.bowls = new[] { Item<TriggerEmitter>("bowl0", l.transform, 0, 0), Item<TriggerEmitter>("bowl1", l.transform, 400, 0) };
         Engine.Step();
         for (int i = 0; i < 6; i++)
         {
-            var fruit = Item<RectTransform>(i < 3 ? "apple" : "pear", l.transform, 200 * i, -500, drag: true, trigger: false);
+            var fruit = Item<RectTransform>(fruits[i] + "", l.transform, 200 * i, -500, drag: true, trigger: false);
             DragTo(fruit, l.bowls[i / 3].transform.position);
             Pointer.Release(l.bowls[i / 3].transform.position);
         }
-        Won(4.5f);
+        Engine.Wait(4.5f);
+    }
+
+    [Fact]
+    public void Level247ThreeLikeFruitsInEachBowlWins()
+    {
+        Fruits247("aaappp");
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level247MixedBowlDoesNotWin()
+    {
+        Fruits247("aapapp");
+        Assert.False(Passed);
     }
 
     [Fact]
@@ -655,7 +668,7 @@ public class Group5Tests : LevelTest
         var dirs = new[] { Vector2.right, Vector2.down, Vector2.right, Vector2.right, Vector2.down, Vector2.up, Vector2.up };
         l.item.swipeOptions = dirs.Select(d => new SwipeableItem.SwipeOption { direction = d }).ToList();
         Engine.Step();
-        foreach (var d in new[] { Vector2.up, Vector2.down, Vector2.right, Vector2.up }) Swipe(l.item, d);
+        foreach (var d in new[] { Vector2.right, Vector2.down, Vector2.right, Vector2.up }) Swipe(l.item, d);
         Won(4f);
     }
 
