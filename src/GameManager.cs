@@ -79,6 +79,9 @@ public class GameManager : MonoBehaviour
         }
         instance = this;
         DontDestroyOnLoad(gameObject);
+        // A new opening begins when its scene has loaded: reports made before then (the rest of
+        // the frame that passed the level) still belong to the level that was passed.
+        SceneManager.sceneLoaded += (scene, mode) => currentLevelPassed = false;
         currentLanguageLevelList = LoadLevelList();
         orientation = Input.deviceOrientation;
         ADManager.Instance.init();
@@ -125,7 +128,6 @@ public class GameManager : MonoBehaviour
 
     void LoadScene(LevelData data)
     {
-        currentLevelPassed = false;
         SceneManager.LoadScene(data.scene);
     }
 
