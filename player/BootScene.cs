@@ -2,6 +2,7 @@
 // with placeholder prefabs and clips (the art and sound assets are not part of this project).
 using UnityEngine;
 using UnityEngine.Audio;
+using UnityEngine.UI;
 
 public static class BootScene
 {
@@ -21,6 +22,16 @@ public static class BootScene
         audio.SetActive(true);
 
         new GameObject("ExitGameManager").AddComponent<ExitGameManager>();
+        var exitPanel = Engine.NewPrefab("ExitPanel");
+        exitPanel.AddComponent<ExitPanelUI>();
+        foreach (var name in new[] { "ExitYes", "ExitNo", "ExitClose" })
+        {
+            var button = new GameObject(name);
+            button.transform.SetParent(exitPanel.transform, false);
+            button.AddComponent<Button>();
+        }
+        exitPanel.AddComponent<ExitPanelButtons>();
+        Resources.Register("ExitPanel", exitPanel);
 
         var game = new GameObject("GameManager");
         game.SetActive(false);
@@ -30,5 +41,19 @@ public static class BootScene
         gameManager.soundMixer = new AudioMixerGroup();
         game.SetActive(true);
         return gameManager;
+    }
+}
+
+/// <summary>
+/// The ExitPanel prefab's button wiring, which Unity keeps in the prefab as persistent onClick calls.
+/// </summary>
+public class ExitPanelButtons : MonoBehaviour
+{
+    void Awake()
+    {
+        var panel = GetComponent<ExitPanelUI>();
+        transform.Find("ExitYes").GetComponent<Button>().onClick.AddListener(panel.Btn_Yes);
+        transform.Find("ExitNo").GetComponent<Button>().onClick.AddListener(panel.Btn_No);
+        transform.Find("ExitClose").GetComponent<Button>().onClick.AddListener(panel.Btn_Close);
     }
 }

@@ -33,10 +33,18 @@ public static class Program
                     Engine.Step();
                     break;
                 case "wait":
-                    Engine.Wait(float.Parse(words.Length > 1 ? words[1] : "1", CultureInfo.InvariantCulture));
+                    float seconds;
+                    if (!float.TryParse(words.Length > 1 ? words[1] : "1", NumberStyles.Float, CultureInfo.InvariantCulture, out seconds) || seconds < 0)
+                        Console.WriteLine(Help);
+                    else
+                        Engine.Wait(seconds);
                     break;
                 case "tilt":
-                    Input.deviceOrientation = Enum.Parse<DeviceOrientation>(words.Length > 1 ? words[1] : "Portrait", true);
+                    DeviceOrientation orientation;
+                    if (!Enum.TryParse(words.Length > 1 ? words[1] : "Portrait", true, out orientation) || !Enum.IsDefined(orientation))
+                        Console.WriteLine(Help);
+                    else
+                        Input.deviceOrientation = orientation;
                     Engine.Step();
                     break;
                 case "list":
