@@ -150,13 +150,13 @@ public class GameManager : MonoBehaviour
             PlayerPrefs.SetInt("game_completed", 1);
             return;
         }
+        if (passed > 2)
+            bonusCounter++;
         if (passed == RemoteConfigController.GetRateAfterLevel())
         {
             LoadScene(currentLanguageLevelList[LevelCount + 1]);
             return;
         }
-        if (passed > 2)
-            bonusCounter++;
         if (bonusCounter >= bonusEveryLevels)
         {
             bonusCounter = 0;

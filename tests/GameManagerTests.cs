@@ -108,9 +108,10 @@ public class GameManagerTests : LevelTest
         game.LevelPassed();
         Assert.Equal("Rate", Scene);
         Assert.Equal(rate, game.currentLevel);
+        Assert.Equal(1, game.bonusCounter);
 
         game.OpenLevel(3);
-        for (int i = 1; i < game.bonusEveryLevels; i++)
+        for (int i = 2; i < game.bonusEveryLevels; i++)
             game.LevelPassed();
         Assert.Equal("Level" + game.currentLevelLocal, Scene);
         game.LevelPassed();
