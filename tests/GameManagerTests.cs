@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using TMPro;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -136,5 +138,23 @@ public class GameManagerTests : LevelTest
         {
             Strings.curLang = Strings.Language.EN;
         }
+    }
+
+    [Fact]
+    public void ThePlayerStartsTheGameAndRunsTheTypedCommands()
+    {
+        var output = new StringWriter();
+        var (stdin, stdout) = (Console.In, Console.Out);
+        Console.SetIn(new StringReader("back\nlist\ntap ExitNo\ntilt LandscapeLeft\nwait soon\nquit\nlist\n"));
+        Console.SetOut(output);
+        try { Program.Main(); }
+        finally { Console.SetIn(stdin); Console.SetOut(stdout); }
+        var text = output.ToString();
+        Assert.DoesNotContain("Exception", text);
+        Assert.Contains("scene Level3: ", text);
+        Assert.Contains("ExitPanel(Clone)", text);
+        Assert.False(ExitGameManager.isExistExitPanel);
+        Assert.Equal(DeviceOrientation.LandscapeLeft, GameManager.orientation);
+        Assert.Equal(1, text.Split("scene ").Length - 1);
     }
 }
