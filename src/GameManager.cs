@@ -79,6 +79,9 @@ public class GameManager : MonoBehaviour
         }
         instance = this;
         DontDestroyOnLoad(gameObject);
+        // A new opening begins when its scene has loaded: reports made before then (the rest of
+        // the frame that passed the level) still belong to the level that was passed.
+        SceneManager.sceneLoaded += (scene, mode) => currentLevelPassed = false;
         currentLanguageLevelList = LoadLevelList();
         orientation = Input.deviceOrientation;
         ADManager.Instance.init();
@@ -126,7 +129,6 @@ public class GameManager : MonoBehaviour
 
     void LoadScene(LevelData data)
     {
-        currentLevelPassed = false;
         SceneManager.LoadScene(data.scene);
     }
 
@@ -149,13 +151,13 @@ public class GameManager : MonoBehaviour
             PlayerPrefs.SetInt("game_completed", 1);
             return;
         }
+        if (passed > 2)
+            bonusCounter++;
         if (passed == RemoteConfigController.GetRateAfterLevel())
         {
             LoadScene(currentLanguageLevelList[LevelCount + 1]);
             return;
         }
-        if (passed > 2)
-            bonusCounter++;
         if (bonusCounter >= bonusEveryLevels)
         {
             bonusCounter = 0;
