@@ -61,11 +61,11 @@ public static class Extensions
     }
 
     /// <summary>
-    /// Hides this object and shows the other in its place.
+    /// Hides this object and shows the other instead (Level284 swaps the two back and forth, each
+    /// where the scene placed it).
     /// </summary>
     public static void ReplaceWith(this GameObject go, GameObject other)
     {
-        other.transform.position = go.transform.position;
         go.SetActive(false);
         other.SetActive(true);
     }

@@ -143,7 +143,6 @@ public class GameManagerTests : LevelTest
     [Fact]
     public void ThePlayerStartsTheGameAndRunsTheTypedCommands()
     {
-        ExitGameManager.isExistExitPanel = false; // a static: a fresh start has no exit panel
         var output = new StringWriter();
         var (stdin, stdout) = (Console.In, Console.Out);
         Console.SetIn(new StringReader("back\nlist\ntap No\ntilt LandscapeLeft\nwait soon\nquit\nlist\n"));

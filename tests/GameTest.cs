@@ -10,5 +10,9 @@ public abstract class GameTest
     {
         Engine.Reset();
         PlayerPrefs.DeleteAll();
+        // The game's own statics, which a new run of the app starts without.
+        ExitGameManager.isExistExitPanel = false;
+        ExitGameManager.isExistExit = false;
+        Strings.curLang = Strings.Language.EN;
     }
 }

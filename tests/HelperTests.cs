@@ -208,16 +208,14 @@ public class HelperTests : LevelTest
     }
 
     [Fact]
-    public void ReplaceWithShowsTheOtherInItsPlace()
+    public void ReplaceWithShowsTheOtherInstead()
     {
         var before = Obj("before");
-        before.transform.position = new Vector2(5, 7);
         var after = Obj("after");
         after.SetActive(false);
         before.ReplaceWith(after);
         Assert.False(before.activeSelf);
         Assert.True(after.activeSelf);
-        Assert.Equal(new Vector2(5, 7), At(after.transform));
     }
 
     [Fact]

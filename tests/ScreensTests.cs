@@ -12,12 +12,9 @@ using Xunit;
 /// <summary>The screens around the levels: the bottom panel and its panels, picker, bonus, rate, texts, audio, exit, reminders.</summary>
 public class ScreensTests : LevelTest, IDisposable
 {
-    public ScreensTests() { ExitGameManager.isExistExitPanel = false; }
-
     public void Dispose()
     {
         NotificationController.clock = () => DateTime.Now;
-        Strings.curLang = Strings.Language.EN;
     }
 
     static void Set(object target, string field, object value)
