@@ -1,5 +1,7 @@
 using System;
+using System.Linq;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
@@ -25,6 +27,24 @@ public abstract class LevelTest : GameTest
     }
 
     protected bool Passed => game.lastUnlockedLevel > level || PlayerPrefs.HasKey("game_completed");
+
+    /// <summary>The wrong effect is on screen.</summary>
+    protected static bool Wrong => UnityEngine.Object.FindObjectsOfType<AutoDestroySelf>().Any(e => e.name.StartsWith("WrongEffect"));
+
+    /// <summary>A finger presses the item where it stands, drags it to (x, y) and, unless told not to, lets go there.</summary>
+    protected static void DragTo(Component item, float x, float y, bool release = true, int finger = 0)
+    {
+        var to = new Vector2(x, y);
+        Pointer.Press(item.gameObject, item.transform.position, finger);
+        Engine.Step();
+        Pointer.Drag(to, finger);
+        Engine.Step(3);
+        if (release)
+        {
+            Pointer.Release(to, finger);
+            Engine.Step(2);
+        }
+    }
 
     /// <summary>An object in the level's scene, with the given components.</summary>
     protected static GameObject Obj(string name, Transform parent = null, params Type[] components)

@@ -8,17 +8,6 @@ using Xunit;
 
 public class Group1Tests : LevelTest
 {
-    static void DragTo(Component item, float x, float y)
-    {
-        var to = new Vector2(x, y);
-        Pointer.Press(item.gameObject, item.transform.position);
-        Engine.Step();
-        Pointer.Drag(to);
-        Engine.Step(2);
-        Pointer.Release(to);
-        Engine.Step();
-    }
-
     static GameObject Box(string name, Transform parent, float x, float y, bool trigger, params Type[] types)
     {
         var box = UI<BoxCollider2D>(name, parent, x, y);

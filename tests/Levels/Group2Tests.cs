@@ -7,8 +7,6 @@ using Xunit;
 
 public class Group2Tests : LevelTest
 {
-    static bool Wrong => GameObject.Find("WrongEffect(Clone)") != null;
-
     static T[] Many<T>(int n, string name, Transform parent) where T : Component
         => Enumerable.Range(0, n).Select(i => UI<T>(name + i, parent, i * 100, 0)).ToArray();
 
@@ -27,15 +25,6 @@ public class Group2Tests : LevelTest
         if (drag) go.AddComponent<DraggableItem>();
         Obj("child", go.transform);
         return go.AddComponent<TriggerEmitter>();
-    }
-
-    static void DragTo(Component c, float x, float y, bool release = true)
-    {
-        Pointer.Press(c.gameObject, c.transform.position);
-        Pointer.Drag(new Vector2(x, y));
-        Engine.Step(3);
-        if (release) Pointer.Release(new Vector2(x, y));
-        Engine.Step();
     }
 
     static void Orient(DeviceOrientation o)

@@ -7,8 +7,6 @@ using Xunit;
 
 public class Group3Tests : LevelTest
 {
-    static bool Wrong => GameObject.Find("WrongEffect(Clone)") != null;
-
     T Lv<T>(string code) where T : Component
     {
         Boot(code);
@@ -50,19 +48,6 @@ public class Group3Tests : LevelTest
     }
 
     static Transform At(float x, float y) => UI<Transform>("at", null, x, y);
-
-    static void DragTo(Component c, float x, float y, bool release = true, int finger = 0)
-    {
-        Pointer.Press(c.gameObject, c.transform.position, finger);
-        Engine.Step();
-        Pointer.Drag(new Vector2(x, y), finger);
-        Engine.Step(3);
-        if (release)
-        {
-            Pointer.Release(new Vector2(x, y), finger);
-            Engine.Step();
-        }
-    }
 
     static void Swipe(Component c, float dx, float dy)
     {

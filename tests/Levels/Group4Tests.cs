@@ -7,8 +7,6 @@ using Xunit;
 
 public class Group4Tests : LevelTest
 {
-    static bool Wrong => Object.FindObjectsOfType<AutoDestroySelf>().Any(a => a.name.StartsWith("Wrong"));
-
     static BoxCollider2D Box(string name, float x, float y, string tag = "Untagged", bool trigger = false)
     {
         var c = UI<BoxCollider2D>(name, null, x, y);
@@ -24,15 +22,6 @@ public class Group4Tests : LevelTest
     {
         var go = tag == null ? UI<RectTransform>(name, null, x, y).gameObject : Box(name, x, y, tag).gameObject;
         return go.AddComponent<DraggableItem>();
-    }
-
-    static void DragTo(Component item, float x, float y, bool release = true)
-    {
-        Pointer.Press(item.gameObject, item.transform.position);
-        Pointer.Drag(new Vector2(x, y));
-        Engine.Step(2);
-        if (release) Pointer.Release(new Vector2(x, y));
-        Engine.Step(2);
     }
 
     static Transform Pos(float x, float y)

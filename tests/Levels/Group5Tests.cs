@@ -13,7 +13,6 @@ public class Group5Tests : LevelTest
         return Add<T>("Level");
     }
 
-    static bool Wrong => Shown("WrongEffect");
     static bool Shown(string prefab) => Object.FindObjectsOfType<AutoDestroySelf>().Any(e => e.name.StartsWith(prefab));
 
     void Won(float seconds = 3.5f)
