@@ -199,7 +199,7 @@ public class DraggableItem : EventTrigger
 
             else
 
-                return Input.GetTouch(pointerId).position;
+                return System.Array.Find(Input.touches, t => t.fingerId == pointerId).position;
         }
     }
     private void Reset()

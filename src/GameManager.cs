@@ -121,10 +121,11 @@ public class GameManager : MonoBehaviour
 
     public void OpenLevel(int level)
     {
+        var data = currentLanguageLevelList[level - 1];
         currentLevel = level;
         PlayerPrefs.SetInt("current_level", level);
         GameTJ.Level_Enter(level, false);
-        LoadScene(currentLanguageLevelList[level - 1]);
+        LoadScene(data);
     }
 
     void LoadScene(LevelData data)

@@ -108,6 +108,7 @@ public class Level221 : MonoBehaviour
         shell.transform.position = startPositions[2];
 
         isShellOut = false;
+        shell.isEventSent = false;
         shell.GetComponent<Image>().raycastTarget = true;
         
     }

@@ -114,9 +114,9 @@ public static class NotificationController
     static DateTime GetClosestSaturday()
     {
         DateTime tSaturday = clock().Date;
-        // After 18:59 the search starts from tomorrow, so on a Saturday evening the next Saturday
-        // is chosen. From 18:55 to 18:59 the result is already in the past.
-        if (clock().Hour > 18)
+        // Once today's 18:55 has come the search starts from tomorrow, so on a Saturday evening the
+        // next Saturday is chosen.
+        if (clock() >= tSaturday.AddHours(18).AddMinutes(55))
         {
             tSaturday = tSaturday.AddDays(1);
         }

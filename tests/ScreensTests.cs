@@ -528,18 +528,32 @@ public class ScreensTests : LevelTest, IDisposable
 
     // ---- typed level, ad readiness ----
 
-    [Fact]
-    public void TypedLevelNumberOpensTheLevelAfterIt()
+    /// <summary>Boots the game and types each text in turn into the level jump field.</summary>
+    InputFieldMgr TypeLevel(params string[] texts)
     {
         Boot("3");
         var field = UI<InputField>("input");
         var mgr = field.gameObject.AddComponent<InputFieldMgr>();
         Engine.Step();
-        field.text = "7";
-        field.text = "";
-        mgr.GoToNextLevel();
+        foreach (var text in texts) field.text = text;
+        return mgr;
+    }
+
+    [Fact]
+    public void TypedLevelNumberOpensTheLevelAfterIt()
+    {
+        TypeLevel("7", "").GoToNextLevel();
         Engine.Step();
         Assert.Equal(8, game.currentLevel);
+    }
+
+    [Fact]
+    public void TypedLevelPastTheEndChangesNoProgress()
+    {
+        var mgr = TypeLevel("250");
+        Assert.ThrowsAny<Exception>(() => mgr.GoToNextLevel());
+        Engine.Step();
+        Assert.Equal((1, 1, 1), (game.currentLevel, PlayerPrefs.GetInt("current_level"), game.lastUnlockedLevel));
     }
 
     [Fact]
@@ -618,6 +632,14 @@ public class ScreensTests : LevelTest, IDisposable
         NotificationController.clock = () => Monday.AddDays(3);
         NotificationController.SetNotification();
         Assert.Equal(TimeSpan.FromDays(2) + new TimeSpan(8, 55, 0), NotificationManager.Scheduled.Single(n => !n.Repeat).Delay);
+    }
+
+    [Fact]
+    public void OnSaturdayEveningTheWeeklyReminderIsSetForTheNextSaturday()
+    {
+        NotificationController.clock = () => Monday.AddDays(5).Date.AddHours(18).AddMinutes(57);
+        NotificationController.SetNotification();
+        Assert.Equal(TimeSpan.FromDays(7) - TimeSpan.FromMinutes(2), NotificationManager.Scheduled.Single(n => n.Repeat).Delay);
     }
 
     [Fact]

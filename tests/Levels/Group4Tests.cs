@@ -261,12 +261,20 @@ public class Group4Tests : LevelTest
         l.rabbitTE = l.rabbit.gameObject.AddComponent<TriggerEmitter>();
         l.rabbit.gameObject.AddComponent<BoxCollider2D>().isTrigger = true;
         l.rabbitSuprised = Sprite("surprised");
-        l.rabbitTarget = Pos(1000, 150);
+        l.rabbitTarget = Pos(1500, 150);
         l.kap = Pos(500, 0);
         l.kapTarget = Pos(1500, 0);
         l.slideSound = Clip();
         Engine.Step();
         return l;
+    }
+
+    static void SwipeUp(Component c)
+    {
+        Vector2 p = c.transform.position;
+        Pointer.Press(c.gameObject, p);
+        Pointer.Drag(p + new Vector2(0, 80));
+        Pointer.Release(p + new Vector2(0, 80));
     }
 
     [Fact]
@@ -275,10 +283,7 @@ public class Group4Tests : LevelTest
         Boot("221");
         var l = Scene221();
         Engine.Wait(0.4f);
-        Vector2 p = l.shell.transform.position;
-        Pointer.Press(l.shell.gameObject, p);
-        Pointer.Drag(p + new Vector2(0, 80));
-        Pointer.Release(p + new Vector2(0, 80));
+        SwipeUp(l.shell);
         Engine.Wait(2f);
         Assert.Equal(l.rabbitSuprised, l.rabbitImage.sprite);
         Engine.Wait(1.8f);
@@ -295,6 +300,22 @@ public class Group4Tests : LevelTest
         Engine.Wait(2.1f);
         Assert.True(Wrong);
         Assert.False(Passed);
+    }
+
+    [Fact]
+    public void Level221ATimelySwipeWinsInTheRoundAfterALateOne()
+    {
+        Boot("221");
+        var l = Scene221();
+        Engine.Wait(1.5f);
+        SwipeUp(l.shell);
+        Engine.Wait(0.6f);
+        Assert.True(Wrong);
+        Engine.Wait(3.1f);
+        Assert.False(Wrong);
+        SwipeUp(l.shell);
+        Engine.Wait(8f);
+        Assert.True(Passed);
     }
 
     Level222 Scene222()

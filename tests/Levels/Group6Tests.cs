@@ -346,6 +346,19 @@ public class Group6Tests : LevelTest
         Assert.False(Passed);
     }
 
+    [Fact]
+    public void Level298TheSecondFingerStillDragsItsEyeAfterTheFirstIsLifted()
+    {
+        var l = Eyes();
+        DragTo(l.eyeBtnLeft, new Vector2(-200, -100), false);
+        DragTo(l.eyeBtnR, new Vector2(200, -100), false, 1);
+        Pointer.Release(new Vector2(-200, -100));
+        Engine.Step();
+        Pointer.Drag(new Vector2(200, -50), 1);
+        Engine.Step();
+        Assert.Equal(new Vector2(200, -50), l.eyeBtnR.anchoredPosition);
+    }
+
     Level300 Tray()
     {
         var l = Make<Level300>("300");
