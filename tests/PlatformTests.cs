@@ -135,21 +135,21 @@ public class PlatformTests : GameTest
     }
 
     [Fact]
-    public void NativeAdRectangleIsSentInScreenPixelsFromTheTopLeft()
+    public void NativeAdRectangleOnACentredCanvasIsSentInScreenPixelsFromTheTopLeft()
     {
-        Screen.SetResolution(720, 1280, true);
+        Screen.SetResolution(540, 960, true);
         var ads = AndroidAds(true);
         var canvas = new GameObject("Canvas", typeof(RectTransform)).AddComponent<Canvas>();
         var canvasRect = canvas.GetComponent<RectTransform>();
         canvasRect.sizeDelta = new Vector2(1080, 1920);
-        canvasRect.pivot = Vector2.zero;
         var slot = new GameObject("slot", typeof(RectTransform)).GetComponent<RectTransform>();
         slot.SetParent(canvasRect);
-        slot.sizeDelta = new Vector2(540, 300);
-        slot.localPosition = new Vector3(540, 1500, 0);
+        slot.sizeDelta = new Vector2(800, 450);
+        slot.anchoredPosition = new Vector2(0, 300);
         ads.OpenNativeAd(slot);
         var call = AndroidJavaObject.Calls.Last(c => c.method == "openYsAd");
-        Assert.Equal(new object[] { "yuans", 360, 200, 180, 180 }, call.args);
+        // The window rectangle x 140, y 435, 800 by 450, at half the canvas's size.
+        Assert.Equal(new object[] { "yuans", 400, 225, 70, 217 }, call.args);
     }
 
     [Fact]

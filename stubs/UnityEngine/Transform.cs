@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine.Transform and RectTransform: hierarchy, sibling order, local and world
-// position, rotation and scale; a RectTransform's anchoredPosition is its local x and y.
+// position, rotation and scale; a RectTransform's anchoredPosition is measured from its anchor
+// reference point in the parent's rect.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -136,10 +137,23 @@ namespace UnityEngine
             sizeDelta = src.sizeDelta; anchorMin = src.anchorMin; anchorMax = src.anchorMax; pivot = src.pivot;
         }
 
+        /// <summary>The pivot's place measured from the anchor reference point: the point of the
+        /// parent's rect between anchorMin and anchorMax at the pivot's fraction (no RectTransform
+        /// parent: the local x, y).</summary>
         public Vector2 anchoredPosition
         {
-            get => localPosition;
-            set => localPosition = new Vector3(value.x, value.y, localPosition.z);
+            get => (Vector2)localPosition - AnchorReference;
+            set { var p = value + AnchorReference; localPosition = new Vector3(p.x, p.y, localPosition.z); }
+        }
+
+        Vector2 AnchorReference
+        {
+            get
+            {
+                if (!(parent is RectTransform p)) return Vector2.zero;
+                var r = p.rect;
+                return r.min + Vector2.Scale(r.size, anchorMin + Vector2.Scale(anchorMax - anchorMin, pivot));
+            }
         }
 
         Vector2 ParentSize => parent is RectTransform p ? p.rect.size : Vector2.zero;
