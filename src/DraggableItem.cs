@@ -199,7 +199,7 @@ public class DraggableItem : EventTrigger
 
             else
 
-                return System.Array.Find(Input.touches, t => t.fingerId == pointerId).position;
+                return System.Linq.Enumerable.First(Input.touches, t => t.fingerId == pointerId).position;
         }
     }
     private void Reset()

@@ -506,7 +506,7 @@ public class Group5Tests : LevelTest
         Pointer.Drag(new Vector2(300, 300));
         Engine.Step();
         Pointer.Release(new Vector2(300, 300));
-        Engine.Step();
+        Engine.Step(3);
         Pointer.Click(l.btn.gameObject);
         Won();
     }
