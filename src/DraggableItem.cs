@@ -192,7 +192,7 @@ public class DraggableItem : EventTrigger
     {
         get
         {
-            if (!supportMultiTouch)
+            if (!supportMultiTouch || pointerId < 0)
 
                 return Input.mousePosition;
 

@@ -56,17 +56,17 @@ public class DraggableItemV2 : EventTrigger
 	private Transform canvas;
 
 	/// <summary>
-	/// With multi-touch, the touch is looked up by the pointer id saved on press, so the id must
-	/// still be valid for the touch index or GetTouch throws.
+	/// With multi-touch, the touch is the one whose finger id is the pointer id saved on press; a
+	/// mouse (a negative pointer id) reads the mouse position.
 	/// </summary>
 	private Vector2 fingerPos
 	{
 		get
 		{
-			if (!supportMultiTouch)
+			if (!supportMultiTouch || pointerId < 0)
 				return Input.mousePosition;
 			else
-				return Input.GetTouch(pointerId).position;
+				return System.Linq.Enumerable.First(Input.touches, t => t.fingerId == pointerId).position;
 		}
 	}
 
@@ -243,9 +243,9 @@ public class DraggableItemV2 : EventTrigger
 			canvas = GameObject.Find("Canvas").transform;
 			// Always uses the world-space sizing, so in screen-space mode the drawn box can differ
 			// from the real clamp.
-			constrantsRect2 = new Rect((Vector2)constaintsRect.position, constaintsRect.sizeDelta * (Vector2)canvas.localScale);
+			var gizmoRect = new Rect((Vector2)constaintsRect.position, constaintsRect.sizeDelta * (Vector2)canvas.localScale);
 			Gizmos.color = Color.green;
-			Gizmos.DrawWireCube(((Component)constaintsRect).transform.position, constrantsRect2.size);
+			Gizmos.DrawWireCube(((Component)constaintsRect).transform.position, gizmoRect.size);
 		}
 	}
 

@@ -36,6 +36,27 @@ public class HelperTests : LevelTest
         Assert.Equal(new Vector2(200, -100), At(item));
     }
 
+    [Fact]
+    public void WithMultiTouchADraggedItemFollowsTheMouseOrItsOwnFinger()
+    {
+        var item = Add<DraggableItem>("item");
+        var item2 = Add<DraggableItemV2>("item2");
+        item2.supportMultiTouch = true;
+        item2.transform.position = new Vector2(500, 0);
+        Engine.Step();
+        Pointer.Press(item.gameObject, Vector2.zero, -1);
+        Pointer.Drag(new Vector2(50, 30), -1);
+        Engine.Step();
+        Assert.Equal(new Vector2(50, 30), At(item));
+        Pointer.Press(null, new Vector2(-500, 0), 0);
+        Pointer.Press(item2.gameObject, new Vector2(500, 0), 1);
+        Pointer.Release(new Vector2(-500, 0), 0);
+        Engine.Step();
+        Pointer.Drag(new Vector2(600, 100), 1);
+        Engine.Step();
+        Assert.Equal(new Vector2(600, 100), At(item2));
+    }
+
     /// <summary>Drags the item 100 px right and lets go; half way home a new press stops it there;
     /// the next release sends it home.</summary>
     static void AssertGoesHomeAfterRelease(Component item)

@@ -76,7 +76,8 @@ namespace UnityEngine.EventSystems
     /// <summary>
     /// The host's finger. Press puts a finger down on an object, Drag moves it (optionally over
     /// another object), Release lifts it, Click is Press and Release on one object. Each pointer id
-    /// is a finger (touch fingerId); pointer 0 also moves the mouse and its left button.
+    /// of 0 or more is a finger (touch fingerId); pointer 0 also moves the mouse and its left button,
+    /// and pointer -1 is the mouse's left button alone, as Unity numbers it.
     /// Routing, as Unity's input module does it:
     /// - press: OnPointerEnter to the newly entered objects, OnPointerDown to the first object up the
     ///   hierarchy that handles it (else the first click handler becomes the pressed object), the
@@ -90,7 +91,7 @@ namespace UnityEngine.EventSystems
     ///   to the drag handler; OnPointerExit up the hierarchy of the entered object.
     /// Only active and enabled behaviours take events. A named object is under the finger only if it
     /// is active and, when it has Graphics or colliders, one of them takes raycasts (else nothing is).
-    /// Pointer 0 also sends OnMouseEnter / OnMouseDown / OnMouseUp / OnMouseUpAsButton / OnMouseExit
+    /// Pointers 0 and -1 also send OnMouseEnter / OnMouseDown / OnMouseUp / OnMouseUpAsButton / OnMouseExit
     /// to an object with a collider, and OnMouseDrag to it each frame while held after OnMouseDown, as
     /// Unity does for the mouse (touches act as the mouse).
     /// </summary>
@@ -114,8 +115,8 @@ namespace UnityEngine.EventSystems
             Engine.BeforeUpdate += () =>
             {
                 // Unity sends OnMouseDrag each frame while the mouse stays down after an OnMouseDown.
-                if (pointers.TryGetValue(0, out var s) && s.mouseDownOn != null)
-                    Engine.SendToObject(s.mouseDownOn, "OnMouseDrag");
+                foreach (var s in pointers.Values.ToList())
+                    if (s.data.pointerId <= 0 && s.mouseDownOn != null) Engine.SendToObject(s.mouseDownOn, "OnMouseDrag");
             };
         }
 
@@ -135,10 +136,10 @@ namespace UnityEngine.EventSystems
             };
             var s = new State { data = data, over = go };
             pointers[pointerId] = s;
-            if (pointerId == 0) Input.SetMouse(screenPos, true);
-            Input.TouchDown(pointerId, screenPos);
+            if (pointerId <= 0) Input.SetMouse(screenPos, true);
+            if (pointerId >= 0) Input.TouchDown(pointerId, screenPos);
 
-            if (pointerId == 0) MouseOver(s, go);
+            if (pointerId <= 0) MouseOver(s, go);
             EnterAndExit(data, go);
             var pressed = ExecuteHierarchy<IPointerDownHandler>(go, h => h.OnPointerDown(data));
             if (pressed == null) pressed = GetEventHandler<IPointerClickHandler>(go);
@@ -146,7 +147,7 @@ namespace UnityEngine.EventSystems
             data.rawPointerPress = go;
             data.pointerDrag = GetEventHandler<IDragHandler>(go);
             if (data.pointerDrag != null) Execute<IInitializePotentialDragHandler>(data.pointerDrag, h => h.OnInitializePotentialDrag(data));
-            if (pointerId == 0 && HasCollider(go))
+            if (pointerId <= 0 && HasCollider(go))
             {
                 s.mouseDownOn = go;
                 Engine.SendToObject(go, "OnMouseDown");
@@ -199,9 +200,9 @@ namespace UnityEngine.EventSystems
             data.position = screenPos;
             data.pointerCurrentRaycastGameObject = go;
             s.over = go;
-            if (data.pointerId == 0) Input.SetMouse(screenPos, true);
-            Input.TouchMove(data.pointerId, screenPos);
-            if (data.pointerId == 0) MouseOver(s, go);
+            if (data.pointerId <= 0) Input.SetMouse(screenPos, true);
+            if (data.pointerId >= 0) Input.TouchMove(data.pointerId, screenPos);
+            if (data.pointerId <= 0) MouseOver(s, go);
             EnterAndExit(data, go);
 
             if (!data.IsPointerMoving() || data.pointerDrag == null) return;
@@ -232,8 +233,8 @@ namespace UnityEngine.EventSystems
             data.pointerCurrentRaycastGameObject = go;
             s.over = go;
             pointers.Remove(data.pointerId);
-            if (data.pointerId == 0) Input.SetMouse(screenPos, false);
-            Input.TouchUp(data.pointerId, screenPos);
+            if (data.pointerId <= 0) Input.SetMouse(screenPos, false);
+            if (data.pointerId >= 0) Input.TouchUp(data.pointerId, screenPos);
 
             Execute<IPointerUpHandler>(data.pointerPress, h => h.OnPointerUp(data));
             var clickHandler = GetEventHandler<IPointerClickHandler>(go);
@@ -251,7 +252,7 @@ namespace UnityEngine.EventSystems
             ExecuteHierarchy<IPointerExitHandler>(data.pointerEnter, h => h.OnPointerExit(data));
             data.pointerEnter = null;
 
-            if (data.pointerId == 0)
+            if (data.pointerId <= 0)
             {
                 var downOn = s.mouseDownOn;
                 s.mouseDownOn = null;
