@@ -35,7 +35,7 @@ public class LocalizeMe : MonoBehaviour
         else if (itemType == ItemType.endText)
             Strings.SetText(text, Strings.cur["endText_" + GameManager.instance.currentLevelLocal]);
         else if (itemType == ItemType.customWithLevel)
-            Strings.SetText(text, string.Format(customKey, GameManager.instance.currentLevelLocal));
+            Strings.SetText(text, string.Format(Strings.cur[customKey], GameManager.instance.currentLevelLocal));
         else if (itemType == ItemType.custom)
             Strings.SetText(text, Strings.cur[customKey]);
         else if (itemType == ItemType.shopLoading)

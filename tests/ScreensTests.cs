@@ -405,7 +405,7 @@ public class ScreensTests : LevelTest, IDisposable
         Assert.Equal("question_3", Text(LocalizeMe.ItemType.question));
         Assert.Equal("hint_3", Text(LocalizeMe.ItemType.hint));
         Assert.Equal("endText_3", Text(LocalizeMe.ItemType.endText));
-        Assert.Equal("picture_3", Text(LocalizeMe.ItemType.customWithLevel, "picture_{0}"));
+        Assert.Equal("Level 3", Text(LocalizeMe.ItemType.customWithLevel, "level_title"));
         Assert.Equal("Loading...", Text(LocalizeMe.ItemType.custom, "shop_loading"));
         Assert.Equal("Loading...", Text(LocalizeMe.ItemType.shopLoading, "", "Buy"));
         Strings.curLang = Strings.Language.AR;
