@@ -165,6 +165,10 @@ public class PushItem : MonoBehaviour
 
 
         isVideo = IsVideoLink(xyxItem.icon);
+        // The loads below keep the ad they were started for, so an OnClick before they finish
+        // changes neither the file they cache nor the ad they report.
+        XYXItem item = xyxItem;
+        bool video = isVideo;
         if (isVideo) 
         {
           
@@ -191,7 +195,7 @@ public class PushItem : MonoBehaviour
                 // read succeeds.
                 StartCoroutine(DownLoad("file:///" + file, w =>
                 {
-                    XyxManager.Instance.Exposure(xyxItem.adShowUrl, xyxItem.icon);
+                    XyxManager.Instance.Exposure(item.adShowUrl, item.icon);
                     isLoaded = true;
                 }));
                 return;
@@ -200,17 +204,17 @@ public class PushItem : MonoBehaviour
         // Cache miss: the downloaded bytes are saved first, then exposure is reported.
         StartCoroutine(DownLoad(xyxItem.icon, w =>
         {
-            Debug.Log("PushItem OnClick22 : " + xyxItem.icon);
-            if (isVideo)
+            Debug.Log("PushItem OnClick22 : " + item.icon);
+            if (video)
             {
-                string path = SaveVideoCache(xyxItem.icon, w.bytes);
+                string path = SaveVideoCache(item.icon, w.bytes);
                 mediaPlayer.OpenVideoFromFile(MediaPlayer.FileLocation.RelativeToPeristentDataFolder, path, true);
             }
             else 
             {
-                SaveImageCache(xyxItem.icon, w.bytes);
+                SaveImageCache(item.icon, w.bytes);
             }
-            XyxManager.Instance.Exposure(xyxItem.adShowUrl, xyxItem.icon);
+            XyxManager.Instance.Exposure(item.adShowUrl, item.icon);
             isLoaded = true;
         }));
     }

@@ -175,4 +175,32 @@ public class PlatformTests : GameTest
         Engine.Step(2);
         Assert.Equal(new[] { "exposure", "handleClick", "exposure" }, AndroidCalls().Where(m => m == "exposure" || m == "handleClick"));
     }
+
+    [Fact]
+    public void PushItemClickedAgainBeforeItsDownloadEndsCachesAndReportsEachAdAsItsOwn()
+    {
+        Application.platform = RuntimePlatform.Android;
+        AndroidJavaObject.SetAnswer("getPushCount", 2);
+        XyxManager.Instance.init();
+        var ads = new[] { XyxManager.Instance.GetPushData(0, "adlist"), XyxManager.Instance.GetPushData(1, "adlist") };
+        for (int i = 0; i < 2; i++)
+        {
+            string source = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "promo-" + System.Guid.NewGuid() + ".png");
+            System.IO.File.WriteAllBytes(source, new[] { (byte)i });
+            ads[i].icon = new System.Uri(source).AbsoluteUri;
+            ads[i].adShowUrl = "show-" + i;
+        }
+        var go = new GameObject("slot");
+        go.SetActive(false);
+        var item = go.AddComponent<PushItem>();
+        item.bindObj = new GameObject("icon");
+        item.mediaPlayer = go.AddComponent<RenderHeads.Media.AVProVideo.MediaPlayer>();
+        go.SetActive(true);
+        Engine.Step(2);
+        item.OnClick(); // a double click: ad 1 starts to download, then ad 0 is read from the cache
+        item.OnClick();
+        Engine.Step(2);
+        Assert.Equal(new[] { "show-0", "show-1", "show-0" }, AndroidJavaObject.Calls.Where(c => c.method == "exposure").Select(c => (string)c.args[0]));
+        Assert.Equal(new byte[] { 0 }, System.IO.File.ReadAllBytes(item.imageCachePath + ads[0].icon.GetHashCode() + ".png"));
+    }
 }
