@@ -28,8 +28,8 @@ public class SoundManager_QQCMG : MonoBehaviour
     public Sound_QQCMG[] sounds_QQCMG;
     public static SoundManager_QQCMG _soundManager;
     /// <summary>
-    /// The first instance becomes the shared one and later copies destroy their own GameObject, yet
-    /// DontDestroyOnLoad still runs on that copy and its setup loop still runs in the same call.
+    /// The first instance becomes the shared one and later copies destroy their own GameObject and
+    /// set up nothing.
     /// </summary>
     private void Awake()
     {
@@ -40,6 +40,7 @@ public class SoundManager_QQCMG : MonoBehaviour
         else
         {
             Destroy(gameObject);
+            return;
         }
         DontDestroyOnLoad(gameObject);
         #endregion
