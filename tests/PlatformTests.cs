@@ -135,6 +135,19 @@ public class PlatformTests : GameTest
     }
 
     [Fact]
+    public void InTheWindowsEditorAnAdWaitsForItsResultAndABannerNeedsNoCallback()
+    {
+        Application.platform = RuntimePlatform.WindowsEditor;
+        ADManager.Instance.init();
+        bool? result = null;
+        ADManager.Instance.OpenAd("banner");
+        ADManager.Instance.OpenAd("video", r => result = r);
+        Assert.Null(result);
+        ADManager.Instance.VideoCallBack("video#true");
+        Assert.True(result);
+    }
+
+    [Fact]
     public void NativeAdRectangleOnACentredCanvasIsSentInScreenPixelsFromTheTopLeft()
     {
         Screen.SetResolution(540, 960, true);

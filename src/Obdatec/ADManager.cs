@@ -61,11 +61,12 @@ namespace Obdatec
         {
             Debug.Log("ADManger OpenAd : " + adName);
 
-            // In the Windows editor nothing is shown. The callback is only queued and waits for a
+            // In the Windows editor nothing is shown. A callback is only queued and waits for a
             // VideoCallBack with the same name.
             if (Application.platform == RuntimePlatform.WindowsEditor)
             {
-                AddCallBackFun(adName, callBackFun);
+                if (callBackFun != null)
+                    AddCallBackFun(adName, callBackFun);
                 return;
             }
             // An ad that is not ready makes this return silently, and its callback is never
