@@ -28,7 +28,7 @@ public class Level219 : MonoBehaviour
 
         car.OnTriggerEnter2d.AddListener(coll =>
         {
-            if (coll.CompareTag("Player"))
+            if (coll.CompareTag("Player") && !over)
             {
                 isCarSaved = true;
                 Success();
@@ -57,6 +57,8 @@ public class Level219 : MonoBehaviour
 
         if (!isCarSaved)
         {
+            // The exploded car can no longer be saved until Res drives it again.
+            over = true;
             expAnim.Play("explosion");
             this.WaitAndDo(1f, () =>
             {
@@ -68,6 +70,7 @@ public class Level219 : MonoBehaviour
 
     void Res()
     {
+        over = false;
         DOTween.Kill("seq");
         StartCoroutine(CarMove());
     }

@@ -233,6 +233,19 @@ public class Group4Tests : LevelTest
     }
 
     [Fact]
+    public void Level219TouchingTheCarAfterItExplodesDoesNotWin()
+    {
+        Boot("219");
+        Scene219();
+        Engine.Wait(2.6f);
+        DragTo(Draggable("stopper", 400, 0, "Player"), 0, -500);
+        Engine.Wait(1f);
+        Assert.True(Wrong);
+        Engine.Wait(4f);
+        Assert.False(Passed);
+    }
+
+    [Fact]
     public void Level220ThrowingAllThreeApplesWins()
     {
         Boot("220");
