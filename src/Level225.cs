@@ -48,8 +48,8 @@ public class Level225 : MonoBehaviour
 
         lama.onPress.AddListener(()=>
         {
-            // boySprites[1] means the spit already hit, so further taps do nothing.
-            if(boyImage.sprite != boySprites[1])
+            // A spit still in flight, or boySprites[1] (the spit already hit), makes further taps do nothing.
+            if(boyImage.sprite != boySprites[1] && !spit.activeSelf)
             {
                 if(boyImage.sprite == boySprites[0])
                 {

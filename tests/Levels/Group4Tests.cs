@@ -455,6 +455,7 @@ public class Group4Tests : LevelTest
         l.cloudSprites = Enumerable.Range(0, 5).Select(i => Sprite("c" + i)).ToArray();
         l.boySprites = new[] { Sprite("umbrella"), Sprite("wet") };
         l.spit = Obj("spit");
+        l.spit.SetActive(false);
         (l.spitTarget1, l.spitTarget2) = (Pos(0, -300), Pos(400, 0));
         Engine.Step();
         return l;
@@ -486,6 +487,20 @@ public class Group4Tests : LevelTest
         Assert.False(l.spit.activeSelf);
         Assert.Equal(Vector3.zero, l.spit.transform.position);
         Assert.Null(l.boyImage.sprite);
+    }
+
+    [Fact]
+    public void Level225TappingTheLlamaTwiceDuringTheSpitWinsOnce()
+    {
+        Boot("225");
+        var l = Scene225();
+        for (int i = 0; i < 5; i++) Tap(l.cloud);
+        DragTo(l.cloud, 400, 0);
+        Tap(l.lama);
+        Engine.Wait(0.3f);
+        Tap(l.lama);
+        Engine.Wait(2f);
+        Assert.Single(Object.FindObjectsOfType<AutoDestroySelf>(), e => e.name.StartsWith("CorrectEffect"));
     }
 
     Level227 Scene227()
