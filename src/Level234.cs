@@ -77,6 +77,7 @@ public class Level234 : MonoBehaviour
                 DOTween.Kill("seq");
 
                 girl.transform.rotation = Quaternion.Euler(0, 0, 90);
+                mattDI.enabled = false;
                 girl.sprite = girlSprites[2];
                 this.WaitAndDo(.5f, () => Instantiate(
                     GameManager.instance.correctPrefab, transform).WinOnDestroyed());
@@ -87,7 +88,7 @@ public class Level234 : MonoBehaviour
     #endregion
 
     /// <summary>
-    /// Restores the sprite, pose and positions saved in Start; it starts no new bounce sequence.
+    /// Restores the sprite, pose and positions saved in Start and starts the bounce again.
     /// </summary>
     private void Res()
     {
@@ -97,5 +98,9 @@ public class Level234 : MonoBehaviour
         tramTE.transform.position = tramStartPos;
         mattTE.transform.position = mattStartPos;
         mattDI.enabled = true;
+
+        var s = DOTween.Sequence().SetId("seq");
+        s.Append(girl.transform.DOMoveY(girlStartPos.y + 200, 1).SetEase(Ease.OutCubic));
+        s.Append(girl.transform.DOMoveY(girlStartPos.y - 300, 1).SetEase(Ease.InCubic));
     }
 }

@@ -779,8 +779,38 @@ public class Group4Tests : LevelTest
         Assert.True(Wrong);
         Engine.Wait(3f);
         Assert.Equal(l.girlSprites[0], l.girl.sprite);
-        Assert.Equal(Vector3.zero, l.girl.transform.position);
+        // Back at the start and bouncing up again from there.
+        Assert.Equal(0f, l.girl.transform.position.x);
+        Assert.InRange(l.girl.transform.position.y, 1f, 200f);
         Assert.False(Passed);
+    }
+
+    [Fact]
+    public void Level234CatchingTheGirlAfterTheWrongMarkWins()
+    {
+        Boot("234");
+        var l = Scene234();
+        Engine.Wait(6f);
+        DragTo(l.mattDI, 0, -150);
+        Engine.Wait(2.5f);
+        Assert.Equal(l.girlSprites[2], l.girl.sprite);
+        Engine.Wait(3.5f);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level234MovingTheMattressAfterTheCatchWinsOnce()
+    {
+        Boot("234");
+        var l = Scene234();
+        DragTo(l.mattDI, 0, -150, release: false);
+        Engine.Wait(2.5f);
+        Pointer.Drag(new Vector2(400, -150));
+        Engine.Step(3);
+        Pointer.Drag(new Vector2(0, -150));
+        Engine.Step(3);
+        Engine.Wait(1f);
+        Assert.Single(Object.FindObjectsOfType<AutoDestroySelf>(), e => e.name.StartsWith("CorrectEffect"));
     }
 
     [Fact]
