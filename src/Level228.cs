@@ -66,6 +66,7 @@ public class Level228 : MonoBehaviour
         Instantiate(GameManager.instance.wrongPrefab, transform).OnDestroyed(() => 
         {
             two.gameObject.SetActive(true); two.GetComponent<RectTransform>().anchoredPosition = twoPos; 
+            isCheated = false;
             Strings.SetText(lapText, "1/2 " + Strings.cur["custom1_228"]);
             startButton.interactable = true;
             GetComponent<Animator>().Play("idle");
