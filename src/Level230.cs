@@ -69,9 +69,9 @@ public class Level230 : MonoBehaviour
         {
             code += order;
             buttonPressCount++;
-            // The check runs on every press from the fifth on; Res only runs on a wrong answer, so
-            // a correct code does not reset the count.
-            if (buttonPressCount >= 5)
+            // The check runs once, on the fifth press; Res only runs on a wrong answer, so later
+            // presses only add digits that are never checked.
+            if (buttonPressCount == 5)
             {
                 // A string comparison of the five pressed digits against the played order.
                 if (code == "30221")
