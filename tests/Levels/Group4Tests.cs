@@ -233,6 +233,19 @@ public class Group4Tests : LevelTest
     }
 
     [Fact]
+    public void Level219TouchingTheCarAfterItExplodesDoesNotWin()
+    {
+        Boot("219");
+        Scene219();
+        Engine.Wait(2.6f);
+        DragTo(Draggable("stopper", 400, 0, "Player"), 0, -500);
+        Engine.Wait(1f);
+        Assert.True(Wrong);
+        Engine.Wait(4f);
+        Assert.False(Passed);
+    }
+
+    [Fact]
     public void Level220ThrowingAllThreeApplesWins()
     {
         Boot("220");
@@ -442,6 +455,7 @@ public class Group4Tests : LevelTest
         l.cloudSprites = Enumerable.Range(0, 5).Select(i => Sprite("c" + i)).ToArray();
         l.boySprites = new[] { Sprite("umbrella"), Sprite("wet") };
         l.spit = Obj("spit");
+        l.spit.SetActive(false);
         (l.spitTarget1, l.spitTarget2) = (Pos(0, -300), Pos(400, 0));
         Engine.Step();
         return l;
@@ -473,6 +487,20 @@ public class Group4Tests : LevelTest
         Assert.False(l.spit.activeSelf);
         Assert.Equal(Vector3.zero, l.spit.transform.position);
         Assert.Null(l.boyImage.sprite);
+    }
+
+    [Fact]
+    public void Level225TappingTheLlamaTwiceDuringTheSpitWinsOnce()
+    {
+        Boot("225");
+        var l = Scene225();
+        for (int i = 0; i < 5; i++) Tap(l.cloud);
+        DragTo(l.cloud, 400, 0);
+        Tap(l.lama);
+        Engine.Wait(0.3f);
+        Tap(l.lama);
+        Engine.Wait(2f);
+        Assert.Single(Object.FindObjectsOfType<AutoDestroySelf>(), e => e.name.StartsWith("CorrectEffect"));
     }
 
     Level227 Scene227()
@@ -751,8 +779,38 @@ public class Group4Tests : LevelTest
         Assert.True(Wrong);
         Engine.Wait(3f);
         Assert.Equal(l.girlSprites[0], l.girl.sprite);
-        Assert.Equal(Vector3.zero, l.girl.transform.position);
+        // Back at the start and bouncing up again from there.
+        Assert.Equal(0f, l.girl.transform.position.x);
+        Assert.InRange(l.girl.transform.position.y, 1f, 200f);
         Assert.False(Passed);
+    }
+
+    [Fact]
+    public void Level234CatchingTheGirlAfterTheWrongMarkWins()
+    {
+        Boot("234");
+        var l = Scene234();
+        Engine.Wait(6f);
+        DragTo(l.mattDI, 0, -150);
+        Engine.Wait(2.5f);
+        Assert.Equal(l.girlSprites[2], l.girl.sprite);
+        Engine.Wait(3.5f);
+        Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level234MovingTheMattressAfterTheCatchWinsOnce()
+    {
+        Boot("234");
+        var l = Scene234();
+        DragTo(l.mattDI, 0, -150, release: false);
+        Engine.Wait(2.5f);
+        Pointer.Drag(new Vector2(400, -150));
+        Engine.Step(3);
+        Pointer.Drag(new Vector2(0, -150));
+        Engine.Step(3);
+        Engine.Wait(1f);
+        Assert.Single(Object.FindObjectsOfType<AutoDestroySelf>(), e => e.name.StartsWith("CorrectEffect"));
     }
 
     [Fact]
