@@ -33,7 +33,8 @@ public class Level218 : MonoBehaviour
             }
             else if (coll.CompareTag("Player"))
             {
-                if (isRockMoved)
+                // The hole shows once dug, so digging there again wins nothing more.
+                if (isRockMoved && !hole.activeSelf)
                 {
                     hole.SetActive(true);
                     Success();

@@ -180,24 +180,45 @@ public class Group4Tests : LevelTest
         Assert.True(Passed);
     }
 
-    [Fact]
-    public void Level218DiggingWhereTheRockWasWins()
+    Level218 Scene218(out DraggableItem rock, out DraggableItem shovel)
     {
-        Boot("218");
         var l = Add<Level218>("Level218");
         l.metalDetector = Draggable("detector", 600, 0);
         l.metalSign = Obj("sign");
         l.holeCollider = Emitter("holeArea", 0, 0);
         l.hole = Obj("hole");
         l.hole.SetActive(false);
-        var rock = Draggable("rock", 0, 0, "Enemy");
-        var shovel = Draggable("shovel", 0, 300, "Player");
+        rock = Draggable("rock", 0, 0, "Enemy");
+        shovel = Draggable("shovel", 0, 300, "Player");
         Engine.Step();
+        return l;
+    }
+
+    static int CorrectMarks() => Object.FindObjectsOfType<AutoDestroySelf>().Count(e => e.name.StartsWith("CorrectEffect"));
+
+    [Fact]
+    public void Level218DiggingWhereTheRockWasWins()
+    {
+        Boot("218");
+        var l = Scene218(out var rock, out var shovel);
         DragTo(rock, 0, -300);
         DragTo(shovel, 0, 0);
         Assert.True(l.hole.activeSelf);
         Engine.Wait(4.5f);
         Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level218DiggingAgainShowsOneCorrectMark()
+    {
+        Boot("218");
+        Scene218(out var rock, out var shovel);
+        DragTo(rock, 0, -300);
+        DragTo(shovel, 0, 0);
+        DragTo(shovel, 0, 300);
+        DragTo(shovel, 0, 0);
+        Engine.Wait(1.5f);
+        Assert.Equal(1, CorrectMarks());
     }
 
     Level219 Scene219()
