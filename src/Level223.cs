@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using UnityEngine.Events;
 
 /// <summary>
-/// Won as soon as a "Player" collider touches the man; nothing resets this level.
+/// Won as soon as a "Player" collider first touches the man; nothing resets this level.
 /// </summary>
 public class Level223 : MonoBehaviour
 {
@@ -16,7 +16,7 @@ public class Level223 : MonoBehaviour
     {
         man.OnTriggerEnter2d.AddListener((Collider2D coll) =>
         {
-            if(coll.CompareTag("Player"))
+            if(coll.CompareTag("Player") && manImage.sprite != manAwakeSprite)
             {
                 manImage.sprite = manAwakeSprite;
                 Success();

@@ -387,20 +387,39 @@ public class Group4Tests : LevelTest
         Assert.False(Passed);
     }
 
-    [Fact]
-    public void Level223WakingTheManWins()
+    Level223 Scene223()
     {
-        Boot("223");
         var l = Add<Level223>("Level223");
         l.man = Emitter("man", 0, 0);
         l.manImage = l.man.gameObject.AddComponent<Image>();
         l.manAwakeSprite = Sprite("awake");
         (l.dream, l.sleep) = (Obj("dream"), Obj("sleep"));
         Engine.Step();
+        return l;
+    }
+
+    [Fact]
+    public void Level223WakingTheManWins()
+    {
+        Boot("223");
+        var l = Scene223();
         DragTo(Draggable("clock", 400, 0, "Player"), 0, 0);
         Assert.Equal(l.manAwakeSprite, l.manImage.sprite);
         Engine.Wait(4.5f);
         Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level223TouchingTheManAgainShowsOneCorrectMark()
+    {
+        Boot("223");
+        Scene223();
+        var clock = Draggable("clock", 400, 0, "Player");
+        DragTo(clock, 0, 0);
+        DragTo(clock, 400, 0);
+        DragTo(clock, 0, 0);
+        Engine.Wait(1.5f);
+        Assert.Equal(1, CorrectMarks());
     }
 
     Level224 Scene224()
