@@ -15,6 +15,8 @@ public class Level233 : MonoBehaviour
     public TriggerEmitter[] tEmitters;
     public Sprite[] blueSprites, redSprites, yellowSprites;
 
+    bool over;
+
     #region Unity Methods
     private void Start()
     {
@@ -82,6 +84,10 @@ public class Level233 : MonoBehaviour
             }
         }
 
+        // An empty tube has nothing to pour.
+        if (fromColor == "")
+            return;
+
         // Fills the lowest empty layer, picking the sprite by layer index, so each colour array
         // needs three sprites.
         for (int i = 0; i <= 2; i++)
@@ -93,8 +99,6 @@ public class Level233 : MonoBehaviour
 
                 toImg.color = Color.white;
 
-                // If the source was empty, fromColor stays blank and the layer turns white while
-                // keeping its old sprite.
                 if (fromColor == "blue")
                     toImg.sprite = blueSprites[i];
                 else if (fromColor == "red")
@@ -120,8 +124,8 @@ public class Level233 : MonoBehaviour
     }
 
     /// <summary>
-    /// A tube passes if its bottom layer is empty and the two above are empty too, or if the two
-    /// above have sprites whose names contain the bottom layer's colour.
+    /// A tube passes if its bottom layer is empty and the two above are empty too, or if each filled
+    /// layer above has a sprite whose name contains the bottom layer's colour.
     /// </summary>
     private void CheckSuccess()
     {
@@ -160,14 +164,16 @@ public class Level233 : MonoBehaviour
                 }
                 else
                 {
-                    // Only the sprite name is checked here, not alpha, so an empty upper layer
-                    // still matches when its sprite carries the same colour name.
-                    if (!im.sprite.name.Contains(color))
+                    // Only a filled upper layer must carry the bottom layer's colour.
+                    if (im.color.a > .5f && !im.sprite.name.Contains(color))
                         return;
                 }
             }
         }
 
+        if (over)
+            return;
+        over = true;
         this.WaitAndDo(.5f, () => Instantiate(
             GameManager.instance.correctPrefab, transform).WinOnDestroyed());
     }

@@ -716,15 +716,13 @@ public class Group4Tests : LevelTest
         Assert.False(Passed);
     }
 
-    [Fact]
-    public void Level233SortingTheColoursWins()
+    /// <summary>Tubes side by side, each given as its layer sprites bottom to top, "-" for an empty layer.</summary>
+    Level233 Scene233(params string[] layers)
     {
-        Boot("233");
         var l = Add<Level233>("Level233");
         l.ses = Clip();
         Sprite[] S(string c) => Enumerable.Range(0, 3).Select(i => Sprite(c + i)).ToArray();
         (l.blueSprites, l.redSprites, l.yellowSprites) = (S("blue"), S("red"), S("yellow"));
-        var layers = new[] { "blue0 blue1 red2", "red0 red1 blue2", "- - -" };
         l.tubes = layers.Select((names, t) =>
         {
             var tube = Draggable("tube" + t, t * 300, 0, "Untagged");
@@ -739,20 +737,53 @@ public class Group4Tests : LevelTest
         }).ToArray();
         l.tEmitters = l.tubes.Select(t => t.gameObject.AddComponent<TriggerEmitter>()).ToArray();
         Engine.Step();
+        return l;
+    }
+
+    /// <summary>Carries tube from over tube to, which tilts it, and back.</summary>
+    static void Tilt(Level233 l, int from, int to)
+    {
+        var tube = l.tubes[from];
+        Vector2 home = tube.transform.position;
+        Pointer.Press(tube.gameObject, home);
+        Pointer.Drag(new Vector2(to * 300, 0));
+        Engine.Step(3);
+        Pointer.Drag(home);
+        Engine.Step(2);
+        Pointer.Release(home);
+        Engine.Step(2);
+    }
+
+    [Fact]
+    public void Level233SortingTheColoursWins()
+    {
+        Boot("233");
+        var l = Scene233("blue0 blue1 red2", "red0 red1 blue2", "- - -");
         foreach (var (from, to) in new[] { (0, 2), (1, 0), (2, 1) })
-        {
-            var tube = l.tubes[from];
-            Vector2 home = tube.transform.position;
-            Pointer.Press(tube.gameObject, home);
-            Pointer.Drag(new Vector2(to * 300, 0));
-            Engine.Step(3);
-            Pointer.Drag(home);
-            Engine.Step(2);
-            Pointer.Release(home);
-            Engine.Step(2);
-        }
+            Tilt(l, from, to);
         Engine.Wait(4f);
         Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level233TiltingAnEmptyTubeOverAnotherPoursNothing()
+    {
+        Boot("233");
+        var l = Scene233("blue0 - -", "- - -");
+        Tilt(l, 1, 0);
+        Assert.Equal(0, l.tubes[0].transform.GetChild(1).GetComponent<Image>().color.a);
+    }
+
+    [Fact]
+    public void Level233PouringBackAndForthAfterSortingShowsOneCorrectMark()
+    {
+        Boot("233");
+        var l = Scene233("blue0 blue1 -", "red0 red1 red2", "blue2 - -");
+        Tilt(l, 2, 0);
+        Tilt(l, 0, 2);
+        Tilt(l, 2, 0);
+        Engine.Wait(1f);
+        Assert.Equal(1, CorrectMarks());
     }
 
     Level234 Scene234()
