@@ -5,9 +5,15 @@ public class Level4_Sun : MonoBehaviour
     public GameObject flowerClose, flowerOpen;
 
     /// <summary>
-    /// The sun starts overlapping four colliders; the flower opens once it has left all of them.
+    /// The colliders the sun overlaps (four at the start); the flower opens once it has left all
+    /// of them.
     /// </summary>
-    int touchingCount = 4;
+    int touchingCount = 0;
+
+    void OnTriggerEnter2D(Collider2D collision)
+    {
+        touchingCount++;
+    }
 
     void OnTriggerExit2D(Collider2D collision)
     {

@@ -70,8 +70,7 @@ public class Group1Tests : LevelTest
         Assert.False(Passed);
     }
 
-    [Fact]
-    public void Level4DraggingTheSunOffTheCloudsOpensTheFlowerAndWins()
+    Level4_Sun SunScene()
     {
         Boot("4");
         var root = Add<Level4>("Level4").transform;
@@ -81,10 +80,29 @@ public class Group1Tests : LevelTest
         sun.flowerOpen.SetActive(false);
         foreach (var (x, y) in new[] { (60f, 0f), (-60f, 0f), (0f, 60f), (0f, -60f) }) Box("cloud", root, x, y, false);
         Engine.Step(2);
+        return sun;
+    }
+
+    [Fact]
+    public void Level4DraggingTheSunOffTheCloudsOpensTheFlowerAndWins()
+    {
+        var sun = SunScene();
         DragTo(sun, 500, 500);
         Assert.True(sun.flowerOpen.activeSelf);
         Engine.Wait(3.1f);
         Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level4SunDraggedBackOntoACloudKeepsTheFlowerClosed()
+    {
+        var sun = SunScene();
+        DragTo(sun, 60, 60);
+        DragTo(sun, 0, 0);
+        DragTo(sun, 60, 60);
+        Assert.False(sun.flowerOpen.activeSelf);
+        DragTo(sun, 500, 500);
+        Assert.True(sun.flowerOpen.activeSelf);
     }
 
     Level8 Level8Scene()
