@@ -6,13 +6,17 @@ public class Level17_100 : MonoBehaviour
     public GameObject stuff;
     public AutoDestroySelf corr;
     public Transform parent;
+    private bool over = false;
 
     /// <summary>
-    /// Any collider entering fires this, and nothing stops a second entry from starting another
-    /// pass.
+    /// The first collider entering fires this; later entries are ignored.
     /// </summary>
     private void OnTriggerEnter2D(Collider2D collision)
     {
+        if (over)
+            return;
+
+        over = true;
         ses.Play();
         stuff.SetActive(false);
         // The success object is created half a second later, and the level passes only when it is

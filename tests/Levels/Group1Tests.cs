@@ -196,8 +196,7 @@ public class Group1Tests : LevelTest
         Assert.True(Passed);
     }
 
-    [Fact]
-    public void Level17DroppingOntoTheHundredWins()
+    Transform HundredScene()
     {
         Boot("17");
         var root = Obj("Level17").transform;
@@ -208,9 +207,27 @@ public class Group1Tests : LevelTest
         hundred.parent = root;
         var item = Box("item", root, 0, -300, false, typeof(DraggableItem));
         Engine.Step();
-        DragTo(item.transform, 0, 300);
+        return item.transform;
+    }
+
+    [Fact]
+    public void Level17DroppingOntoTheHundredWins()
+    {
+        var item = HundredScene();
+        DragTo(item, 0, 300);
         Engine.Wait(3.6f);
         Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level17DroppingOntoTheHundredAgainShowsOneSuccess()
+    {
+        var item = HundredScene();
+        DragTo(item, 0, 300);
+        DragTo(item, 0, -300);
+        DragTo(item, 0, 300);
+        Engine.Wait(0.6f);
+        Assert.Single(UnityEngine.Object.FindObjectsOfType<AutoDestroySelf>(), e => e.name.StartsWith("CorrectEffect"));
     }
 
     [Fact]
