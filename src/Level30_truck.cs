@@ -36,10 +36,10 @@ public class Level30_truck : MonoBehaviour
             Touch touch0 = Input.touches[0];
             Touch touch1 = Input.touches[1];
 
-            // A new finger landing resets the baseline, so the scale is always relative to the
-            // pinch start. Example: fingers from 200 to 300 apart on scale 1 gives 1.5, clamped to
-            // 0.4 to 1.5.
-            if (touch0.phase == TouchPhase.Began || touch1.phase == TouchPhase.Began)
+            // A new finger landing, or a pinch with no baseline yet, sets the baseline, so the
+            // scale is always relative to the pinch start. Example: fingers from 200 to 300 apart
+            // on scale 1 gives 1.5, clamped to 0.4 to 1.5.
+            if (touch0.phase == TouchPhase.Began || touch1.phase == TouchPhase.Began || initialFingersDistance == 0)
             {
                 initialFingersDistance = Vector2.Distance(touch0.position, touch1.position);
                 initialScale = transform.localScale;
@@ -53,5 +53,7 @@ public class Level30_truck : MonoBehaviour
                 );
             }
         }
+        else
+            initialFingersDistance = 0;
     }
 }

@@ -395,17 +395,38 @@ public class Group1Tests : LevelTest
         Assert.True(Passed);
     }
 
-    [Fact]
-    public void Level30DraggingTheTruckIntoTheGarageWins()
+    Level30_truck TruckScene()
     {
         Boot("30");
         var root = Obj("Level30").transform;
         var truck = Box("truck", root, 0, -300, false, typeof(DraggableItem)).AddComponent<Level30_truck>();
         Box("garage", root, 0, 300, true);
         Engine.Step();
+        return truck;
+    }
+
+    [Fact]
+    public void Level30DraggingTheTruckIntoTheGarageWins()
+    {
+        var truck = TruckScene();
         DragTo(truck, 0, 300);
         Engine.Wait(3.1f);
         Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level30PinchingAfterAThirdFingerLiftsScalesTheTruckFromThePinchStart()
+    {
+        var truck = TruckScene();
+        Pointer.Press(truck.gameObject, truck.transform.position, 0);
+        Input.TouchDown(1, new Vector2(100, -300));
+        Input.TouchDown(2, new Vector2(-100, -300));
+        Engine.Step();
+        Input.TouchUp(2, new Vector2(-100, -300));
+        Engine.Step(2);
+        Input.TouchMove(1, new Vector2(130, -300));
+        Engine.Step();
+        Assert.Equal(1.3f, truck.transform.localScale.x, 3);
     }
 
     Level32 Level32Scene()
