@@ -58,9 +58,8 @@ public class Level86 : MonoBehaviour {
     private void Update() {
         if (dragging) {
             for (int i = 0; i < zombies.Length; i++) {
-                // Each zombie moves a share of its distance each frame, so it slows down as it
-                // closes in.
-                zombies[i].transform.position += (guy.transform.position - zombies[i].position) * Time.deltaTime * zombieSpeed;
+                // Each zombie moves toward the guy at zombieSpeed units a second and stops on him.
+                zombies[i].transform.position = Vector3.MoveTowards(zombies[i].position, guy.transform.position, Time.deltaTime * zombieSpeed);
             }
         }        
     }

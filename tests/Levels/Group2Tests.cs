@@ -407,6 +407,16 @@ public class Group2Tests : LevelTest
     }
 
     [Fact]
+    public void Level86ZombiesAtTheDefaultSpeedCloseInOnTheDraggedGuy()
+    {
+        var level = Build86();
+        level.zombieSpeed = 200;
+        DragTo(level.guy, 200, 0, false);
+        Engine.Wait(5f);
+        Assert.Equal(new Vector3(200, 0, 0), level.zombies[0].position);
+    }
+
+    [Fact]
     public void Level86TouchingAZombieResets()
     {
         var level = Build86();
