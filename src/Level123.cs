@@ -52,8 +52,8 @@ public class Level123 : MonoBehaviour
 		fitilBtn.onPress.AddListener(() =>
 		{
 			anim.enabled = true;
-			// The fuse is locked for the 1.5s animation, then unlocked and the animator returned
-			// to idle and turned off.
+			// The fuse is locked for the 1.5s animation, then unlocked unless both tops are hit,
+			// and the animator returned to idle and turned off.
 			fitilBtn.enabled = false;    
 			AudioManager.instance.Play(topSound);
 			if (curState == 1)
@@ -63,7 +63,7 @@ public class Level123 : MonoBehaviour
 			if (curState == 3)
 				anim.Play("top3");
 			this.WaitAndDo(1.5f, () => {
-				fitilBtn.enabled = true;
+				fitilBtn.enabled = !(isTop1Hit && isTop2Hit);
 				anim.Play("idle");
 				anim.enabled = false;
 			});
@@ -94,8 +94,8 @@ public class Level123 : MonoBehaviour
     {
 		if (isTop1Hit)
 		{
-			// Only this path disables the fuse. The timer in the fuse handler re-enables it, so
-			// the fuse can still be pressed after the win has started.
+			// The fuse stays locked: the timer in the fuse handler leaves it locked once both
+			// tops are hit.
 			fitilBtn.enabled = false;
 			t.text = t4;
 			this.WaitAndDo(1, () => {
