@@ -70,8 +70,7 @@ public class Group1Tests : LevelTest
         Assert.False(Passed);
     }
 
-    [Fact]
-    public void Level4DraggingTheSunOffTheCloudsOpensTheFlowerAndWins()
+    Level4_Sun SunScene()
     {
         Boot("4");
         var root = Add<Level4>("Level4").transform;
@@ -81,10 +80,29 @@ public class Group1Tests : LevelTest
         sun.flowerOpen.SetActive(false);
         foreach (var (x, y) in new[] { (60f, 0f), (-60f, 0f), (0f, 60f), (0f, -60f) }) Box("cloud", root, x, y, false);
         Engine.Step(2);
+        return sun;
+    }
+
+    [Fact]
+    public void Level4DraggingTheSunOffTheCloudsOpensTheFlowerAndWins()
+    {
+        var sun = SunScene();
         DragTo(sun, 500, 500);
         Assert.True(sun.flowerOpen.activeSelf);
         Engine.Wait(3.1f);
         Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level4SunDraggedBackOntoACloudKeepsTheFlowerClosed()
+    {
+        var sun = SunScene();
+        DragTo(sun, 60, 60);
+        DragTo(sun, 0, 0);
+        DragTo(sun, 60, 60);
+        Assert.False(sun.flowerOpen.activeSelf);
+        DragTo(sun, 500, 500);
+        Assert.True(sun.flowerOpen.activeSelf);
     }
 
     Level8 Level8Scene()
@@ -178,8 +196,7 @@ public class Group1Tests : LevelTest
         Assert.True(Passed);
     }
 
-    [Fact]
-    public void Level17DroppingOntoTheHundredWins()
+    Transform HundredScene()
     {
         Boot("17");
         var root = Obj("Level17").transform;
@@ -190,9 +207,27 @@ public class Group1Tests : LevelTest
         hundred.parent = root;
         var item = Box("item", root, 0, -300, false, typeof(DraggableItem));
         Engine.Step();
-        DragTo(item.transform, 0, 300);
+        return item.transform;
+    }
+
+    [Fact]
+    public void Level17DroppingOntoTheHundredWins()
+    {
+        var item = HundredScene();
+        DragTo(item, 0, 300);
         Engine.Wait(3.6f);
         Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level17DroppingOntoTheHundredAgainShowsOneSuccess()
+    {
+        var item = HundredScene();
+        DragTo(item, 0, 300);
+        DragTo(item, 0, -300);
+        DragTo(item, 0, 300);
+        Engine.Wait(0.6f);
+        Assert.Single(UnityEngine.Object.FindObjectsOfType<AutoDestroySelf>(), e => e.name.StartsWith("CorrectEffect"));
     }
 
     [Fact]
@@ -360,17 +395,38 @@ public class Group1Tests : LevelTest
         Assert.True(Passed);
     }
 
-    [Fact]
-    public void Level30DraggingTheTruckIntoTheGarageWins()
+    Level30_truck TruckScene()
     {
         Boot("30");
         var root = Obj("Level30").transform;
         var truck = Box("truck", root, 0, -300, false, typeof(DraggableItem)).AddComponent<Level30_truck>();
         Box("garage", root, 0, 300, true);
         Engine.Step();
+        return truck;
+    }
+
+    [Fact]
+    public void Level30DraggingTheTruckIntoTheGarageWins()
+    {
+        var truck = TruckScene();
         DragTo(truck, 0, 300);
         Engine.Wait(3.1f);
         Assert.True(Passed);
+    }
+
+    [Fact]
+    public void Level30PinchingAfterAThirdFingerLiftsScalesTheTruckFromThePinchStart()
+    {
+        var truck = TruckScene();
+        Pointer.Press(truck.gameObject, truck.transform.position, 0);
+        Input.TouchDown(1, new Vector2(100, -300));
+        Input.TouchDown(2, new Vector2(-100, -300));
+        Engine.Step();
+        Input.TouchUp(2, new Vector2(-100, -300));
+        Engine.Step(2);
+        Input.TouchMove(1, new Vector2(130, -300));
+        Engine.Step();
+        Assert.Equal(1.3f, truck.transform.localScale.x, 3);
     }
 
     Level32 Level32Scene()
