@@ -64,10 +64,13 @@ public class Level178 : MonoBehaviour
     }
 
     /// <summary>
-    /// Any hit on car1 or car2 stops all cars and resets after the wrong animation.
+    /// Any hit on car1 or car2 stops all cars and resets after the wrong animation, unless the race
+    /// is already over.
     /// </summary>
     private void Fail()
     {
+        if (over) { return; }
+        over = true;
         DOTween.Kill(car1);
         DOTween.Kill(car2);
         DOTween.Kill(car3);
@@ -77,7 +80,7 @@ public class Level178 : MonoBehaviour
 
     private void Win()
     {
-        // Guards against car3 triggering more than once.
+        // Guards against car3 triggering more than once or after a failed race.
         if (over) { return; }
         over = true;
         DOTween.Kill(car3);
@@ -85,6 +88,7 @@ public class Level178 : MonoBehaviour
     }
     private void Res()
     {
+        over = false;
         car1.transform.position = poses[0];
         car2.transform.position = poses[1];
         car3.transform.position = poses[2];

@@ -432,6 +432,19 @@ public class Group3Tests : LevelTest
     }
 
     [Fact]
+    public void Level178Car1HittingAfterCar3WonIsNotWrong()
+    {
+        var l = Scene178();
+        UI<BoxCollider2D>("hole2", l.yol, 900, 600).isTrigger = true;
+        DragTo(l.yol, 0, -600);
+        Pointer.Click(l.goBtn.gameObject);
+        Engine.Wait(2);
+        Assert.False(Wrong);
+        Engine.Wait(3);
+        Assert.True(Passed);
+    }
+
+    [Fact]
     public void Level188PullingTheHairToTheEdgeWins()
     {
         Boot("188");
