@@ -55,9 +55,9 @@ public class Level265_2 : MonoBehaviour
 
                 foreach (var dot2 in dots)
                 {
-                    // A line cannot end on its own dot.
+                    // A line cannot end on its own dot, nor on a dot that has two connections.
                     if (dot2 == dot) continue;
-                    if (isHovering[dot2])
+                    if (isHovering[dot2] && dotConnections[dot2] < 2)
                     {
                         AudioManager.PlaySnap();
                         

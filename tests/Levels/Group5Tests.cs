@@ -430,8 +430,7 @@ public class Group5Tests : LevelTest
         Assert.True(l.items[0].GetComponent<Image>().raycastTarget);
     }
 
-    [Fact]
-    public void Level265_2ClosingTheTriangleAndPullingTheMiddleWins()
+    Level265_2 Scene265_2()
     {
         var l = Level<Level265_2>("265");
         Camera();
@@ -441,7 +440,23 @@ public class Group5Tests : LevelTest
         l.dots = Many<ButtonExtended>("dot", l.transform, 3, i => new Vector2(i * 200, i == 1 ? 300 : 0));
         l.midDot = Item<RectTransform>("mid", l.transform, 200, 100, drag: true);
         Engine.Step();
+        return l;
+    }
+
+    [Fact]
+    public void Level265_2ClosingTheTriangleAndPullingTheMiddleWins()
+    {
+        var l = Scene265_2();
         for (int i = 0; i < 3; i++) Connect(l.dots[i], l.dots[(i + 1) % 3]);
+        DragTo(l.midDot, new Vector2(200, -200));
+        Won(4.5f);
+    }
+
+    [Fact]
+    public void Level265_2LineOntoAFullDotIsRefusedAndTheTriangleStillWins()
+    {
+        var l = Scene265_2();
+        foreach (var (a, b) in new[] { (0, 1), (1, 2), (0, 1), (2, 0) }) Connect(l.dots[a], l.dots[b]);
         DragTo(l.midDot, new Vector2(200, -200));
         Won(4.5f);
     }
