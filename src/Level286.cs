@@ -32,6 +32,7 @@ public class Level286 : MonoBehaviour
     }
 
     private void LateUpdate() {
+        if (!line.GetComponent<DraggableItem>().enabled) return;
         // The face moves twice the line's offset. A line at (10,-5) puts faceR at its start plus
         // (20,-10).
         faceR.anchoredPosition = new Vector2(faceRStartPos.x + line.anchoredPosition.x*2,faceRStartPos.y + line.anchoredPosition.y*2);

@@ -836,6 +836,20 @@ public class Group5Tests : LevelTest
         Won(4.5f);
     }
 
+    [Fact]
+    public void Level286SnappedFaceStaysOnTheLeftFace()
+    {
+        var l = Level<Level286>("286");
+        l.line = Item<RectTransform>("line", l.transform, 0, 0, drag: true);
+        l.line.gameObject.AddComponent<TriggerEmitter>();
+        l.faceR = Item<RectTransform>("faceR", l.transform, -400, 200, trigger: false);
+        l.faceL = UI<RectTransform>("faceL", l.transform, 400, 0);
+        Engine.Step();
+        DragTo(l.line, new Vector2(350, -200));
+        Engine.Step(2);
+        Assert.Equal(l.faceL.anchoredPosition, l.faceR.anchoredPosition);
+    }
+
     Level287 Scene287()
     {
         var l = Level<Level287>("287");
