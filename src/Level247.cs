@@ -32,13 +32,14 @@ public class Level247 : MonoBehaviour
                 {
 					bowlContents[curInd].Remove(coll.gameObject);
 				}
+				CheckWin();
 			});
 		}
     }
 
 	/// <summary>
-	/// Every entry restarts a one-second timer, so the check runs only after the contents have
-	/// settled.
+	/// Every entry or exit restarts a one-second timer, so the check runs only after the contents
+	/// have settled.
 	/// </summary>
 	private void CheckWin()
     {

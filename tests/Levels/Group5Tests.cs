@@ -193,18 +193,20 @@ public class Group5Tests : LevelTest
         Won();
     }
 
-    void Fruits247(string fruits)
+    RectTransform Fruits247(string fruits)
     {
         var l = Level<Level247>("247");
         l.bowls = new[] { Item<TriggerEmitter>("bowl0", l.transform, 0, 0), Item<TriggerEmitter>("bowl1", l.transform, 400, 0) };
         Engine.Step();
-        for (int i = 0; i < 6; i++)
+        RectTransform fruit = null;
+        for (int i = 0; i < fruits.Length; i++)
         {
-            var fruit = Item<RectTransform>(fruits[i] + "", l.transform, 200 * i, -500, drag: true, trigger: false);
-            DragTo(fruit, l.bowls[i / 3].transform.position);
-            Pointer.Release(l.bowls[i / 3].transform.position);
+            fruit = Item<RectTransform>(fruits[i] + "", l.transform, 200 * i, -500, drag: true, trigger: false);
+            DragTo(fruit, l.bowls[Mathf.Min(i / 3, 1)].transform.position);
+            Pointer.Release(l.bowls[Mathf.Min(i / 3, 1)].transform.position);
         }
         Engine.Wait(4.5f);
+        return fruit;
     }
 
     [Fact]
@@ -219,6 +221,16 @@ public class Group5Tests : LevelTest
     {
         Fruits247("aapapp");
         Assert.False(Passed);
+    }
+
+    [Fact]
+    public void Level247TakingAFourthFruitOutOfABowlWins()
+    {
+        var fourth = Fruits247("aaapppp");
+        Assert.False(Passed);
+        DragTo(fourth, new Vector2(1200, -500));
+        Pointer.Release(new Vector2(1200, -500));
+        Won(4.5f);
     }
 
     [Fact]
