@@ -38,9 +38,7 @@ public class Level277 : MonoBehaviour
 			if (over)
 				return;
 			
-			// This adds fixedDeltaTime, not deltaTime, once per rendered frame, so the hold time
-			// depends on frame rate. At timeMax 1.5 and 0.02 per frame it takes 75 frames.
-			timeCur += Time.fixedDeltaTime;
+			timeCur += Time.deltaTime;
 			if (timeCur >= timeMax) {
 				over = true;
 				Instantiate (GameManager.instance.correctPrefab, dog.transform.position, Quaternion.identity, transform).WinOnDestroyed ();
