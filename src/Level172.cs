@@ -115,9 +115,9 @@ public class Level172 : MonoBehaviour
     {
         if (cat1Pressing)
         {
-            // Past the left half of the canvas the twin goes one width right; otherwise one width
+            // In the left half of the canvas the twin goes one width right; otherwise one width
             // left.
-            if (cat1.anchoredPosition.x < -canvas.sizeDelta.x / 2)
+            if (cat1.anchoredPosition.x < 0)
             {
                 cat2.anchoredPosition = new Vector2(cat1.anchoredPosition.x + canvas.sizeDelta.x, cat2.anchoredPosition.y);
             }
@@ -128,7 +128,7 @@ public class Level172 : MonoBehaviour
         }
         else if (cat2Pressing)
         {
-            if (cat2.anchoredPosition.x < -canvas.sizeDelta.x / 2)
+            if (cat2.anchoredPosition.x < 0)
             {
                 cat1.anchoredPosition = new Vector2(cat2.anchoredPosition.x + canvas.sizeDelta.x, cat1.anchoredPosition.y);
             }
