@@ -22,6 +22,7 @@ public class Level172 : MonoBehaviour
     public Transform fish;
 
     private Vector2 cat1SP = Vector2.zero;
+    private Vector2 cat2SP = Vector2.zero;
     private Vector2 butSP = Vector2.zero;
     private Vector2 cheeseSP = Vector2.zero;
     private Vector2 fishSP = Vector2.zero;
@@ -32,6 +33,7 @@ public class Level172 : MonoBehaviour
     void Start()
     {
         cat1SP = cat1.transform.position;
+        cat2SP = cat2.transform.position;
         butSP = but.transform.position;
         cheeseSP = cheese.transform.position;
         fishSP = fish.transform.position;
@@ -87,8 +89,8 @@ public class Level172 : MonoBehaviour
     }
 
     /// <summary>
-    /// Runs after the wrong prefab is destroyed; only cat1 is restored because LateUpdate moves
-    /// cat2 relative to it.
+    /// Runs after the wrong prefab is destroyed; both cats go back to their start, since
+    /// LateUpdate moves the twin only while a cat is dragged.
     /// </summary>
     private void Res()
     {
@@ -99,6 +101,7 @@ public class Level172 : MonoBehaviour
         fish.gameObject.SetActive(true);
 
         cat1.transform.position = cat1SP;
+        cat2.transform.position = cat2SP;
         but.transform.position = butSP;
         cheese.transform.position = cheeseSP;
         fish.transform.position = fishSP;
