@@ -22,6 +22,7 @@ public class Level172 : MonoBehaviour
     public Transform fish;
 
     private Vector2 cat1SP = Vector2.zero;
+    private Vector2 cat2SP = Vector2.zero;
     private Vector2 butSP = Vector2.zero;
     private Vector2 cheeseSP = Vector2.zero;
     private Vector2 fishSP = Vector2.zero;
@@ -32,6 +33,7 @@ public class Level172 : MonoBehaviour
     void Start()
     {
         cat1SP = cat1.transform.position;
+        cat2SP = cat2.transform.position;
         butSP = but.transform.position;
         cheeseSP = cheese.transform.position;
         fishSP = fish.transform.position;
@@ -87,8 +89,8 @@ public class Level172 : MonoBehaviour
     }
 
     /// <summary>
-    /// Runs after the wrong prefab is destroyed; only cat1 is restored because LateUpdate moves
-    /// cat2 relative to it.
+    /// Runs after the wrong prefab is destroyed; both cats go back to their start, since
+    /// LateUpdate moves the twin only while a cat is dragged.
     /// </summary>
     private void Res()
     {
@@ -99,6 +101,7 @@ public class Level172 : MonoBehaviour
         fish.gameObject.SetActive(true);
 
         cat1.transform.position = cat1SP;
+        cat2.transform.position = cat2SP;
         but.transform.position = butSP;
         cheese.transform.position = cheeseSP;
         fish.transform.position = fishSP;
@@ -115,9 +118,9 @@ public class Level172 : MonoBehaviour
     {
         if (cat1Pressing)
         {
-            // Past the left half of the canvas the twin goes one width right; otherwise one width
+            // In the left half of the canvas the twin goes one width right; otherwise one width
             // left.
-            if (cat1.anchoredPosition.x < -canvas.sizeDelta.x / 2)
+            if (cat1.anchoredPosition.x < 0)
             {
                 cat2.anchoredPosition = new Vector2(cat1.anchoredPosition.x + canvas.sizeDelta.x, cat2.anchoredPosition.y);
             }
@@ -128,7 +131,7 @@ public class Level172 : MonoBehaviour
         }
         else if (cat2Pressing)
         {
-            if (cat2.anchoredPosition.x < -canvas.sizeDelta.x / 2)
+            if (cat2.anchoredPosition.x < 0)
             {
                 cat1.anchoredPosition = new Vector2(cat2.anchoredPosition.x + canvas.sizeDelta.x, cat1.anchoredPosition.y);
             }

@@ -193,18 +193,20 @@ public class Group5Tests : LevelTest
         Won();
     }
 
-    void Fruits247(string fruits)
+    RectTransform Fruits247(string fruits)
     {
         var l = Level<Level247>("247");
         l.bowls = new[] { Item<TriggerEmitter>("bowl0", l.transform, 0, 0), Item<TriggerEmitter>("bowl1", l.transform, 400, 0) };
         Engine.Step();
-        for (int i = 0; i < 6; i++)
+        RectTransform fruit = null;
+        for (int i = 0; i < fruits.Length; i++)
         {
-            var fruit = Item<RectTransform>(fruits[i] + "", l.transform, 200 * i, -500, drag: true, trigger: false);
-            DragTo(fruit, l.bowls[i / 3].transform.position);
-            Pointer.Release(l.bowls[i / 3].transform.position);
+            fruit = Item<RectTransform>(fruits[i] + "", l.transform, 200 * i, -500, drag: true, trigger: false);
+            DragTo(fruit, l.bowls[Mathf.Min(i / 3, 1)].transform.position);
+            Pointer.Release(l.bowls[Mathf.Min(i / 3, 1)].transform.position);
         }
         Engine.Wait(4.5f);
+        return fruit;
     }
 
     [Fact]
@@ -219,6 +221,16 @@ public class Group5Tests : LevelTest
     {
         Fruits247("aapapp");
         Assert.False(Passed);
+    }
+
+    [Fact]
+    public void Level247TakingAFourthFruitOutOfABowlWins()
+    {
+        var fourth = Fruits247("aaapppp");
+        Assert.False(Passed);
+        DragTo(fourth, new Vector2(1200, -500));
+        Pointer.Release(new Vector2(1200, -500));
+        Won(4.5f);
     }
 
     [Fact]
@@ -430,8 +442,7 @@ public class Group5Tests : LevelTest
         Assert.True(l.items[0].GetComponent<Image>().raycastTarget);
     }
 
-    [Fact]
-    public void Level265_2ClosingTheTriangleAndPullingTheMiddleWins()
+    Level265_2 Scene265_2()
     {
         var l = Level<Level265_2>("265");
         Camera();
@@ -441,7 +452,23 @@ public class Group5Tests : LevelTest
         l.dots = Many<ButtonExtended>("dot", l.transform, 3, i => new Vector2(i * 200, i == 1 ? 300 : 0));
         l.midDot = Item<RectTransform>("mid", l.transform, 200, 100, drag: true);
         Engine.Step();
+        return l;
+    }
+
+    [Fact]
+    public void Level265_2ClosingTheTriangleAndPullingTheMiddleWins()
+    {
+        var l = Scene265_2();
         for (int i = 0; i < 3; i++) Connect(l.dots[i], l.dots[(i + 1) % 3]);
+        DragTo(l.midDot, new Vector2(200, -200));
+        Won(4.5f);
+    }
+
+    [Fact]
+    public void Level265_2LineOntoAFullDotIsRefusedAndTheTriangleStillWins()
+    {
+        var l = Scene265_2();
+        foreach (var (a, b) in new[] { (0, 1), (1, 2), (0, 1), (2, 0) }) Connect(l.dots[a], l.dots[b]);
         DragTo(l.midDot, new Vector2(200, -200));
         Won(4.5f);
     }
@@ -819,6 +846,20 @@ public class Group5Tests : LevelTest
         Engine.Step();
         DragTo(l.line, new Vector2(350, 0));
         Won(4.5f);
+    }
+
+    [Fact]
+    public void Level286SnappedFaceStaysOnTheLeftFace()
+    {
+        var l = Level<Level286>("286");
+        l.line = Item<RectTransform>("line", l.transform, 0, 0, drag: true);
+        l.line.gameObject.AddComponent<TriggerEmitter>();
+        l.faceR = Item<RectTransform>("faceR", l.transform, -400, 200, trigger: false);
+        l.faceL = UI<RectTransform>("faceL", l.transform, 400, 0);
+        Engine.Step();
+        DragTo(l.line, new Vector2(350, -200));
+        Engine.Step(2);
+        Assert.Equal(l.faceL.anchoredPosition, l.faceR.anchoredPosition);
     }
 
     Level287 Scene287()
