@@ -165,6 +165,18 @@ public class PlatformTests : GameTest
         Assert.Equal(new object[] { "yuans", 400, 225, 70, 217 }, call.args);
     }
 
+    /// <summary>A promotion slot that starts as the scene loads.</summary>
+    static PushItem PushSlot()
+    {
+        var go = new GameObject("slot");
+        go.SetActive(false);
+        var item = go.AddComponent<PushItem>();
+        item.bindObj = new GameObject("icon");
+        item.mediaPlayer = go.AddComponent<RenderHeads.Media.AVProVideo.MediaPlayer>();
+        go.SetActive(true);
+        return item;
+    }
+
     [Fact]
     public void PushItemDownloadsAMissingPromotionThenShowsItFromTheCache()
     {
@@ -175,12 +187,7 @@ public class PlatformTests : GameTest
         AndroidJavaObject.SetAnswer("getPushIcon", new System.Uri(source).AbsoluteUri);
         AndroidJavaObject.SetAnswer("getPushShowUrl", "show-url");
         XyxManager.Instance.init();
-        var go = new GameObject("slot");
-        go.SetActive(false);
-        var item = go.AddComponent<PushItem>();
-        item.bindObj = new GameObject("icon");
-        item.mediaPlayer = go.AddComponent<RenderHeads.Media.AVProVideo.MediaPlayer>();
-        go.SetActive(true);
+        var item = PushSlot();
         Engine.Step(2);
         Assert.Equal(1, AndroidCalls().Count(m => m == "exposure"));
         System.IO.File.Delete(source); // from now on only the cached copy can be shown
@@ -203,12 +210,7 @@ public class PlatformTests : GameTest
             ads[i].icon = new System.Uri(source).AbsoluteUri;
             ads[i].adShowUrl = "show-" + i;
         }
-        var go = new GameObject("slot");
-        go.SetActive(false);
-        var item = go.AddComponent<PushItem>();
-        item.bindObj = new GameObject("icon");
-        item.mediaPlayer = go.AddComponent<RenderHeads.Media.AVProVideo.MediaPlayer>();
-        go.SetActive(true);
+        var item = PushSlot();
         Engine.Step(2);
         item.OnClick(); // a double click: ad 1 starts to download, then ad 0 is read from the cache
         item.OnClick();

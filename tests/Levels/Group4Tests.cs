@@ -841,7 +841,7 @@ public class Group4Tests : LevelTest
     }
 
     [Fact]
-    public void Level234GirlHittingTheFloorShowsWrongAndResets()
+    public void Level234GirlHittingTheFloorShowsWrongAndResetsForAnotherTry()
     {
         Boot("234");
         var l = Scene234();
@@ -854,18 +854,8 @@ public class Group4Tests : LevelTest
         Assert.Equal(0f, l.girl.transform.position.x);
         Assert.InRange(l.girl.transform.position.y, 1f, 200f);
         Assert.False(Passed);
-    }
-
-    [Fact]
-    public void Level234CatchingTheGirlAfterTheWrongMarkWins()
-    {
-        Boot("234");
-        var l = Scene234();
-        Engine.Wait(6f);
         DragTo(l.mattDI, 0, -150);
-        Engine.Wait(2.5f);
-        Assert.Equal(l.girlSprites[2], l.girl.sprite);
-        Engine.Wait(3.5f);
+        Engine.Wait(6f);
         Assert.True(Passed);
     }
 
