@@ -836,20 +836,7 @@ public class Group5Tests : LevelTest
     }
 
     [Fact]
-    public void Level286LineReachingTheFaceWins()
-    {
-        var l = Level<Level286>("286");
-        l.line = Item<RectTransform>("line", l.transform, 0, 0, drag: true);
-        l.line.gameObject.AddComponent<TriggerEmitter>();
-        l.faceR = Item<RectTransform>("faceR", l.transform, -400, 0, trigger: false);
-        l.faceL = UI<RectTransform>("faceL", l.transform, 400, 0);
-        Engine.Step();
-        DragTo(l.line, new Vector2(350, 0));
-        Won(4.5f);
-    }
-
-    [Fact]
-    public void Level286SnappedFaceStaysOnTheLeftFace()
+    public void Level286LineReachingTheFaceSnapsBothOntoTheLeftFaceAndWins()
     {
         var l = Level<Level286>("286");
         l.line = Item<RectTransform>("line", l.transform, 0, 0, drag: true);
@@ -860,6 +847,7 @@ public class Group5Tests : LevelTest
         DragTo(l.line, new Vector2(350, -200));
         Engine.Step(2);
         Assert.Equal(l.faceL.anchoredPosition, l.faceR.anchoredPosition);
+        Won(4.5f);
     }
 
     Level287 Scene287()
