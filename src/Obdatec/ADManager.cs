@@ -133,22 +133,22 @@ namespace Obdatec
             tempRectTransform.localScale = Vector3.one;
             tempRectTransform.sizeDelta = canvasRectTransform.sizeDelta;
 
-            // bounds1 is the ad rect in its own space and bounds2 is the window rect in that same
-            // space. Because both share units, the differences below are distances inside the
+            // adBounds is the ad rect in its own space and windowBounds is the window rect in that
+            // same space. Because both share units, the differences below are distances inside the
             // window.
-            var bounds1 = RectTransformUtility.CalculateRelativeRectTransformBounds(rect, rect);
-            var bounds2 = RectTransformUtility.CalculateRelativeRectTransformBounds(rect, tempRectTransform);
+            var adBounds = RectTransformUtility.CalculateRelativeRectTransformBounds(rect, rect);
+            var windowBounds = RectTransformUtility.CalculateRelativeRectTransformBounds(rect, tempRectTransform);
             GameObject.Destroy(tempRectTransform.gameObject);
 
-            var winWidth = bounds2.size.x;
-            var winHeight = bounds2.size.y;
+            var winWidth = windowBounds.size.x;
+            var winHeight = windowBounds.size.y;
 
-            var width = bounds1.size.x;
-            var height = bounds1.size.y;
+            var width = adBounds.size.x;
+            var height = adBounds.size.y;
             // x is measured from the window's left edge and y downward from its top edge, which
             // gives a top-left origin.
-            var x = bounds1.min.x - bounds2.min.x;
-            var y = bounds2.max.y - bounds1.max.y;
+            var x = adBounds.min.x - windowBounds.min.x;
+            var y = windowBounds.max.y - adBounds.max.y;
 
             Debug.Log(string.Format("================> width:{0}, height:{1}, x:{2}, y:{3}, winWidth:{4}, winHeight:{5}", width, height, x, y, winWidth, winHeight));
 
