@@ -15,7 +15,7 @@ public class BtnManager : MonoBehaviour {
     public void  OnClickGengDuoJingCai()
     {
         Debug.Log("更多精彩");
-        MonoSingleton<PayManager, PayBase>.Instance.OpenMoreGame();
+        PayManager.Instance.OpenMoreGame();
         return;
       
     }
@@ -25,7 +25,7 @@ public class BtnManager : MonoBehaviour {
     /// </summary>
     public void BtnPrivacy()
     {
-        MonoSingleton<CoreManager, CoreBase>.Instance.OpenPrivacyPolicy();
+        CoreManager.Instance.OpenPrivacyPolicy();
     }
     
 }

@@ -28,15 +28,15 @@ public class ExitGameManager : MonoBehaviour
         {
             Debug.Log("exitGame");
             
-            bool isReady= MonoSingleton<PayManager, PayBase>.Instance.IsSupportExit();
-            MonoSingleton<ADManager, ADBase>.Instance.CloseAd("yuans");
+            bool isReady= PayManager.Instance.IsSupportExit();
+            ADManager.Instance.CloseAd("yuans");
             if (GameObject.Find("CanvasYuans"))
                 Destroy(GameObject.Find("CanvasYuans"));
            
             if (isReady)
             {
                 isGameExit = true;
-                MonoSingleton<PayManager, PayBase>.Instance.OpenExitGame();
+                PayManager.Instance.OpenExitGame();
                
                
                 if (!isExistExit)//防止显示多个退出组件
@@ -52,7 +52,7 @@ public class ExitGameManager : MonoBehaviour
                     Instantiate(Resources.Load<GameObject>("ExitPanel"));//安卓上安装自家退出插屏
                 }
                 // The ad opens on every press, even when a panel already exists.
-                MonoSingleton<ADManager, ADBase>.Instance.OpenAd("exit_game");
+                ADManager.Instance.OpenAd("exit_game");
             }
         }
         // After PayManager's exit screen has opened, the next tap clears the flags and sets

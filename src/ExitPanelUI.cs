@@ -16,7 +16,7 @@ public class ExitPanelUI : MonoBehaviour
         // Only on Android does Yes also quit the application.
         if (Application.platform == RuntimePlatform.Android)
         {
-            MonoSingleton<ToolManager, ToolBase>.Instance.ApplicationExit();
+            ToolManager.Instance.ApplicationExit();
         }
     }
     public void Btn_No()

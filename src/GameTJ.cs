@@ -53,12 +53,12 @@ public class GameTJ
 
     public static void VideoAD_Show(string adName)
     {
-        MonoSingleton<TjManager, TjBase>.Instance.TJCustomEvent("onVideoShow", videoAdEventId(adName));
+        TjManager.Instance.TJCustomEvent("onVideoShow", videoAdEventId(adName));
     }
 
     public static void VideoAD_Play(string adName)
     {
-        MonoSingleton<TjManager, TjBase>.Instance.TJCustomEvent("onVideoPlay", videoAdEventId(adName));
+        TjManager.Instance.TJCustomEvent("onVideoPlay", videoAdEventId(adName));
     }
 
     /// <summary>
@@ -68,13 +68,13 @@ public class GameTJ
     public static void VideoAD_Success(string adName)
     {
         
-        MonoSingleton<TjManager, TjBase>.Instance.TJCustomEvent("onVideoCompleted", videoAdEventId(adName));
-        MonoSingleton<TjManager, TjBase>.Instance.TJCustomEvent("onVideoFinish", videoAdEventId(adName));
+        TjManager.Instance.TJCustomEvent("onVideoCompleted", videoAdEventId(adName));
+        TjManager.Instance.TJCustomEvent("onVideoFinish", videoAdEventId(adName));
     }
 
     public static void VideoAD_Fail(string adName)
     {
-        MonoSingleton<TjManager, TjBase>.Instance.TJCustomEvent("onVideoFinish", videoAdEventId(adName));
+        TjManager.Instance.TJCustomEvent("onVideoFinish", videoAdEventId(adName));
     }
     #region 关卡进度
 
@@ -92,19 +92,19 @@ public class GameTJ
     public static void Level_Enter(int id, bool isSpecial){
         setLevelName(id, isSpecial);
         Debug.Log("TJManager: 打点 StartLevel <<<<<<<< " + currLevelName);
-        MonoSingleton<TjManager, TjBase>.Instance.StartLevel(currLevelName);
+        TjManager.Instance.StartLevel(currLevelName);
     }
 
     public static void Level_Fail()
     {
         Debug.Log("TJManager: 打点 FailLevel <<<<<<<< " + currLevelName);
-        MonoSingleton<TjManager, TjBase>.Instance.FailLevel(currLevelName,"");
+        TjManager.Instance.FailLevel(currLevelName,"");
     }
 
     public static void Level_Succ()
     {
         Debug.Log("TJManager: 打点 FinishLevel <<<<<<<< " + currLevelName);
-        MonoSingleton<TjManager, TjBase>.Instance.FinishLevel(currLevelName,"");
+        TjManager.Instance.FinishLevel(currLevelName,"");
     }
 
     /// <summary>
@@ -113,7 +113,7 @@ public class GameTJ
     public static void Level_Restart()
     {
         Debug.Log("TJManager: 打点 StartLevel <<<<<<<< " + currLevelName);
-        MonoSingleton<TjManager, TjBase>.Instance.StartLevel(currLevelName);
+        TjManager.Instance.StartLevel(currLevelName);
     }
     #endregion
 
@@ -125,7 +125,7 @@ public class GameTJ
     /// <param name="eventId"></param>
     public static void CustomEvent(string eventId){
         Debug.Log("TJManager: 打点" + eventId + " <<<<<<<< ");
-        MonoSingleton<TjManager, TjBase>.Instance.TJCustomEvent(eventId);
+        TjManager.Instance.TJCustomEvent(eventId);
     }
 
     /// <summary>
@@ -141,7 +141,7 @@ public class GameTJ
             return;
         }
         Debug.Log("TJManager: 打点" + eventId + " <<<<<<<<- " + label);
-        MonoSingleton<TjManager, TjBase>.Instance.TJCustomEvent(eventId, label);
+        TjManager.Instance.TJCustomEvent(eventId, label);
     }
 
     /// <summary>
@@ -155,6 +155,6 @@ public class GameTJ
             return;
         }
         Debug.Log("TJManager: 打点" + eventId + " <<<<<<<<-- ");
-        MonoSingleton<TjManager, TjBase>.Instance.TJCustomEvent(eventId, map);
+        TjManager.Instance.TJCustomEvent(eventId, map);
     }
 }

@@ -21,7 +21,7 @@ public class IsAdReady : MonoSingleton<IsAdReady> {
     /// <param name="obj"></param>
     public void IsReady(string name,GameObject obj)
     {
-        if (MonoSingleton<ADManager, ADBase>.Instance.IsAdReady(name))
+        if (ADManager.Instance.IsAdReady(name))
         {
             Debug.Log("IsReadyTrue");
 

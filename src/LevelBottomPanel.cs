@@ -31,7 +31,7 @@ public class LevelBottomPanel : MonoBehaviour
         Invoke("ScaleHintBtn", 5f);
 
         // Passes the ad button's GameObject to IsReady together with the "dj_mfzs" key.
-        MonoSingleton<IsAdReady>.Instance.IsReady("dj_mfzs", adButton.gameObject);
+        IsAdReady.Instance.IsReady("dj_mfzs", adButton.gameObject);
 
         hintButton.onClick.AddListener(() =>
         {

@@ -37,7 +37,7 @@ namespace UnityGame.App.Presenter
             var y = height - 100;
             Debug.Log("width"+width+"height"+height+"x"+x+"y"+y);
 
-           MonoSingleton<ADManager, ADBase>.Instance.OpenAd("yuans", width, height,x, y, Screen.width, Screen.height);
+           ADManager.Instance.OpenAd("yuans", width, height,x, y, Screen.width, Screen.height);
         }
 
 
@@ -49,7 +49,7 @@ namespace UnityGame.App.Presenter
             // Any exception from closing is swallowed, so disabling the object never throws.
             try
             {
-                MonoSingleton<ADManager, ADBase>.Instance.CloseAd("yuans");
+                ADManager.Instance.CloseAd("yuans");
             }
             catch (Exception)
             {
