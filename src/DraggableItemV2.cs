@@ -138,13 +138,13 @@ public class DraggableItemV2 : EventTrigger
 				{
 					// Clamps to a box centred on the constraint's position, half the stored width
 					// and height each way; a box 200 wide at x 500 allows x from 400 to 600.
-					x = Mathf.Clamp(targetPos.x, ((Component)constaintsRect).transform.position.x / canvas.localScale.x - constrantsRect2.width / 2f, ((Component)constaintsRect).transform.position.x / canvas.localScale.x + constrantsRect2.width / 2f);
-					y = Mathf.Clamp(targetPos.y, ((Component)constaintsRect).transform.position.y / canvas.localScale.x - constrantsRect2.height / 2f, ((Component)constaintsRect).transform.position.y / canvas.localScale.x + constrantsRect2.height / 2f);
+					x = Mathf.Clamp(targetPos.x, constaintsRect.transform.position.x / canvas.localScale.x - constrantsRect2.width / 2f, constaintsRect.transform.position.x / canvas.localScale.x + constrantsRect2.width / 2f);
+					y = Mathf.Clamp(targetPos.y, constaintsRect.transform.position.y / canvas.localScale.x - constrantsRect2.height / 2f, constaintsRect.transform.position.y / canvas.localScale.x + constrantsRect2.height / 2f);
 				}
 				else
 				{
-					x = Mathf.Clamp(targetPos.x, ((Component)constaintsRect).transform.position.x - constrantsRect2.width / 2f, ((Component)constaintsRect).transform.position.x + constrantsRect2.width / 2f);
-					y = Mathf.Clamp(targetPos.y, ((Component)constaintsRect).transform.position.y - constrantsRect2.height / 2f, ((Component)constaintsRect).transform.position.y + constrantsRect2.height / 2f);
+					x = Mathf.Clamp(targetPos.x, constaintsRect.transform.position.x - constrantsRect2.width / 2f, constaintsRect.transform.position.x + constrantsRect2.width / 2f);
+					y = Mathf.Clamp(targetPos.y, constaintsRect.transform.position.y - constrantsRect2.height / 2f, constaintsRect.transform.position.y + constrantsRect2.height / 2f);
 				}
 
 				pos = new Vector2(x, y);
@@ -167,13 +167,13 @@ public class DraggableItemV2 : EventTrigger
 			var y = 0f;
 			if (canvasScreenSpace)
 			{
-				x = Mathf.Clamp(transform.position.x, ((Component)constaintsRect).transform.position.x / canvas.localScale.x - constrantsRect2.width / 2f, ((Component)constaintsRect).transform.position.x / canvas.localScale.x + constrantsRect2.width / 2f);
-				y = Mathf.Clamp(transform.position.y, ((Component)constaintsRect).transform.position.y / canvas.localScale.x - constrantsRect2.height / 2f, ((Component)constaintsRect).transform.position.y / canvas.localScale.x + constrantsRect2.height / 2f);
+				x = Mathf.Clamp(transform.position.x, constaintsRect.transform.position.x / canvas.localScale.x - constrantsRect2.width / 2f, constaintsRect.transform.position.x / canvas.localScale.x + constrantsRect2.width / 2f);
+				y = Mathf.Clamp(transform.position.y, constaintsRect.transform.position.y / canvas.localScale.x - constrantsRect2.height / 2f, constaintsRect.transform.position.y / canvas.localScale.x + constrantsRect2.height / 2f);
 			}
 			else
 			{
-				x = Mathf.Clamp(transform.position.x, ((Component)constaintsRect).transform.position.x - constrantsRect2.width / 2f, ((Component)constaintsRect).transform.position.x + constrantsRect2.width / 2f);
-				y = Mathf.Clamp(transform.position.y, ((Component)constaintsRect).transform.position.y - constrantsRect2.height / 2f, ((Component)constaintsRect).transform.position.y + constrantsRect2.height / 2f);
+				x = Mathf.Clamp(transform.position.x, constaintsRect.transform.position.x - constrantsRect2.width / 2f, constaintsRect.transform.position.x + constrantsRect2.width / 2f);
+				y = Mathf.Clamp(transform.position.y, constaintsRect.transform.position.y - constrantsRect2.height / 2f, constaintsRect.transform.position.y + constrantsRect2.height / 2f);
 			}
 
 			pos = new Vector2(x, y);
@@ -245,7 +245,7 @@ public class DraggableItemV2 : EventTrigger
 			// from the real clamp.
 			var gizmoRect = new Rect((Vector2)constaintsRect.position, constaintsRect.sizeDelta * (Vector2)canvas.localScale);
 			Gizmos.color = Color.green;
-			Gizmos.DrawWireCube(((Component)constaintsRect).transform.position, gizmoRect.size);
+			Gizmos.DrawWireCube(constaintsRect.transform.position, gizmoRect.size);
 		}
 	}
 

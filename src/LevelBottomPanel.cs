@@ -65,7 +65,7 @@ public class LevelBottomPanel : MonoBehaviour
             Destroy(GameObject.Find("CanvasYuans"));
         // Resources.Load returns null when no "CanvasYuans" prefab is under Resources, and
         // Instantiate then throws.
-        GameObject newYuans = Instantiate(Resources.Load<GameObject>("CanvasYuans")) as GameObject;
+        GameObject newYuans = Instantiate(Resources.Load<GameObject>("CanvasYuans"));
         newYuans.name = "CanvasYuans";
         newYuans.transform.SetAsLastSibling();
     }
@@ -73,7 +73,7 @@ public class LevelBottomPanel : MonoBehaviour
     {
         if (GameObject.Find("yuans"))
             Destroy(GameObject.Find("yuans"));
-        GameObject newYuans = Instantiate(Resources.Load<GameObject>("yuans")) as GameObject;
+        GameObject newYuans = Instantiate(Resources.Load<GameObject>("yuans"));
         newYuans.name = "yuans";
         Debug.Log(transform.parent.Find("GiftPanel").transform);
         // Requires an active "GiftPanel" with a "bg" child. GameObject.Find skips inactive
@@ -86,7 +86,7 @@ public class LevelBottomPanel : MonoBehaviour
     {
         if (GameObject.Find("yuans"))
             Destroy(GameObject.Find("yuans"));
-        GameObject newYuans = Instantiate(Resources.Load<GameObject>("yuans")) as GameObject;
+        GameObject newYuans = Instantiate(Resources.Load<GameObject>("yuans"));
         newYuans.name = "yuans";
         Debug.Log(transform.parent.Find("SkipLevelPanel").transform);
         // Requires an active "SkipLevelPanel" with a "bg" child. It is looked up by name, the same

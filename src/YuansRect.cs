@@ -53,8 +53,8 @@ public class YuansRect : MonoBehaviour
         // On a 720x1280 screen both ratios are 0.667, giving a 533x298 ad at x 93; the pos.y of
         // 430 is then flipped to a top-based y of 850.
         pos = new Vector2(pos.x * widthRatio, pos.y * heightRatio);
-        ADManager.Instance.OpenAd("yuans", (int)width, (int)height, (int)pos.x, Screen.height - (int)pos.y);
-        Debug.LogError(string.Format("==================" + width + "     " + height + "     " + (int)pos.x + "    " + ((int)Screen.height - (int)pos.y)));
+        ADManager.Instance.OpenAd("yuans", width, height, (int)pos.x, Screen.height - (int)pos.y);
+        Debug.LogError(string.Format("==================" + width + "     " + height + "     " + (int)pos.x + "    " + (Screen.height - (int)pos.y)));
     }
 
     public void CloseYansAd()
