@@ -64,7 +64,6 @@ public static class NotificationController
     
     static void SetRepeatNotification()
     {
-        DateTime today = DateTime.Today;
         DateTime saturday = GetClosestSaturday();
 
         // A positive span until the coming Saturday at 18:55 local time.
@@ -99,8 +98,6 @@ public static class NotificationController
     {
         Debug.Log("SetNextDayNotification");
         string nextDayNotfMessage = "";
-
-        DateTime today = DateTime.Today;
 
         // Measured from now, so the delay stays positive even late in the day, since the target is
         // at least tomorrow.
