@@ -122,12 +122,12 @@ public class BonusPanel : MonoBehaviour
 
     }
 
-    void AdCallBack(bool isTrue)
+    void AdCallBack(bool success)
     {
-        Debug.Log("isTrue" + isTrue);
+        Debug.Log("isTrue" + success);
         // A false result returns here and leaves all three packs locked, so no-thanks is then the
         // only way forward.
-        if (isTrue==false)
+        if (success==false)
         {
             return;
         }
