@@ -44,14 +44,14 @@ public class Level172 : MonoBehaviour
         cat1DG.DragEndedEvent.AddListener(() => cat1Pressing = false);
         cat2DG.DragStartedEvent.AddListener(() => cat2Pressing = true);
         cat2DG.DragEndedEvent.AddListener(() => cat2Pressing = false);
-        cat1.GetComponent<TriggerEmitter>().OnTriggerEnter2d.AddListener(asd);
-        cat2.GetComponent<TriggerEmitter>().OnTriggerEnter2d.AddListener(asd);
+        cat1.GetComponent<TriggerEmitter>().OnTriggerEnter2d.AddListener(OnCatTrigger);
+        cat2.GetComponent<TriggerEmitter>().OnTriggerEnter2d.AddListener(OnCatTrigger);
     }
 
     /// <summary>
     /// Matches on GameObject names, so renaming the food objects in the scene breaks this level.
     /// </summary>
-    private void asd(Collider2D coll)
+    private void OnCatTrigger(Collider2D coll)
     {
         if (coll.name == "but")
         {
