@@ -13,9 +13,9 @@ public class Level123 : MonoBehaviour
 	/// </summary>
 	int curState = 3;
 
-	string t2 = "15 + 15 x 15 = 45";
-	string t3 = "15 x 15 + 15 = 45";
-	string t4 = "15 + 15 + 15 = 45";
+	string top1HitText = "15 + 15 x 15 = 45";
+	string top2HitText = "15 x 15 + 15 = 45";
+	string bothHitText = "15 + 15 + 15 = 45";
 
 	bool		isTop1Hit, isTop2Hit;
 
@@ -71,21 +71,21 @@ public class Level123 : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Likely called from the animation. Hitting both tops in either order gives t4 and wins; one
-	/// hit alone shows t2 or t3.
+	/// Likely called from the animation. Hitting both tops in either order gives bothHitText and
+	/// wins; one hit alone shows top1HitText or top2HitText.
 	/// </summary>
 	public void Top1Hit()
     {
 		if(isTop2Hit)
         {
-			t.text = t4;
+			t.text = bothHitText;
 			this.WaitAndDo(1, () => {
 				Instantiate(GameManager.instance.correctPrefab, transform).WinOnDestroyed();
 			});
 		}
 		else
         {
-			t.text = t2;
+			t.text = top1HitText;
         }
 		isTop1Hit = true;
 	}
@@ -97,14 +97,14 @@ public class Level123 : MonoBehaviour
 			// The fuse stays locked: the timer in the fuse handler leaves it locked once both
 			// tops are hit.
 			fitilBtn.enabled = false;
-			t.text = t4;
+			t.text = bothHitText;
 			this.WaitAndDo(1, () => {
 				Instantiate(GameManager.instance.correctPrefab, transform).WinOnDestroyed();
 			});
 		}
 		else
 		{
-			t.text = t3;
+			t.text = top2HitText;
 		}
 		isTop2Hit = true;
 	}
