@@ -31,8 +31,8 @@ public class Level116 : MonoBehaviour
 
     void Start()
     {
-        var ktrgr = ket.GetComponent<TriggerEmitter>();
-        ktrgr.OnTriggerEnter2d.AddListener((Collider2D coll) =>
+        var ketTrigger = ket.GetComponent<TriggerEmitter>();
+        ketTrigger.OnTriggerEnter2d.AddListener((Collider2D coll) =>
         {
             if (coll.CompareTag("Player"))
             {
@@ -40,7 +40,7 @@ public class Level116 : MonoBehaviour
                 ketSnapped = true;
             }
         });
-        ktrgr.OnTriggerExit2d.AddListener((Collider2D coll) =>
+        ketTrigger.OnTriggerExit2d.AddListener((Collider2D coll) =>
         {
             if (coll.CompareTag("Player"))
             {
@@ -59,15 +59,15 @@ public class Level116 : MonoBehaviour
             }
         });
 
-        var atrgr = anvil.GetComponent<TriggerEmitter>();
-        atrgr.OnTriggerEnter2d.AddListener((Collider2D coll) =>
+        var anvilTrigger = anvil.GetComponent<TriggerEmitter>();
+        anvilTrigger.OnTriggerEnter2d.AddListener((Collider2D coll) =>
         {
             if (coll.CompareTag("Enemy"))
             {
                 anvilTouch = true;
             }
         });
-        atrgr.OnTriggerExit2d.AddListener((Collider2D coll) =>
+        anvilTrigger.OnTriggerExit2d.AddListener((Collider2D coll) =>
         {
             if (coll.CompareTag("Enemy"))
             {
