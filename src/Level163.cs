@@ -24,11 +24,11 @@ public class Level163 : MonoBehaviour
 
         // The level waits for the device to be held upside down and must stay so for the full
         // two-second fade.
-        var cor = GameManager.orientation;
+        var orientation = GameManager.orientation;
 
         // A null tween means no fade is running, so the fade starts only once per upside-down
         // hold.
-        if(cor == DeviceOrientation.PortraitUpsideDown && t == null)
+        if(orientation == DeviceOrientation.PortraitUpsideDown && t == null)
         {
             AudioManager.instance.Play(kızarSound);
             t = DOTween.To(v =>
@@ -58,7 +58,7 @@ public class Level163 : MonoBehaviour
 
                });
         }
-        else if( t != null && cor != DeviceOrientation.PortraitUpsideDown)
+        else if( t != null && orientation != DeviceOrientation.PortraitUpsideDown)
         {
             // Turning back before the fade ends cancels it and resets alpha to zero, so the next
             // attempt starts from the beginning.
