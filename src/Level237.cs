@@ -140,7 +140,7 @@ public class Level237 : MonoBehaviour
     /// Every 2 s it averages the per-frame bone movement and clears the samples, until the average
     /// reaches speedToGetDizzy.
     /// </summary>
-    private System.Collections.IEnumerator Calc()
+    private IEnumerator Calc()
     {
         float totalSpeed;
         do
