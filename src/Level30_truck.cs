@@ -19,8 +19,8 @@ public class Level30_truck : MonoBehaviour
             return;
 
         over = true;
-        var x = Instantiate(GameManager.instance.correctPrefab, transform.position, Quaternion.identity, transform.parent);
-        x.OnDestroyed(() =>
+        var correct = Instantiate(GameManager.instance.correctPrefab, transform.position, Quaternion.identity, transform.parent);
+        correct.OnDestroyed(() =>
         {
             GameManager.instance.LevelPassed();
         });

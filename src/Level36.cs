@@ -52,8 +52,8 @@ public class Level36 : MonoBehaviour
                 {
                     isCompleted = true;
 
-                    var x = Instantiate(GameManager.instance.correctPrefab, inputField.transform.position, Quaternion.identity, transform);
-                    x.OnDestroyed(() =>
+                    var correct = Instantiate(GameManager.instance.correctPrefab, inputField.transform.position, Quaternion.identity, transform);
+                    correct.OnDestroyed(() =>
                     {
                         GameManager.instance.LevelPassed();
                     });

@@ -26,8 +26,8 @@ public class Level37_1 : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
         // cancels the fade.
         tw = t.DOColor(new Color(1, 1, 1, 0), 2).OnComplete(() =>
         {
-            var x = Instantiate(GameManager.instance.correctPrefab, transform.parent.position, Quaternion.identity, transform.parent);
-            x.OnDestroyed(() =>
+            var correct = Instantiate(GameManager.instance.correctPrefab, transform.parent.position, Quaternion.identity, transform.parent);
+            correct.OnDestroyed(() =>
             {
                 GameManager.instance.LevelPassed();
             });
