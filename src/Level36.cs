@@ -68,10 +68,9 @@ public class Level36 : MonoBehaviour
 
     void Update()
     {
-        var t = GameManager.orientation;
         // Turning to landscape right plays the animation once; the flag keeps it from restarting
         // each frame.
-        if (!over && t == DeviceOrientation.LandscapeRight)
+        if (!over && GameManager.orientation == DeviceOrientation.LandscapeRight)
         {
             over = true;
             GetComponent<Animator>().Play("level37");
