@@ -161,13 +161,12 @@ public class Level3 : MonoBehaviour
                     }
                 }, 0, 1, 1).OnComplete(() =>
                 {
-                    var cor = Instantiate(GameManager.instance.correctPrefab, inputField.transform.position, Quaternion.identity, transform);
-                    cor.WinOnDestroyed();
+                    Instantiate(GameManager.instance.correctPrefab, inputField.transform.position, Quaternion.identity, transform).WinOnDestroyed();
                 });
             }
             else
             {
-                var wrn = Instantiate(GameManager.instance.wrongPrefab, inputField.transform.position, Quaternion.identity, transform);
+                Instantiate(GameManager.instance.wrongPrefab, inputField.transform.position, Quaternion.identity, transform);
             }
         });
     }
