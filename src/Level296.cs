@@ -55,8 +55,7 @@ public class Level296 : MonoBehaviour
                         // Ending the drag here drops the hero before the wrong animation plays.
                         heroDI.OnPointerUp(null);
 
-                        var wrn = Instantiate(GameManager.instance.wrongPrefab, transform);
-                        wrn.OnDestroyed(() =>
+                        Instantiate(GameManager.instance.wrongPrefab, transform).OnDestroyed(() =>
                         {
                             hero.GetComponent<RectTransform>().anchoredPosition = heroStartPos;
                             heroDI.enabled = true;
@@ -90,8 +89,7 @@ public class Level296 : MonoBehaviour
 
                                 this.WaitAndDo(2.5f, () =>
                                 {
-                                    var win =  Instantiate(GameManager.instance.correctPrefab, transform);
-                                    win.WinOnDestroyed();
+                                    Instantiate(GameManager.instance.correctPrefab, transform).WinOnDestroyed();
                                 });
                             });
                         }

@@ -43,8 +43,7 @@ public class Level297 : MonoBehaviour
 
                 this.WaitAndDo(2, () => 
                 {
-                    var correct = Instantiate(GameManager.instance.correctPrefab, transform);
-                    correct.WinOnDestroyed();
+                    Instantiate(GameManager.instance.correctPrefab, transform).WinOnDestroyed();
                 });
             });
         });
