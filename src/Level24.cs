@@ -26,8 +26,7 @@ public class Level24 : MonoBehaviour
 				// The OK button is turned off first so that repeated taps cannot spawn a second
 				// success mark.
 				okButton.interactable = false;
-				var anim = Instantiate(correctIconPrefab, inputField.transform.position, Quaternion.identity, transform);
-				anim.OnDestroyed(() => { GameManager.instance.LevelPassed(); });
+				Instantiate(correctIconPrefab, inputField.transform.position, Quaternion.identity, transform).OnDestroyed(() => { GameManager.instance.LevelPassed(); });
 			}
 			else
 			{

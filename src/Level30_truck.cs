@@ -19,8 +19,7 @@ public class Level30_truck : MonoBehaviour
             return;
 
         over = true;
-        var correct = Instantiate(GameManager.instance.correctPrefab, transform.position, Quaternion.identity, transform.parent);
-        correct.OnDestroyed(() =>
+        Instantiate(GameManager.instance.correctPrefab, transform.position, Quaternion.identity, transform.parent).OnDestroyed(() =>
         {
             GameManager.instance.LevelPassed();
         });

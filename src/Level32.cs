@@ -13,7 +13,7 @@ public class Level32 : MonoBehaviour
         {
             if (!over)
             {
-                var wrn = Instantiate(GameManager.instance.wrongPrefab, a.transform.position, Quaternion.identity, transform);
+                Instantiate(GameManager.instance.wrongPrefab, a.transform.position, Quaternion.identity, transform);
             }
         });
     }

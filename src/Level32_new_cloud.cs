@@ -23,8 +23,7 @@ public class Level32_new_cloud : MonoBehaviour
             {
                 ciglikSource.Play();
 
-                var correct = Instantiate(GameManager.instance.correctPrefab, transform.parent);
-                correct.WinOnDestroyed();
+                Instantiate(GameManager.instance.correctPrefab, transform.parent).WinOnDestroyed();
             });
         }
     }

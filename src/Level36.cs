@@ -52,8 +52,7 @@ public class Level36 : MonoBehaviour
                 {
                     isCompleted = true;
 
-                    var correct = Instantiate(GameManager.instance.correctPrefab, inputField.transform.position, Quaternion.identity, transform);
-                    correct.OnDestroyed(() =>
+                    Instantiate(GameManager.instance.correctPrefab, inputField.transform.position, Quaternion.identity, transform).OnDestroyed(() =>
                     {
                         GameManager.instance.LevelPassed();
                     });
@@ -61,7 +60,7 @@ public class Level36 : MonoBehaviour
             }
             else
             {
-                var wrn = Instantiate(GameManager.instance.wrongPrefab, inputField.transform.position, Quaternion.identity, transform);
+                Instantiate(GameManager.instance.wrongPrefab, inputField.transform.position, Quaternion.identity, transform);
             }
         });
     }

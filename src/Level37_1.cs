@@ -26,8 +26,7 @@ public class Level37_1 : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
         // cancels the fade.
         tw = t.DOColor(new Color(1, 1, 1, 0), 2).OnComplete(() =>
         {
-            var correct = Instantiate(GameManager.instance.correctPrefab, transform.parent.position, Quaternion.identity, transform.parent);
-            correct.OnDestroyed(() =>
+            Instantiate(GameManager.instance.correctPrefab, transform.parent.position, Quaternion.identity, transform.parent).OnDestroyed(() =>
             {
                 GameManager.instance.LevelPassed();
             });

@@ -45,7 +45,7 @@ public class Level38 : MonoBehaviour
             {
                 if (!gameOver)
                 {
-                    var wrn = Instantiate(GameManager.instance.wrongPrefab, sender.position, Quaternion.identity, transform);
+                    Instantiate(GameManager.instance.wrongPrefab, sender.position, Quaternion.identity, transform);
                 }
             });
         }
