@@ -28,11 +28,7 @@ public class Level234 : MonoBehaviour
         tramStartPos = tramTE.transform.position;
         mattStartPos = mattTE.transform.position;
 
-        // Up 200 units in 1 s, then down 300, so each bounce ends 100 below where it started; the
-        // shared "seq" id lets each trigger kill it.
-        var s = DOTween.Sequence().SetId("seq");
-        s.Append(girl.transform.DOMoveY(girlStartPos.y + 200, 1).SetEase(Ease.OutCubic));
-        s.Append(girl.transform.DOMoveY(girlStartPos.y - 300, 1).SetEase(Ease.InCubic));
+        StartBounce();
 
         #region Triggers
 
@@ -99,6 +95,15 @@ public class Level234 : MonoBehaviour
         mattTE.transform.position = mattStartPos;
         mattDI.enabled = true;
 
+        StartBounce();
+    }
+
+    /// <summary>
+    /// Up 200 units in 1 s, then down 300, so each bounce ends 100 below where it started; the
+    /// shared "seq" id lets each trigger kill it.
+    /// </summary>
+    private void StartBounce()
+    {
         var s = DOTween.Sequence().SetId("seq");
         s.Append(girl.transform.DOMoveY(girlStartPos.y + 200, 1).SetEase(Ease.OutCubic));
         s.Append(girl.transform.DOMoveY(girlStartPos.y - 300, 1).SetEase(Ease.InCubic));
