@@ -5,6 +5,7 @@
  * hides whether positions are world or screen coordinates. Press and release fire DragStartedEvent
  * and DragEndedEvent.
  */
+using System.Linq;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
@@ -199,7 +200,7 @@ public class DraggableItem : EventTrigger
 
             else
 
-                return System.Linq.Enumerable.First(Input.touches, t => t.fingerId == pointerId).position;
+                return Input.touches.First(t => t.fingerId == pointerId).position;
         }
     }
     private void Reset()

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
@@ -66,7 +67,7 @@ public class DraggableItemV2 : EventTrigger
 			if (!supportMultiTouch || pointerId < 0)
 				return Input.mousePosition;
 			else
-				return System.Linq.Enumerable.First(Input.touches, t => t.fingerId == pointerId).position;
+				return Input.touches.First(t => t.fingerId == pointerId).position;
 		}
 	}
 
