@@ -31,6 +31,9 @@ public abstract class LevelTest : GameTest
     /// <summary>The wrong effect is on screen.</summary>
     protected static bool Wrong => UnityEngine.Object.FindObjectsOfType<AutoDestroySelf>().Any(e => e.name.StartsWith("WrongEffect"));
 
+    /// <summary>How many correct effects are on screen.</summary>
+    protected static int CorrectMarks() => UnityEngine.Object.FindObjectsOfType<AutoDestroySelf>().Count(e => e.name.StartsWith("CorrectEffect"));
+
     /// <summary>A finger presses the item where it stands, drags it to (x, y) and, unless told not to, lets go there.</summary>
     protected static void DragTo(Component item, float x, float y, bool release = true, int finger = 0)
     {

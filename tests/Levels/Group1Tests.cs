@@ -227,7 +227,7 @@ public class Group1Tests : LevelTest
         DragTo(item, 0, -300);
         DragTo(item, 0, 300);
         Engine.Wait(0.6f);
-        Assert.Single(UnityEngine.Object.FindObjectsOfType<AutoDestroySelf>(), e => e.name.StartsWith("CorrectEffect"));
+        Assert.Equal(1, CorrectMarks());
     }
 
     [Fact]

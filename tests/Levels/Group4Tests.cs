@@ -194,8 +194,6 @@ public class Group4Tests : LevelTest
         return l;
     }
 
-    static int CorrectMarks() => Object.FindObjectsOfType<AutoDestroySelf>().Count(e => e.name.StartsWith("CorrectEffect"));
-
     [Fact]
     public void Level218DiggingWhereTheRockWasWins()
     {
@@ -540,7 +538,7 @@ public class Group4Tests : LevelTest
         Engine.Wait(0.3f);
         Tap(l.lama);
         Engine.Wait(2f);
-        Assert.Single(Object.FindObjectsOfType<AutoDestroySelf>(), e => e.name.StartsWith("CorrectEffect"));
+        Assert.Equal(1, CorrectMarks());
     }
 
     Level227 Scene227()
@@ -871,7 +869,7 @@ public class Group4Tests : LevelTest
         Pointer.Drag(new Vector2(0, -150));
         Engine.Step(3);
         Engine.Wait(1f);
-        Assert.Single(Object.FindObjectsOfType<AutoDestroySelf>(), e => e.name.StartsWith("CorrectEffect"));
+        Assert.Equal(1, CorrectMarks());
     }
 
     [Fact]
